@@ -1,0 +1,46 @@
+using System;
+using System.Collections;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace NetFwTypeLib
+{
+
+    /// <summary>
+    /// Local COM type declarations for the Windows Firewall API; the Guid and DispId values must
+    /// match the system type library exactly or calls will fail.
+    /// </summary>
+    [ComImport]
+    [TypeIdentifier]
+    [Guid("9C4C6277-5027-441E-AFAE-CA1F542DA009")]
+    public interface INetFwRules : IEnumerable
+    {
+        /// <summary>
+        /// Looks up a firewall rule by its name through the COM Item method.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(4)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        INetFwRule Item([In] [MarshalAs(UnmanagedType.BStr)] string Name);
+    }
+
+    [ComImport]
+    [TypeIdentifier]
+    [Guid("98325047-C671-4174-8D81-DEFCD3F03186")]
+    public interface INetFwPolicy2
+    {        
+        [DispId(7)]
+        INetFwRules Rules { [DispId(7), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+    }
+
+    /// <summary>
+    /// Only LocalPorts is declared; it is read and written as a BSTR, so port lists travel as a
+    /// single string.
+    /// </summary>
+    [ComImport, TypeIdentifier, Guid("AF230D27-BABA-4E42-ACED-F524F22CFCE2")]
+    public interface INetFwRule
+    {
+        [DispId(6)]
+        string LocalPorts { [DispId(6), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; [DispId(6), MethodImpl(MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+    }
+}

@@ -1,0 +1,14 @@
+namespace JALNOBEX.Common.Types
+{
+    using System;
+
+    /// <summary>
+    /// OFF | ON = 3 means both states are supported.
+    /// </summary>
+    [Flags]
+    public enum BacklightCompensationMode
+    {
+        OFF = 0x00000001,
+        ON = 0x00000002
+    }
+}

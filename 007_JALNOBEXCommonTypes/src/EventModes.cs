@@ -1,0 +1,28 @@
+namespace JALNOBEX.Common.Types
+{
+    using System.Runtime.Serialization;
+
+
+    /// <summary>
+    /// Every member is an EnumMember so that WCF can serialize it. The IfAvailable modes name a
+    /// fallback in their titles.
+    /// </summary>
+    [DataContract]
+    public enum EventModes
+    {
+        [EnumMember]
+        None = 0,
+
+        [EnumMember]
+        BaseNotification = 1,
+
+        [EnumMember]
+        PullPoint = 2,
+
+        [EnumMember]
+        BaseNotificationIfAvailable = 3,
+
+        [EnumMember]
+        PullPointIfAvailable = 4
+    }
+}

@@ -1,0 +1,16 @@
+namespace JALNOBEX.Common.Types
+{
+    using JALNOBEX.Common.Types.Versioning;
+
+
+    /// <summary>
+    /// This belongs to the second API version.
+    /// </summary>
+    [Version_2]
+    public enum IPMode
+    {
+        IPv4,
+        IPv6,
+        IPv4AndIPv6
+    }
+}

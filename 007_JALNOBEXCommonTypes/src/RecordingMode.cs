@@ -1,0 +1,17 @@
+namespace JALNOBEX.Common.Types
+{
+    using JALNOBEX.WebApi.Converters;
+
+
+    /// <summary>
+    /// None is hidden from the API.
+    /// </summary>
+    public enum RecordingMode : long
+    {
+        [ResponseIgnore, RequestIgnore]
+        None = 0,
+        Continues = 1,
+        Event = 2,
+        Boost = 3
+    }
+}

@@ -1,0 +1,24 @@
+using System.Runtime.Serialization;
+using Newtonsoft.Json;
+using JALNOBEX.WebApi.Converters;
+
+namespace JALNOBEX.Common.Types
+{
+    /// <summary>
+    /// RTSP port setting for the server.
+    /// </summary>
+    [DataContract]
+    [JsonConverter(typeof(WebApiConverter))]
+    public class Rtsp
+    {
+        /// <summary>
+        /// Gets or sets the port.
+        /// </summary>
+        /// <value>
+        /// The port.
+        /// </value>
+        [DataMember]
+        [WebApi.Attributes.HelpInfo("Port.")]
+        public int Port { get; set; }
+    }
+}

@@ -1,0 +1,350 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Data;
+using System.Data.Entity;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
+using System.Threading;
+using FluentMigrator;
+using FluentMigrator.Runner;
+using FluentMigrator.Runner.Announcers;
+using FluentMigrator.Runner.Initialization;
+using FluentMigrator.Runner.Processors.SQLite;
+using JALNOBEX.Common;
+using JALNOBEX.Common.Errors;
+using JALNOBEX.Log;
+namespace JALNOBEX.DAL.Common
+{
+	public class TransactionRollbackException : Exception
+	{
+		public TransactionRollbackException(Exception innerException) : base("The transaction is being rolled back.", innerException)
+		{
+		}
+	}
+}
+namespace JALNOBEX.DAL.Common.Properties
+{
+	[GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+	[DebuggerNonUserCode]
+	internal class Resources
+	{
+		internal Resources()
+		{
+		}
+
+		[EditorBrowsable(EditorBrowsableState.Advanced)]
+		internal static ResourceManager ResourceManager
+		{
+			get
+			{
+				bool flag = Resources.resourceMan == null;
+				if (flag)
+				{
+					Resources.resourceMan = new ResourceManager("JALNOBEX.DAL.Common.Properties.Resources", typeof(Resources).Assembly);
+				}
+				return Resources.resourceMan;
+			}
+		}
+
+		[EditorBrowsable(EditorBrowsableState.Advanced)]
+		internal static CultureInfo Culture
+		{
+			get
+			{
+				return Resources.resourceCulture;
+			}
+			set
+			{
+				Resources.resourceCulture = value;
+			}
+		}
+
+		private static ResourceManager resourceMan;
+
+		private static CultureInfo resourceCulture;
+	}
+}
+namespace JALNOBEX.DAL.Common.Migration
+{
+	public abstract class MigrationBase : Migration
+	{
+		protected abstract Version Version { get; }
+
+		public abstract void MigrateUp(MigrationHelper helper);
+
+		public abstract void MigrateDown(MigrationHelper helper);
+
+		public sealed override void Up()
+		{
+			bool flag = Version == null;
+			if (flag)
+			{
+				throw new Exception("Null version in migration class");
+			}
+			using (MigrationHelper migrationHelper = new MigrationHelper((string)base.ApplicationContext))
+			{
+				bool flag2 = !ShouldRun(Version);
+				if (!flag2)
+				{
+					Logger.Write(LogLevel.Debug, string.Format("Migratig to version {0}", Version), Array.Empty<object>());
+					try
+					{
+						migrationHelper.BeginTransaction();
+						MigrateUp(migrationHelper);
+						migrationHelper.CommitTransaction();
+						base.Update.Table("SystemInfo").Set(new
+						{
+							Version = Version.ToString()
+						}).Where(new
+						{
+							Id = "00000000-0000-0000-0000-000000000001"
+						});
+					}
+					catch (Exception ex)
+					{
+						Logger.Write(LogLevel.Error, string.Format("Migration to version {0} failed: {1}. Transaction rollback", Version, ex.Message), Array.Empty<object>());
+						migrationHelper.RollbackTransaction();
+						throw;
+					}
+				}
+			}
+		}
+
+		public sealed override void Down()
+		{
+		}
+
+		protected void AbortMigrations()
+		{
+			this.AbortMigrations(string.Empty);
+		}
+
+		protected void AbortMigrations(string reason)
+		{
+			throw new BreakingChangeException(Version);
+		}
+
+		private bool ShouldRun(Version migrationVersion)
+		{
+			string text = (string)base.ApplicationContext;
+			Version version = null;
+			using (MigrationHelper migrationHelper = new MigrationHelper(text))
+			{
+				version = migrationHelper.GetDatabaseVersion();
+			}
+			bool flag = version == null;
+			if (flag)
+			{
+				throw new Exception(string.Format("Unable to determine if migration should be executed. Current database version is unavailable. (Version {0})", Version));
+			}
+			return version < migrationVersion;
+		}
+
+		protected ILogger Logger = TenantLocator.ResolveLog("DAL.Common");
+	}
+
+	internal class BreakingChangeException : Exception
+	{
+		public Version ToVersion
+		{
+			get;
+			set;
+		}
+
+		public BreakingChangeException(Version toVersion) : base(string.Format("Migration to version {0} is not supported.", toVersion))
+		{
+			this.ToVersion = toVersion;
+		}
+	}
+
+	public class MigrationManager
+	{
+		public MigrationManager(string databaseFileName, string migrationsAssemblyName)
+		{
+			this.databaseFileName = databaseFileName;
+			this.migrationsAssemblyName = migrationsAssemblyName;
+		}
+
+		public bool MigrateUp()
+		{
+			logger.Write(LogLevel.Debug, string.Format("Database migration started. Database file: {0}, Migration assembly: {1}", this.databaseFileName, this.migrationsAssemblyName), Array.Empty<object>());
+			string text = string.Empty;
+			string text2 = string.Empty;
+			bool flag = !File.Exists(this.databaseFileName);
+			if (flag)
+			{
+				throw new FileNotFoundException(string.Format("Database file '{0}' was not found.", this.databaseFileName));
+			}
+			bool flag2 = !File.Exists(this.migrationsAssemblyName);
+			if (flag2)
+			{
+				throw new FileNotFoundException(string.Format("Database migration file '{0}' was not found.", this.migrationsAssemblyName));
+			}
+			bool result;
+			try
+			{
+				DatabaseFile.Instance.RunCheckpoint();
+				text = Path.ChangeExtension(this.databaseFileName, "locked.db");
+				DatabaseFile.Rename(this.databaseFileName, text);
+				text2 = Path.Combine(Path.GetDirectoryName(text), "Migration.Temp.db");
+				bool flag3 = !DatabaseFile.Copy(text, text2, true);
+				if (flag3)
+				{
+					throw new Exception("Copying database to temporary migration file failed.");
+				}
+				Version databaseVersion;
+				using (MigrationHelper migrationHelper = new MigrationHelper(DatabaseFile.GetConnectionString(text2)))
+				{
+					databaseVersion = migrationHelper.GetDatabaseVersion();
+					logger.Write(LogLevel.Debug, string.Format("Current database version:{0}", databaseVersion), Array.Empty<object>());
+				}
+				Migrator migrator = new Migrator(DatabaseFile.GetConnectionString(text2), this.migrationsAssemblyName);
+				migrator.Migrate(delegate(IMigrationRunner runner)
+				{
+					runner.MigrateUp();
+				});
+				DatabaseFile.Rename(text, DatabaseFile.GetBackupDatabaseName(this.databaseFileName, databaseVersion));
+				bool flag4 = !DatabaseFile.Rename(text2, this.databaseFileName);
+				if (flag4)
+				{
+					throw new Exception(string.Format("Renaming temporary migration file to {0} failed.", this.databaseFileName));
+				}
+				logger.Write(LogLevel.Debug, "Migration completed.", Array.Empty<object>());
+				result = true;
+			}
+			catch (BreakingChangeException ex)
+			{
+				logger.Write(LogLevel.Debug, ex.Message, Array.Empty<object>());
+				result = false;
+			}
+			catch (Exception ex2)
+			{
+				logger.Write(ex2, "Migration error. Aborting.");
+				result = false;
+			}
+			finally
+			{
+				bool flag5 = File.Exists(text);
+				if (flag5)
+				{
+					DatabaseFile.Rename(text, this.databaseFileName);
+				}
+				bool flag6 = File.Exists(text2);
+				if (flag6)
+				{
+					File.Delete(text2);
+				}
+			}
+			return result;
+		}
+
+		private readonly string databaseFileName;
+
+		private readonly string migrationsAssemblyName;
+
+		private ILogger logger = TenantLocator.ResolveLog("DAL.Common");
+	}
+
+	public class Migrator
+	{
+		private readonly string connectionString;
+
+		private readonly string assemblyName;
+
+		public Migrator(string connectionString, string assemblyName)
+		{
+			this.connectionString = connectionString;
+			this.assemblyName = assemblyName;
+		}
+
+		public void Migrate(Action<IMigrationRunner> runnerAction)
+		{
+			IMigrationProcessor migrationProcessor = null;
+			try
+			{
+				Migrator.MigrationOptions options = new Migrator.MigrationOptions
+				{
+					Timeout = 0,
+					PreviewOnly = false
+				};
+				SQLiteProcessorFactory sqliteProcessorFactory = new SQLiteProcessorFactory();
+				Assembly assembly = Assembly.LoadFrom(this.assemblyName);
+				TextWriterAnnouncer textWriterAnnouncer = new TextWriterAnnouncer(delegate(string s)
+				{
+				});
+				RunnerContext runnerContext = new RunnerContext(textWriterAnnouncer)
+				{
+					ApplicationContext = this.connectionString
+				};
+				migrationProcessor = sqliteProcessorFactory.Create(this.connectionString, textWriterAnnouncer, options);
+				MigrationRunner migrationRunner = new MigrationRunner(assembly, runnerContext, migrationProcessor);
+				runnerAction(migrationRunner);
+			}
+			finally
+			{
+				bool flag = migrationProcessor != null;
+				if (flag)
+				{
+					migrationProcessor.Dispose();
+				}
+			}
+		}
+
+		protected static ILogger Logger = TenantLocator.ResolveLog("DAL.Migrations");
+
+		private class MigrationOptions : IMigrationProcessorOptions
+		{
+			public bool PreviewOnly { get; set; }
+
+			public int Timeout { get; set; }
+
+			public string ProviderSwitches
+			{
+				get
+				{
+					return null;
+				}
+			}
+		}
+	}
+}
+namespace JALNOBEX.DAL.Common
+{
+	public interface IDatabaseContextInitializer<TEntities> where TEntities : DbContext
+	{
+		TEntities Entities { get; }
+
+		ILogger Logger { get; }
+
+		string ConnectionString { get; }
+	}
+
+	public interface ISqlProvider : IDisposable
+	{
+		void BeginTransaction();
+
+		void CommitTransaction();
+
+		void RollbackTransaction();
+
+		DataTable ExecuteQuery(string sql);
+
+		int ExecuteNonQuery(string sql);
+
+		object ExecuteScalar(string sql);
+	}
+
+	public enum IsolationLevel
+	{
+		ReadCommitted = 4096,
+
+		Serializable = 1048576
+	}
+
+	public delegate void TransactionCommitted(bool isOwner);
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Threading.Tasks;
+using JALNOBEX.Logger;
+using JALNOBEX.NVR.Configurations.SyncMechanisem;
+using JALNOBEX.NVR.DAL.Configuration;
+using JALNOBEX.NVR.DAL.NVRDevice;
+using JALNOBEX.NVR.Common;
+using JALNOBEX.NVR.Types;
+using JALNOBEX.Gateway.NVR.Handlers;
+using JALNOBEX.Common.Types;
+using JALNOBEX.Config.Service.Client;
+
+
+namespace JALNOBEX.NVR.Configurations
+{
+  /// <summary>
+  /// Detaches the audio source configuration from the profile on the device; only the profile token
+  /// is sent.
+  /// </summary>
+  internal  class RemoveAudioSourceConfigCommand : SetCommandBase
+    {
+      public RemoveAudioSourceConfigCommand(Guid deviecId, OperationInfo operation, DeviceState deviceState) : base(deviecId, operation, "RemoveAudioSourceConfigCommand", deviceState) { }
+
+        protected override async Task ExecuteCommand(DeviceHandler deviceHandler, OperationInfo operation)
+        {
+            if (deviceHandler == null)
+            {
+                return;
+            }
+
+            // The stored profile is needed only for its device token; a missing record throws
+            // before any sync change.
+            var dbAccess = new DBProfile();
+            var config = dbAccess.GetConfig(operation.TargetId);
+
+            if (config == null)
+            {
+                throw new DBRecordNotFoundException(operation.TargetId, "DBProfile");
+            }
+
+            // Unsynced during the call; an exception skips the final update and leaves the profile
+            // unsynced.
+            dbAccess.SetConfigSyncState(operation.TargetId, false);
+            await deviceHandler.DeviceProvider.RemoveAudioSourceConfiguration(config.Token);
+            dbAccess.SetConfigSyncState(operation.TargetId, true);
+        }
+    }
+}

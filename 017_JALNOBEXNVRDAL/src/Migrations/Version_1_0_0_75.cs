@@ -1,0 +1,31 @@
+using System;
+using FluentMigrator;
+using JALNOBEX.DAL.Common;
+using JALNOBEX.DAL.Common.Migration;
+using JALNOBEX.NVR.DAL.Configurations;
+using JALNOBEX.NVR.Types;
+using JALNOBEX.NVR.Types.Recording;
+
+namespace JALNOBEX.NVR.DAL.Migrations
+{
+    [Migration(20160309)]
+    public class Version_1_0_0_75 : MigrationBase
+    {
+        /// <summary>
+        /// Gets the migration script version.
+        /// </summary>
+        protected override Version Version
+        {
+            get { return new Version(1, 0, 0, 75); }
+        }
+
+        /// <summary>
+        /// Executes the migration up script.
+        /// </summary>
+        public override void MigrateUp(MigrationHelper helper)
+        {
+            // Reaching this step stops the upgrade, so no later migration runs.
+            AbortMigrations("Migration to 1.0.0.75 is not supported.");
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace JALNOBEX.NVR.Types
+{
+    /// <summary>
+    /// No decoder options are defined.
+    /// </summary>
+    public class AudioDecoderConfigurationOptions
+    {
+    }
+}

@@ -1,0 +1,59 @@
+using System;
+
+namespace JALNOBEX.NVR.Types
+{
+
+    /// <summary>
+    /// Bits combine, e.g. a file both first and last in the timeline is 4 | 8 = 12.
+    /// </summary>
+    [Flags]
+    public enum FileFlags : long
+    {
+        None = 0,
+        SegmentStart = 1,
+        SegmentFragment = 2,
+        IsFirstInTimeLine = 4,
+        IsLastInTimeLine = 8,
+    }
+
+    /// <summary>
+    /// Not flags: each value names one header type.
+    /// </summary>
+    public enum FrameHeaderType : long
+    {
+        VOl = 1,
+        SPS = 2,
+        PPS = 3,
+        PREFIX = 4,
+        NALUNIT = 5,
+        JPEGHD = 6,
+        RESTART = 7,
+        QTABLE = 8,
+        SEI = 9,
+        SEI_FU = 10,
+        SLICE = 11,
+        VPS = 12,
+        FrameData = 13,
+        LAST = 14
+    }
+
+    [Flags]
+    public enum FrameType: Int16
+    {
+        I = 1,
+        P = 2,
+        B = 4,
+        Termination = 8,
+        Event = 16,
+        Nonevent = 32,
+        Postevent = 64,
+        FirstFrame = 128
+    }
+
+    public enum ASEncodingType
+    {
+        JALNOBEX_Video2 = 0,
+        JALNOBEX_Video1 = 1,
+        JALNOBEX_Audio1 = 2
+    }
+}

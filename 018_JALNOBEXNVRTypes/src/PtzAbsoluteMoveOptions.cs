@@ -1,0 +1,32 @@
+using System.Runtime.Serialization;
+using Newtonsoft.Json;
+using JALNOBEX.Common.Types;
+
+// ReSharper disable once CheckNamespace
+namespace JALNOBEX.NVR.Types
+{
+    using WebApi.Converters;
+
+    // ReSharper disable once CommentTypo
+    /// <summary>Indicates whether Absolute PTZ movements are supported in the requested position space.</summary>
+    [JsonConverter(typeof(WebApiConverter))]
+    [DataContract]
+    public struct PtzAbsoluteMoveOptions  
+    {
+        /// <summary>
+        /// Pan limit range.
+        /// </summary>
+        [DataMember]
+        public Range<float> PanLimit { get; set; }
+        /// <summary>
+        /// Tilt limit range.
+        /// </summary>
+        [DataMember]
+        public Range<float> TiltLimit { get; set; }
+        /// <summary>
+        /// Zoom limit range.
+        /// </summary>
+        [DataMember]
+        public Range<float> ZoomLimit { get; set; }
+    }
+}

@@ -1,0 +1,151 @@
+using System;
+using JALNOBEX.Common.Types;
+using JALNOBEX.Common.Utilities;
+using JALNOBEX.Onvif.Contract.Types;
+
+namespace JALNOBEX.NVR.Types.Extensions.Onvif
+{
+    /// <summary>
+    /// Converts digital inputs and relay outputs between the protocol contract types and the
+    /// recorder model.
+    /// </summary>
+    public static class DigitalIOExtension
+    {
+        public static DigitalInput ToCommon(JALNOBEX.Onvif.Contract.Types.DigitalInput input)
+        {
+            if (input == null)
+                return null;
+
+            var result =
+                new DigitalInput
+                {
+                    Token = input.token,
+                    Type = DigitalIOType.DigitalInput,
+                    IdleState =
+                        input.IdleStateSpecified
+                            ? (input.IdleState == DigitalIdleState.LOW ? IOIdleState.Low : IOIdleState.High)
+                            : IOIdleState.None
+                };
+            return result;
+        }
+
+        /// <summary>
+        /// When setIdAsToken is true, the model Id replaces the stored Token as the protocol token.
+        /// </summary>
+        public static JALNOBEX.Onvif.Contract.Types.DigitalInput ToOnvif(DigitalInput input, bool setIdAsToken)
+        {
+            if (input == null)
+                return null;
+
+            var result =
+                new JALNOBEX.Onvif.Contract.Types.DigitalInput
+                {
+                    token = setIdAsToken ? input.Id.ToString() : input.Token
+                };
+            // None is never passed to the enum mapping, which would throw, so in that case
+            // IdleStateSpecified stays false.
+            if (input.IdleState != IOIdleState.None)
+            {
+                result.IdleStateSpecified = true;
+                result.IdleState = ToOnvif(input.IdleState);
+            }
+
+            return result;
+        }
+
+        private static DigitalIdleState ToOnvif(IOIdleState inputIdleState)
+        {
+            switch (inputIdleState)
+            {
+                case IOIdleState.High:
+                    return DigitalIdleState.HIGH;
+                case IOIdleState.Low:
+                    return DigitalIdleState.LOW;
+                default:
+                    throw new ArgumentOutOfRangeException(nameof(inputIdleState), inputIdleState, null);
+            }
+        }
+
+        public static Relay RelayToCommon(this JALNOBEX.Onvif.Contract.Types.RelayOutput relay)
+        {
+            if (relay == null)
+                return null;
+
+            var result =
+                new Relay
+                {
+                    Token = relay.token,
+                    Type = DigitalIOType.Relay
+                };
+
+            result.Settings = new IOSettings();
+            if (relay.Properties != null)
+            {
+                // A delay that fails to parse falls back to zero instead of throwing.
+                result.Settings.Delay = TimeSpanConvertor.TryISOToTimeSpan(relay.Properties.DelayTime, TimeSpan.FromSeconds(0.0));
+                // Closed maps to Low and open maps to High. ToOnvif reverses this exactly.
+                result.Settings.IdleState = relay.Properties.IdleState == RelayIdleState.closed ? IOIdleState.Low : IOIdleState.High;
+                // Any mode other than Monostable is treated as Bistable.
+                result.Settings.Mode = relay.Properties.Mode == RelayMode.Monostable ? DigitalIOMode.Monostable : DigitalIOMode.Bistable;
+            }
+            else
+            {
+                // When no properties are present, the defaults are zero delay, High (open) and
+                // Bistable.
+                result.Settings.Delay = TimeSpan.FromSeconds(0.0);
+                result.Settings.IdleState = IOIdleState.High;
+                result.Settings.Mode = DigitalIOMode.Bistable;
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Settings is dereferenced without a null check, so a relay with null Settings throws
+        /// here.
+        /// </summary>
+        public static RelayOutput ToOnvif(this Relay relay, bool setIdAsToken)
+        {
+            if (relay == null)
+                return null;
+
+            var result =
+                new RelayOutput
+                {
+                    token = setIdAsToken ? relay.Id.ToString() : relay.Token,
+                    Properties = new RelayOutputSettings()
+                    {
+                        DelayTime = TimeSpanConvertor.ToISOTimeFormat(relay.Settings.Delay),
+                        IdleState = relay.Settings.IdleState == IOIdleState.High ? RelayIdleState.open : RelayIdleState.closed,
+                        Mode = relay.Settings.Mode == DigitalIOMode.Monostable ? RelayMode.Monostable : RelayMode.bistable,
+                    },
+
+                };
+            return result;
+        }
+
+        /// <summary>
+        /// This builds the same output as ToOnvif; it differs only in name and in not being called
+        /// as an extension on the model type's own name.
+        /// </summary>
+        public static RelayOutput RelayToMediaOnvif(this Relay relay, bool setIdAsToken)
+        {
+            if (relay == null)
+                return null;
+
+            var result =
+                new RelayOutput
+                {
+                    token = setIdAsToken ? relay.Id.ToString() : relay.Token,
+                    Properties = new RelayOutputSettings()
+                    {
+                        DelayTime = TimeSpanConvertor.ToISOTimeFormat(relay.Settings.Delay),
+                        IdleState = relay.Settings.IdleState == IOIdleState.High ? RelayIdleState.open : RelayIdleState.closed,
+                        Mode = relay.Settings.Mode == DigitalIOMode.Monostable ? RelayMode.Monostable : RelayMode.bistable,
+                    },
+
+                };
+            return result;
+        }
+    }
+}

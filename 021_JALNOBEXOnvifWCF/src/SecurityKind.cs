@@ -1,0 +1,14 @@
+using JALNOBEX.Onvif.Contract.Events;
+using System.ServiceModel;
+
+namespace JALNOBEX.Onvif.WCF
+{
+    public enum SecurityKind
+    {
+        Anonymous,
+        HttpBasic,
+        HttpDigest,
+        MessageUsernameToken,
+        HttpDigestAndMessageUsernameToken
+    }
+}

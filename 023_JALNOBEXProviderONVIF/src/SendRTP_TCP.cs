@@ -1,0 +1,27 @@
+using System.Net;
+using System.Net.Sockets;
+using JALNOBEX.Common.Types;
+
+namespace JALNOBEX.Provider.ONVIF
+{
+    public class SendRTP_TCP : SendRTPBase
+    {
+        public SendRTP_TCP(string sourceName, Range<int> portRange)
+            : base(sourceName, portRange)
+        { }
+
+        public override void DispatchBuffer(byte[] buffer, int size)
+        {
+            // Sends the whole array; size is not used.
+            socket.Send(buffer);
+        }
+
+        public override void Start(IPAddress address = null, int port = 0)
+        {
+            // Replaces any socket given through SetSocket with a new one bound to the given
+            // address and port.
+            socket = new Socket(SocketType.Stream, ProtocolType.Tcp);
+            socket.Bind(new IPEndPoint(address, port));
+        }
+    }
+}
