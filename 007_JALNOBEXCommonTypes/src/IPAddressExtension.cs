@@ -348,7 +348,7 @@ namespace JALNOBEX.Common.Types
         /// <summary>
         /// Returns Unknown for hostnames and for any text that does not parse as an address.
         /// </summary>
-        public static IPVersion GetIpVersion(string host)
+        public static IPVersion GetIpVersion(this string host)
         {
             if (IPAddress.TryParse(host, out var ip))
             {
@@ -371,7 +371,7 @@ namespace JALNOBEX.Common.Types
             return Regex.Replace(urlOrHost, "(?<=\\[.*)%.*(?=])", String.Empty, RegexOptions.IgnoreCase);
         }
 
-        public static string RemoveIpv6ScopeId(string host)
+        public static string RemoveIpv6ScopeId(this string host)
         {
             // Strips everything from the first '%' to the end, for example fe80::1%12 becomes
             // fe80::1.
