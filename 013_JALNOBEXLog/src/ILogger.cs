@@ -16,6 +16,19 @@ namespace JALNOBEX.Log
         ERROR,
         ALERT,
         FATAL,
+
+        // The other spellings the parts use, each the same level as the one it names.
+        Verbose = VERBOSE, Verbos = VERBOSE, VERB = VERBOSE, VRB = VERBOSE,
+        Trace = VERBOSE, TRACE = VERBOSE, DBGTRACE = VERBOSE, DEVELOP = VERBOSE,
+        Debug = DEBUG, DBG = DEBUG, DEBG = DEBUG,
+        Info = INFO, INF = INFO, Information = INFO, INFORMATION = INFO, Normal = INFO,
+        Notice = NOTICE,
+        Warn = WARN, Warning = WARN, WARNING = WARN,
+        Error = ERROR, ERR = ERROR,
+        Alert = ALERT, Critical = ALERT, Assert = ALERT,
+        Fatal = FATAL,
+        // MUTE comes after FATAL, the highest of all.
+        MUTE,
     }
 
     /// <summary>
