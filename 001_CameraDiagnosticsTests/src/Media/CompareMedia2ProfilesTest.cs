@@ -8,7 +8,7 @@ using JALNOBEX.Common.Types;
 using JALNOBEX.Common.Types.Options;
 using JALNOBEX.NVR.Configurations;
 using JALNOBEX.NVR.Types;
-using static CameraDiagnostics.TestAttributes.Profile;
+using static CameraDiagnostics.TestAttributes.ProfileAttribute;
 
 namespace CameraDiagnostics.Tests.Media
 {

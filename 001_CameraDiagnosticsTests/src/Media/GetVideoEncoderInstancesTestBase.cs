@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using JALNOBEX.Common.Extentions;
 using JALNOBEX.Common.Types;
 using JALNOBEX.NVR.Configurations;
-using static CameraDiagnostics.TestAttributes.Profile;
+using static CameraDiagnostics.TestAttributes.ProfileAttribute;
 
 namespace CameraDiagnostics.Tests.Media
 {
