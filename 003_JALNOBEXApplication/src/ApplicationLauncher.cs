@@ -17,6 +17,7 @@ using JALNOBEX.Common.Utilities;
 using JALNOBEX.Configurations;
 using JALNOBEX.Cryptography;
 using JALNOBEX.Log;
+using Version = System.Version;
 
 namespace JALNOBEX.Application
 {
@@ -148,7 +149,7 @@ namespace JALNOBEX.Application
         public void Start()
         {
             Tenants = CreateTenants(TenantLocator.IsMultiTenant);
-            BasicThreadPool.LongRuningThreadPool.PreLoad();
+            Common.BasicThreadPool.LongRuningThreadPool.PreLoad();
 
             foreach (TenantInfo tenant in Tenants)
             {
@@ -245,7 +246,7 @@ namespace JALNOBEX.Application
             {
                 try
                 {
-                    BasicThreadPool.LongRuningThreadPool.Stop();
+                    Common.BasicThreadPool.LongRuningThreadPool.Stop();
 
                     LoggerManager.Stop();
                 }
@@ -288,7 +289,7 @@ namespace JALNOBEX.Application
                 //
                 // generate and install self-signed certificate to the root list
                 //
-                await Https.Prepare(network.Https.Port, network.Https.CertificateIssuedTo, (message) => { Logger.Info(message); });
+                await Cryptography.Https.Prepare(network.Https.Port, network.Https.CertificateIssuedTo, (message) => { Logger.Info(message); });
 
                 Logger.Info($"HTTPS Note: only requests to '{network.Https.CertificateIssuedTo}' will not result in your browser rejecting the certificate.");
             }

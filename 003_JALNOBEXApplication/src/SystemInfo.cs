@@ -21,6 +21,8 @@ namespace JALNOBEX.Application {
 
     public Guid SystemUniqueId { get; set; }
 
+    public Guid Id { get; set; }
+
     public DateTime LoadTimeUtc {
 
       get {

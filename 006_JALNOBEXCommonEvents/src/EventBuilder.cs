@@ -60,11 +60,11 @@ namespace JALNOBEX.Common.Events
             if (!string.IsNullOrEmpty(topicMapItem.dataName))
             {
                 string stateValue;
-                if (systemEvent.EventState == EventState.activated)
+                if (systemEvent.EventState == EventState.On)
                 {
                     stateValue = topicMapItem.stateOnValue;
                 }
-                else if (systemEvent.EventState == EventState.deactivated)
+                else if (systemEvent.EventState == EventState.Off)
                 {
                     stateValue = topicMapItem.stateOffValue;
                 }

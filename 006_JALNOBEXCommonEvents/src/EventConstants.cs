@@ -113,19 +113,19 @@ namespace JALNOBEX.Common.Events
         {
             switch (serverType)
             {
-                case ServerType.DEVICE:
+                case ServerType.Device:
                     return Device;
                 case ServerType.NVR:
                     return NVR;
-                case ServerType.INTERNET_GATEWAY:
+                case ServerType.InternetGateway:
                     return InternetGateway;
-                case ServerType.ACS:
+                case ServerType.AccessControl:
                     return AccessControl;
-                case ServerType.ES:
+                case ServerType.EventServer:
                     return EventServer;
-                case ServerType.APPLICATION:
+                case ServerType.ApplicationServer:
                     return ApplicationServer;
-                case ServerType.RAS_AGENT:
+                case ServerType.RasAgent:
                     return RasAgent;
             }
             //There is no Event type for ServerType.RNVR

@@ -187,7 +187,7 @@ namespace JALNOBEX.Common.Events
                         // A repeat counts as a duplicate only for VMD or NO_PULSE states whose
                         // state and extra data match the stored one. Other repeats replace the
                         // stored event and are passed on.
-                        if ((systemState.EventType == EventType.VMD || systemState.EventMode == EventMode.NO_PULSE) && systemState.EventState == systemEvent.EventState
+                        if ((systemState.EventType == EventType.VMD || systemState.EventMode == EventMode.ONOFF) && systemState.EventState == systemEvent.EventState
                             && IsExtraDataEqual(systemState.ExtraData, systemEvent.ExtraData))
                         {
                             isDuplicateEvent = true;

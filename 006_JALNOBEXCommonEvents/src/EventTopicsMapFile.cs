@@ -17,7 +17,7 @@ namespace JALNOBEX.Common.Events
         public EventTopicsMapFile()
         {
             log = TenantLocator.ResolveLog("Common.Events.Topics"); 
-            FilePath = Configuration.Get<string>(@"Configuration/NVR/Events/MapperFile");
+            FilePath = Configuration.Get<string>(@"Configuration/NVR/Events/MapperFile", null);
 
             if (string.IsNullOrEmpty(FilePath))
             {

@@ -343,7 +343,7 @@ namespace JALNOBEX.Common.Events
             }
             else
             {
-                return topicMapItem.eventType != EventType.Undefined;
+                return topicMapItem.eventType != EventType.Unknown;
             }
         }
 

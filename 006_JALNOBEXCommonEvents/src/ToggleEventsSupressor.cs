@@ -67,7 +67,7 @@ namespace JALNOBEX.Common.Events
             resetEvent.Reset();
             var now = DateTime.UtcNow;
             Parallel.ForEach(
-                offEvents.Where(e => e.Value.Event.EventState == EventState.OFF && e.Value.Event.Time.Add(supressTime) <= now)
+                offEvents.Where(e => e.Value.Event.EventState == EventState.Off && e.Value.Event.Time.Add(supressTime) <= now)
                     .Select(e =>
                     {
                         e.Value.Pending = true;
@@ -97,7 +97,7 @@ namespace JALNOBEX.Common.Events
             var key = new ComplexKey<EventType, SourceType, Guid>(e.EventType, e.SourceType, e.SourceId);
 
             // Recording the ON lets the next OFF for this key be held.
-            if (e.EventState == EventState.ON)
+            if (e.EventState == EventState.On)
             {
                 // register on_state event..
                 onState[key] = 0;

@@ -8,6 +8,10 @@ namespace JALNOBEX.Common.Types
         PCMU = 0L,
         PCMA = 1L,
         G726 = 2L,
-        AAC = 3L
+        AAC = 3L,
+        /// <summary>
+        /// Uncompressed linear PCM (RTP L16).
+        /// </summary>
+        PCM = 4L
     }
 }

@@ -9,6 +9,10 @@ namespace JALNOBEX.Common.Types
     [Flags]
     public enum DeviceProperties
     {
+        /// <summary>
+        /// The device has several video sources sharing its encoders.
+        /// </summary>
+        MultiHeadSupport = 0x00000001,
         SharedConfiguration = 0x00000002,
         PixelSearchData = 0x00000004,
         DeviceReplaced = 0x00000008,

@@ -12,6 +12,8 @@ namespace JALNOBEX.Common.Types
         Extended = 4,
         High = 8,
         Simple = 9,
-        AdvancedSimple = 10
+        AdvancedSimple = 10,
+        Main12 = 11,
+        Rext = 12
     }
 }

@@ -23,6 +23,20 @@ namespace JALNOBEX.Common.Types
         BaseNotificationIfAvailable = 3,
 
         [EnumMember]
-        PullPointIfAvailable = 4
+        PullPointIfAvailable = 4,
+
+        /// <summary>
+        /// Names the gateway and the ONVIF event provider use; not part of the data contract.
+        /// </summary>
+        Subscribe = BaseNotification,
+        Pull = PullPoint,
+        AutoSwitch = BaseNotificationIfAvailable,
+        AutoSwitchPull = PullPointIfAvailable,
+
+        /// <summary>
+        /// The device sends no events; its state is polled (I/O boxes).
+        /// </summary>
+        [EnumMember]
+        HEARTBEAT = 5
     }
 }

@@ -9,6 +9,12 @@ namespace JALNOBEX.Common.Types
         InVideo = 0,
         InAudio = 1,
         OutAudio = 2,
-        Metadata = 3
+        Metadata = 3,
+        /// <summary>
+        /// Names the RTSP stream code uses: camera video, camera audio and the audio back channel.
+        /// </summary>
+        VIDEO = InVideo,
+        AUDIO = InAudio,
+        AUDIO_BACK = OutAudio
     }
 }

@@ -7,6 +7,11 @@ namespace JALNOBEX.Common.Types
     {
         None = 0,
         ProfileS = 1,
-        ProfileT = 2
+        ProfileT = 2,
+        /// <summary>
+        /// The ONVIF media service versions: ver10 (Media1) and ver20 (Media2).
+        /// </summary>
+        Media1 = 3,
+        Media2 = 4
     }
 }

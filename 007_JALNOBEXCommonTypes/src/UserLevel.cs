@@ -10,6 +10,11 @@ namespace JALNOBEX.Common.Types
         Administrator = 2,
         Operator = 3,
         User = 4,
-        Extended = 5
+        Extended = 5,
+        /// <summary>
+        /// Accounts local to the recording server, which the ONVIF provider maps to device levels.
+        /// </summary>
+        LocalOperator = 6,
+        LocalSuperAdministrator = 7
     }
 }

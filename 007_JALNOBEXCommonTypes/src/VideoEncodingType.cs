@@ -8,6 +8,10 @@ namespace JALNOBEX.Common.Types
         JPEG = 100,
         MPEG4 = 101,
         H264 = 102,
-        H265 = 103
+        H265 = 103,
+        /// <summary>
+        /// No codec known.
+        /// </summary>
+        UNDEFINED = 0
     }
 }

@@ -15,6 +15,7 @@ using FluentMigrator.Runner;
 using FluentMigrator.Runner.Announcers;
 using FluentMigrator.Runner.Initialization;
 using FluentMigrator.Runner.Processors.SQLite;
+using Microsoft.Extensions.DependencyInjection;
 using JALNOBEX.Common;
 using JALNOBEX.Common.Errors;
 using JALNOBEX.Log;
@@ -71,13 +72,13 @@ namespace JALNOBEX.DAL.Common.Properties
 }
 namespace JALNOBEX.DAL.Common.Migration
 {
-	public abstract class MigrationBase : Migration
+	public abstract class MigrationBase : FluentMigrator.Migration
 	{
 		protected abstract Version Version { get; }
 
 		public abstract void MigrateUp(MigrationHelper helper);
 
-		public abstract void MigrateDown(MigrationHelper helper);
+		public virtual void MigrateDown(MigrationHelper helper) { throw new NotImplementedException(); }
 
 		public sealed override void Up()
 		{
@@ -86,7 +87,7 @@ namespace JALNOBEX.DAL.Common.Migration
 			{
 				throw new Exception("Null version in migration class");
 			}
-			using (MigrationHelper migrationHelper = new MigrationHelper((string)base.ApplicationContext))
+			using (MigrationHelper migrationHelper = new MigrationHelper(base.ConnectionString))
 			{
 				bool flag2 = !ShouldRun(Version);
 				if (!flag2)
@@ -131,7 +132,7 @@ namespace JALNOBEX.DAL.Common.Migration
 
 		private bool ShouldRun(Version migrationVersion)
 		{
-			string text = (string)base.ApplicationContext;
+			string text = base.ConnectionString;
 			Version version = null;
 			using (MigrationHelper migrationHelper = new MigrationHelper(text))
 			{
@@ -264,34 +265,17 @@ namespace JALNOBEX.DAL.Common.Migration
 
 		public void Migrate(Action<IMigrationRunner> runnerAction)
 		{
-			IMigrationProcessor migrationProcessor = null;
-			try
+			// FluentMigrator 7 builds its runner from a service collection instead of a processor factory and announcer.
+			// Its transaction around each migration is deferred (ReadCommitted gives BEGIN, not BEGIN IMMEDIATE), so the
+			// migration's own MigrationHelper connection can still write while the migration runs.
+			Assembly assembly = Assembly.LoadFrom(this.assemblyName);
+			string runnerConnectionString = this.connectionString + ";Default IsolationLevel=ReadCommitted";
+			using (ServiceProvider services = new ServiceCollection().AddFluentMigratorCore()
+				.ConfigureRunner(rb => rb.AddSQLite().WithGlobalConnectionString(runnerConnectionString).ScanIn(assembly).For.Migrations())
+				.BuildServiceProvider(false))
+			using (IServiceScope scope = services.CreateScope())
 			{
-				Migrator.MigrationOptions options = new Migrator.MigrationOptions
-				{
-					Timeout = 0,
-					PreviewOnly = false
-				};
-				SQLiteProcessorFactory sqliteProcessorFactory = new SQLiteProcessorFactory();
-				Assembly assembly = Assembly.LoadFrom(this.assemblyName);
-				TextWriterAnnouncer textWriterAnnouncer = new TextWriterAnnouncer(delegate(string s)
-				{
-				});
-				RunnerContext runnerContext = new RunnerContext(textWriterAnnouncer)
-				{
-					ApplicationContext = this.connectionString
-				};
-				migrationProcessor = sqliteProcessorFactory.Create(this.connectionString, textWriterAnnouncer, options);
-				MigrationRunner migrationRunner = new MigrationRunner(assembly, runnerContext, migrationProcessor);
-				runnerAction(migrationRunner);
-			}
-			finally
-			{
-				bool flag = migrationProcessor != null;
-				if (flag)
-				{
-					migrationProcessor.Dispose();
-				}
+				runnerAction(scope.ServiceProvider.GetRequiredService<IMigrationRunner>());
 			}
 		}
 
@@ -301,7 +285,7 @@ namespace JALNOBEX.DAL.Common.Migration
 		{
 			public bool PreviewOnly { get; set; }
 
-			public int Timeout { get; set; }
+			public int? Timeout { get; set; }
 
 			public string ProviderSwitches
 			{

@@ -551,7 +551,7 @@ namespace JALNOBEX.DAL.Common
         /// </summary>
         /// <param name="tableName">Name of the table to alter.</param>
         /// <param name="rowAction">Custom code executed once for every database record in the DataTable</param>
-        public void AddNewColumn(string tableName, string newColumnSql, Action<DataRow> rowAction)
+        public void AddNewColumn(string tableName, string newColumnSql, Action<DataRow> rowAction = null)
         {
             string query = string.Format(@"ALTER TABLE {0} ADD COLUMN {1};", tableName, newColumnSql);
             this.ExecuteNonQuery(query);

@@ -117,22 +117,22 @@ namespace JALNOBEX.Gateway.NVR
 
             switch (type)
             {
-                case eCapabilities.StreamProvider:
+                case eCapabilities.InStream:
                     providerModels = providerLocator.GetProviderModels<JALNOBEX.Gateway.Providers.Contract.IStreamProvider>();
                     break;
-                case eCapabilities.AudioProvider:
+                case eCapabilities.OutStream:
                     providerModels = providerLocator.GetProviderModels<JALNOBEX.Gateway.Providers.Contract.IAudioOutProvider>();
                     break;
-                case eCapabilities.EventProvider:
+                case eCapabilities.Events:
                     providerModels = providerLocator.GetProviderModels<JALNOBEX.Gateway.Providers.Contract.IEventProvider>();
                     break;
-                case eCapabilities.DeviceProvider:
+                case eCapabilities.Device:
                     providerModels = providerLocator.GetProviderModels<JALNOBEX.Gateway.Providers.Contract.IDeviceProvider>();
                     break;
-                case eCapabilities.PTZProvider:
+                case eCapabilities.PTZ:
                     providerModels = providerLocator.GetProviderModels<JALNOBEX.Gateway.Providers.Contract.IPTZProvider>();
                     break;
-                case eCapabilities.SerialProvider:
+                case eCapabilities.Serial:
                     providerModels = providerLocator.GetProviderModels<JALNOBEX.Gateway.Providers.Contract.ISerialProvider>();
                     break;
                 default:

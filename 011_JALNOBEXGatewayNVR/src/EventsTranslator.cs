@@ -195,7 +195,7 @@ namespace JALNOBEX.Gateway.NVR
             foreach (DigitalIO io in digitalIO)
             {
                 // Any IO type other than input or output is ignored.
-                if (io.Type == DigitalIOType.Input)
+                if (io.Type == DigitalIOType.DigitalInput)
                 {
                     if (this.digitalInputs.Keys.Contains(io.Token))
                     {
@@ -203,7 +203,7 @@ namespace JALNOBEX.Gateway.NVR
                     }
                     this.digitalInputs.TryAdd(io.Token, io.Id);
                 }
-                else if (io.Type == DigitalIOType.Output)
+                else if (io.Type == DigitalIOType.Relay)
                 {
                     if (this.relays.Keys.Contains(io.Token))
                     {

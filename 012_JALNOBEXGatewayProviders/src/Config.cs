@@ -84,7 +84,7 @@ namespace JALNOBEX.Gateway.Providers
             {
                 this.LoadProvider(doc, "PTZProvider", result);
             }
-            else if (t == typeof(IStreamProvider))
+            else if (t == typeof(Contract.IStreamProvider))
             {
                 this.LoadProvider(doc, "StreamProvider", result);
             }

@@ -3,6 +3,7 @@ using JALNOBEX.NVR.DAL.Configuration;
 using JALNOBEX.NVR.Types;
 using JALNOBEX.NVR.Types.Statistics;
 using System;
+using Profile = JALNOBEX.NVR.Types.Profile;
 
 namespace JALNOBEX.NVR.Common
 {
@@ -14,7 +15,7 @@ namespace JALNOBEX.NVR.Common
     {
         public static Receiver CreateReceiver(Profile profile, MediaType mediaType, User user, Range<int> streamPortRange)
         {
-            if (mediaType == MediaType.Audio)
+            if (mediaType == MediaType.AUDIO)
             {
                 var audioSourceController = new DBAudioSource();
                 // The profile must have audio source and encoder configuration, or this throws.

@@ -13,6 +13,7 @@ using JALNOBEX.Log;
 using JALNOBEX.NVR.DAL.Configuration;
 using JALNOBEX.NVR.Types;
 using JALNOBEX.NVR.Types.Statistics;
+using RecordingPlan = JALNOBEX.NVR.Types.RecordingPlan;
 
 namespace JALNOBEX.NVR.Common
 {
@@ -210,13 +211,13 @@ namespace JALNOBEX.NVR.Common
         private BitRateAgrigator InternalGetRecordingBRSampler(Guid sourceId, MediaType mediaType)
         {
             StatisticsCollection sampler;
-            if (mediaType == MediaType.Video)
+            if (mediaType == MediaType.VIDEO)
             {
                 sampler =
                     videoRecordingStatistics.GetOrAdd(sourceId,
                         id => new StatisticsCollection(baseTimer, new BitRateAgrigator()));
             }
-            else //MediaType.Audio
+            else //MediaType.AUDIO
             {
                 sampler =
                     audioRecordingStatistics.GetOrAdd(sourceId,
@@ -236,12 +237,12 @@ namespace JALNOBEX.NVR.Common
         private BitRateAgrigator InternalGetIncomingBRSampler(Guid sourceId, MediaType mediaType)
         {
             StatisticsCollection sampler;
-            if (mediaType == MediaType.Video)
+            if (mediaType == MediaType.VIDEO)
             {
                 sampler = videoIncomingStatistics.GetOrAdd(sourceId,
                     id => new StatisticsCollection(baseTimer, new BitRateAgrigator()));
             }
-            else //MediaType.Audio
+            else //MediaType.AUDIO
             {
                 sampler = audioIncomingStatistics.GetOrAdd(sourceId,
                     id => new StatisticsCollection(baseTimer, new BitRateAgrigator()));
@@ -539,11 +540,11 @@ namespace JALNOBEX.NVR.Common
 
                 if (plan.Settings is ContinuesRecordingSettings)
                 {
-                    retVal.Add(RecordingMode.Continuous);
+                    retVal.Add(RecordingMode.Continues);
                 }
                 else if (plan.Settings is EventRecordingSettings)
                 {
-                    retVal.Add(RecordingMode.EventBase);
+                    retVal.Add(RecordingMode.Event);
                 }
                 else if (plan.Settings is BoostRecordingSettings)
                 {

@@ -1,14 +1,11 @@
 using System;
 using System.Threading.Tasks;
-using JALNOBEX.Logger;
 using JALNOBEX.NVR.Configurations.SyncMechanisem;
 using JALNOBEX.NVR.DAL.Configuration;
-using JALNOBEX.NVR.DAL.NVRDevice;
 using JALNOBEX.NVR.Common;
 using JALNOBEX.NVR.Types;
 using JALNOBEX.Gateway.NVR.Handlers;
 using JALNOBEX.Common.Types;
-using JALNOBEX.Config.Service.Client;
 
 
 

@@ -18,6 +18,9 @@ using JALNOBEX.WCF.Common;
 using JALNOBEX.Gateway.Providers.Contract;
 using JALNOBEX.Common.Utilities;
 using JALNOBEX.Common.Types;
+using AudioEncoderConfiguration = JALNOBEX.NVR.Types.AudioEncoderConfiguration;
+using AudioSource = JALNOBEX.NVR.Types.AudioSource;
+using AudioSourceConfiguration = JALNOBEX.NVR.Types.AudioSourceConfiguration;
 
 namespace JALNOBEX.NVR.Configurations
 {
@@ -112,7 +115,7 @@ namespace JALNOBEX.NVR.Configurations
 
                 // Queued by config.Id, not configId, so the caller must send both with the same
                 // value.
-                syncOperationQueue?.AddOpertionToUserQueue(config.Id, OperationType.SET_SOURCE_CONFIGURATION);
+                syncOperationQueue?.AddOpertionToUserQueue(config.Id, OperationType.SetAudioSourceConfiguration);
             }
             catch (Exception ex)
             {
@@ -130,7 +133,7 @@ namespace JALNOBEX.NVR.Configurations
                 // the inner call raises it.
                 SetAudioEncoderConfiguration(configId, config, false);
 
-                syncOperationQueue?.AddOpertionToUserQueue(config.Id, OperationType.SET_ENCODER_CONFIGURATION);
+                syncOperationQueue?.AddOpertionToUserQueue(config.Id, OperationType.SetAudioEncoderConfiguration);
             }
             catch (Exception ex)
             {
@@ -219,7 +222,7 @@ namespace JALNOBEX.NVR.Configurations
             // Listeners are told of new sources only after both config syncs finish.
             if (newSources.Any())
             {
-                await NotifyNewSources(newSources, SourceType.AUDIO);
+                await NotifyNewSources(newSources, SourceType.AudioSource);
             }
         }
 
@@ -275,7 +278,7 @@ namespace JALNOBEX.NVR.Configurations
             await SyncAudioEncoder(true);
             if (newSources.Any())
             {
-                await NotifyNewSources(newSources, SourceType.AUDIO);
+                await NotifyNewSources(newSources, SourceType.AudioSource);
             }
         }
 
@@ -357,7 +360,7 @@ namespace JALNOBEX.NVR.Configurations
                             }
                             else
                             {
-                                syncOperationQueue?.AddOpertionToSyncMechanisemQueue(dbEncoder.Id, OperationType.SET_ENCODER_CONFIGURATION);
+                                syncOperationQueue?.AddOpertionToSyncMechanisemQueue(dbEncoder.Id, OperationType.SetAudioEncoderConfiguration);
                             }
                         }
                         else if (notSyncConfigsHash.Contains(dbEncoder.Id))
@@ -404,7 +407,7 @@ namespace JALNOBEX.NVR.Configurations
         {
             try
             {
-                var optionsFromDevice = await (await GetDeviceProvider()).GetAudioEncoderConfigurationOptions(encodingToken);
+                var optionsFromDevice = await (await GetDeviceProvider()).GetAudioEncoderConfigurationOptions(encodingToken, null);
                 // With nothing stored, whatever the device returned is taken, including null.
                 if (oldEncoderOption == null)
                 {
@@ -489,7 +492,7 @@ namespace JALNOBEX.NVR.Configurations
                             }
                             else
                             {
-                                syncOperationQueue?.AddOpertionToSyncMechanisemQueue(dbSource.Id, OperationType.SET_SOURCE_CONFIGURATION);
+                                syncOperationQueue?.AddOpertionToSyncMechanisemQueue(dbSource.Id, OperationType.SetAudioSourceConfiguration);
                             }
                         }
                         else if (notSyncConfigsHash.Contains(dbSource.Id))
@@ -586,7 +589,7 @@ namespace JALNOBEX.NVR.Configurations
                 var deviceConfig = await deviceHandler.DeviceProvider.GetAudioEncoderConfiguration(config.Token);
                 if (deviceConfig == null)
                 {
-                    throw new OperationFaultException($"GetAudioEncoderConfiguration failed token:{configurationToken}", ErrorCodes.RESPONSE_FAILURE);
+                    throw new OperationFaultException($"GetAudioEncoderConfiguration failed token:{configurationToken}", ErrorCodes.DeviceError);
                 }
                 return deviceConfig;
             }
@@ -594,7 +597,7 @@ namespace JALNOBEX.NVR.Configurations
             {
                 // Every failure, including the not-found cases above, is rethrown as one
                 // RESPONSE_FAILURE.
-                throw new OperationFaultException($"GetAudioEncoderConfiguration failed token:{ex}", ErrorCodes.RESPONSE_FAILURE);
+                throw new OperationFaultException($"GetAudioEncoderConfiguration failed token:{ex}", ErrorCodes.DeviceError);
             }
         }
 

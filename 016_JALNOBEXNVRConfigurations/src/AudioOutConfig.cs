@@ -10,6 +10,9 @@ using JALNOBEX.NVR.Configurations.SyncMechanisem;
 using JALNOBEX.NVR.DAL.Configuration;
 using JALNOBEX.NVR.Types;
 using EndPoint = JALNOBEX.Common.Types.EndPoint;
+using AudioDecoderConfiguration = JALNOBEX.NVR.Types.AudioDecoderConfiguration;
+using AudioOutput = JALNOBEX.NVR.Types.AudioOutput;
+using AudioOutputConfiguration = JALNOBEX.NVR.Types.AudioOutputConfiguration;
 
 namespace JALNOBEX.NVR.Configurations
 {

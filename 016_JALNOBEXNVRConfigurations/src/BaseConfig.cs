@@ -24,9 +24,10 @@ namespace JALNOBEX.NVR.Configurations
 
         public event Func<IBaseCommonType[], JALNOBEX.Common.SourceType, Task> OnNewSourceEvent;
 
-        public abstract Task SyncDevice();
+        // A configuration that keeps nothing of its own (analytics, capabilities) has nothing to sync.
+        public virtual Task SyncDevice() { return TaskExtension.VoidTaskResult(); }
 
-        public abstract Task SyncDB();
+        public virtual Task SyncDB() { return TaskExtension.VoidTaskResult(); }
 
         /// <summary>
         /// Used for logging; throws if connectionData was null at construction.

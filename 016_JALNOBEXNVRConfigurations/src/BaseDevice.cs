@@ -666,7 +666,7 @@ namespace JALNOBEX.NVR.Configurations
             {
                 errors.Add(ErrorCodes.StreamConfigDidnotApplied);
                 
-                if (sourceType == SourceType.Video)
+                if (sourceType == SourceType.VideoSource)
                 {
                     var videoData = sourceData as ApplyToVideoData;
                     errors.Add(ErrorCodes.ImagingConfigDidnotApplied);
@@ -688,7 +688,7 @@ namespace JALNOBEX.NVR.Configurations
                     profiles = videoData.Profiles;
                 }
 
-                if (sourceType == SourceType.Audio)
+                if (sourceType == SourceType.AudioSource)
                 {
                     var audioData = sourceData as ApplyToAudioData;
                     await AudioInConfig.ApplyTo(targetSource, audioData.AudioEncoderConfigurations, audioData.AudioSourceConfiguration, audioData.Protocol);

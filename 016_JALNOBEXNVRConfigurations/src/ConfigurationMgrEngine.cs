@@ -11,6 +11,7 @@ namespace JALNOBEX.NVR.Configurations
   using global::JALNOBEX.NVR.Types;
   using global::JALNOBEX.SyncManager;
     using System.Threading.Tasks;
+    using SystemInfo = JALNOBEX.Application.SystemInfo;
 
     public class ConfigurationMgrEngine
   {

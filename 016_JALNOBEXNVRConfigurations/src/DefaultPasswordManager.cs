@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using JALNOBEX.Common.StrategyProvider;
 using JALNOBEX.Common.Types;
 using JALNOBEX.Gateway.NVR;
 using JALNOBEX.Gateway.NVR.Handlers;
@@ -61,7 +60,7 @@ namespace JALNOBEX.NVR.Configurations
             {
                 // A missing admin account is created as a super user so the new credentials get
                 // full access.
-                await handler.DeviceProvider.CreateDeviceUser(new User() { Password = defaultPass, Name = "ADMIN", Level = UserLevel.SUPER_USER });
+                await handler.DeviceProvider.CreateDeviceUser(new User() { Password = defaultPass, Name = "ADMIN", Level = UserLevel.LocalSuperAdministrator });
             }
             return  new Credentials() {Password = defaultPass, Username = "ADMIN" } ;
         }

@@ -424,7 +424,7 @@ namespace JALNOBEX.NVR.Configurations
                 this.log.Write(LogLevel.ERR, msg);
                 // A missing device is reported to callers as an operation fault with
                 // DELETE_DEVICE_NOT_FOUND rather than a bare KeyNotFoundException.
-                throw new OperationFaultException(msg, ErrorCodes.DELETE_DEVICE_NOT_FOUND);
+                throw new OperationFaultException(msg, ErrorCodes.DeviceNotFound);
             }
             catch (Exception e)
             {
@@ -575,9 +575,9 @@ namespace JALNOBEX.NVR.Configurations
                 // Media types other than Video and Audio fall through and return false.
                 switch (type)
                 {
-                    case MediaType.Video:
+                    case MediaType.InVideo:
                         return this.TryGetDeviceByVideoSource(sourceId, out device) && device.IsRemoteRecording;
-                    case MediaType.Audio:
+                    case MediaType.InAudio:
                         return this.TryGetDeviceByAudioSource(sourceId, out device) && device.IsRemoteRecording;
                 }
             }
@@ -968,7 +968,7 @@ namespace JALNOBEX.NVR.Configurations
                 catch (Exception ex)
                 {
                     this.log.Warn($"DeviceManager - ApplyTo, Error {dev?.EndPoint} targetSource:{source} ex:{ex}");
-                    resSource.Errors = new[] { ErrorCodes.GENERAL_FAILURE };
+                    resSource.Errors = new[] { ErrorCodes.UnknownError };
                 }
                 res.Add(resSource);
                 dev = null;

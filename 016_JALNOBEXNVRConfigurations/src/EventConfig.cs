@@ -10,11 +10,14 @@ using JALNOBEX.Gateway.NVR.Handlers;
 using JALNOBEX.Gateway.Providers.Contract;
 using JALNOBEX.Log;
 using JALNOBEX.NVR.Common;
-using JALNOBEX.NVR.DAL.Common;
 using JALNOBEX.NVR.DAL.Configuration;
 using JALNOBEX.NVR.Types;
 using JALNOBEX.WCF.Common;
 using EventHandler = JALNOBEX.Gateway.NVR.Handlers.EventHandler;
+using AudioSource = JALNOBEX.NVR.Types.AudioSource;
+using DigitalIO = JALNOBEX.NVR.Types.DigitalIO;
+using Profile = JALNOBEX.NVR.Types.Profile;
+using VideoSource = JALNOBEX.NVR.Types.VideoSource;
 
 namespace JALNOBEX.NVR.Configurations
 {
@@ -398,7 +401,7 @@ namespace JALNOBEX.NVR.Configurations
                     }
                     return digitalInputs.Select(x => x.Id).ToArray();
 
-                case SourceType.Relay:
+                case SourceType.RelayOutput:
                     if (relays == null)
                     {
                         return null;
@@ -429,7 +432,7 @@ namespace JALNOBEX.NVR.Configurations
                     sourceTranslator.AddSources(video);
                     break;
                 case SourceType.DigitalInput:
-                case SourceType.Relay:
+                case SourceType.RelayOutput:
                     var dbDigitalIOSourceRepository = new DBDigitalIO();
                     var digital = dbDigitalIOSourceRepository.GetDigitalIOs(this.deviceId.ToString());
                     sourceTranslator.AddSources(digital);

@@ -18,8 +18,13 @@ using JALNOBEX.WCF.Common;
 namespace JALNOBEX.NVR.Configurations
 {
     using EndPoint = JALNOBEX.Common.Types.EndPoint;
-    using Config = JALNOBEX.NVR.Configurations.Config;
     using Profile = JALNOBEX.NVR.Types.Profile;
+    using VideoSourceConfiguration = JALNOBEX.Common.Types.VideoSourceConfiguration;
+    using VideoEncoderConfiguration = JALNOBEX.NVR.Types.VideoEncoderConfiguration;
+    using AudioSourceConfiguration = JALNOBEX.NVR.Types.AudioSourceConfiguration;
+    using AudioEncoderConfiguration = JALNOBEX.NVR.Types.AudioEncoderConfiguration;
+    using VideoSource = JALNOBEX.NVR.Types.VideoSource;
+    using AudioSource = JALNOBEX.NVR.Types.AudioSource;
 
     // this class Keeps generic device IDevice in ONVIF format
     public class GenericDeviceData : Config.BaseDeviceData
@@ -159,6 +164,35 @@ namespace JALNOBEX.NVR.Configurations
             }
         }
         
+
+        /// <summary>
+        /// Like the audio options: each encoder allows only its own encoding, bit rate, frame rate,
+        /// quality and GOP, with the fixed list of resolutions.
+        /// </summary>
+        private void InitVideoOptions()
+        {
+            if (VideoEncoderConfigurations != null)
+            {
+                foreach (var VEC in VideoEncoderConfigurations)
+                {
+                    this.VideoOptionsDic.Add(VEC.Token, new VideoEncoderConfigurationOptions()
+                    {
+                        Options = new EncodingOptions[]
+                        {
+                            new EncodingOptions()
+                            {
+                                Encoding = VEC.VideoEncoding,
+                                ResolutionsAvailable = CreateVideoResolutionOptions(),
+                                BitrateRange = new IntRange { Min = VEC.Bitrate, Max = VEC.Bitrate },
+                                GovLengthRange = new IntRange { Min = VEC.GopSize, Max = VEC.GopSize },
+                                QualityRange = new FloatRange(VEC.Quality, VEC.Quality),
+                                FrameRates = new float[] { VEC.FPS }
+                            }
+                        }
+                    });
+                }
+            }
+        }
 
         private  VideoResolution[] CreateVideoResolutionOptions()
         {
@@ -363,7 +397,7 @@ namespace JALNOBEX.NVR.Configurations
         /// </summary>
         private AudioEncoderConfiguration CreateAudioEncoder(int streamNumber, string currStream)
         {
-            ControlSessionInfo streamInfo = GetStreamData(this.user, "AudioEncoder" + streamNumber, currStream, MediaType.Audio, providerStrategyId);
+            ControlSessionInfo streamInfo = GetStreamData(this.user, "AudioEncoder" + streamNumber, currStream, MediaType.InAudio, providerStrategyId);
             if(streamInfo == null || streamInfo.audioMediaInfo == null)
             {
                  throw ErrorException.DeviceError("GenericDeviceData - CreateAudioEncoder, Error device didn't return AudioMediaInfo");
@@ -422,7 +456,7 @@ namespace JALNOBEX.NVR.Configurations
         /// </summary>
         private VideoEncoderConfiguration CreateVideoEncoder(int streamNumber, string currStream)
         {
-            ControlSessionInfo streamInfo = GetStreamData(this.user, "VideoEncoder"+streamNumber, currStream, MediaType.Video, providerStrategyId);
+            ControlSessionInfo streamInfo = GetStreamData(this.user, "VideoEncoder"+streamNumber, currStream, MediaType.InVideo, providerStrategyId);
             if (streamInfo == null || streamInfo.videoMediaInfo == null)
             {
                 throw ErrorException.DeviceError("GenericDeviceData - CreateVideoEncoder, Error device didn't return VideoMediaInfo");
@@ -538,7 +572,7 @@ namespace JALNOBEX.NVR.Configurations
                     rtspUri = uri.Parse()
                 }, TenantLocator.Resolve<SystemGeneralData>().StreamPortRange, null);
 
-                result = nvrGateway.AddStream(receiver, mediaType, providerStrategyId: providerStrategyId);
+                result = nvrGateway.AddStream(receiver, mediaType, null, providerStrategyId: providerStrategyId);
                 streamInfo = nvrGateway.GetSessionParameters(result);
                 return streamInfo;
             }
@@ -558,7 +592,7 @@ namespace JALNOBEX.NVR.Configurations
             {
                 // This runs even when AddStream failed, in which case result is still null and is
                 // passed to RemoveStream.
-                nvrGateway.RemoveStream(result);
+                nvrGateway.RemoveStream(result, null);
             }
         }
 

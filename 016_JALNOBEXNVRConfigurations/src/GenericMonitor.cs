@@ -3,14 +3,12 @@ using System.Linq;
 using System.Threading.Tasks;
 using JALNOBEX.Common;
 using JALNOBEX.Common.Errors;
-using JALNOBEX.Common.StrategyProvider;
 using JALNOBEX.Common.Types;
 using JALNOBEX.Common.Utilities;
 using JALNOBEX.Gateway.NVR;
 using JALNOBEX.Gateway.NVR.Handlers;
 using JALNOBEX.Gateway.NVR.Stream;
 using JALNOBEX.Log;
-using JALNOBEX.NVR.Gateway;
 using JALNOBEX.NVR.DAL.Configuration;
 using JALNOBEX.SyncManager;
 using JALNOBEX.NVR.Types;
@@ -25,7 +23,7 @@ namespace JALNOBEX.NVR.Configurations
     {
         private readonly Guid deviceId;
 
-        private SourceType sourceType => SourceType.DEVICE;
+        private SourceType sourceType => SourceType.Device;
 
         private readonly DBDevice dbDevice = new DBDevice();
         private readonly Guid providerStrategyId;
@@ -63,7 +61,7 @@ namespace JALNOBEX.NVR.Configurations
                         }, 
                         deviceId.ToString(), 
                         uri, 
-                        MediaType.Video, 
+                        MediaType.InVideo, 
                         providerStrategyId);
                     // A null session means the stream could not be reached and fails the check.
                     // Audio is probed only after video passed.
@@ -89,7 +87,7 @@ namespace JALNOBEX.NVR.Configurations
                         }, 
                         deviceId.ToString(), 
                         uri, 
-                        MediaType.Audio,
+                        MediaType.InAudio,
                         providerStrategyId);
                     if (controlSessionInfo == null)
                     {

@@ -12,6 +12,7 @@ using JALNOBEX.NVR.DAL.Configuration;
 using JALNOBEX.NVR.Types;
 using JALNOBEX.NVR.Types.Options;
 using JALNOBEX.WCF.Common;
+using DigitalIO = JALNOBEX.NVR.Types.DigitalIO;
 
 namespace JALNOBEX.NVR.Configurations
 {
@@ -76,7 +77,7 @@ namespace JALNOBEX.NVR.Configurations
 
             // Runs after the idle-state merge so the token comparison in FindNewIOs sees every
             // stored input; any it adds are already saved and carry their device-reported state.
-            var newInputs = await FindNewIOs(allOutPuts, deviceIOs, SourceType.MediaDigitalInput);
+            var newInputs = await FindNewIOs(allOutPuts, deviceIOs, SourceType.DigitalInput);
             var newDigitalInputs = newInputs?.Select(x => (DigitalInput)x);
             if (newDigitalInputs != null)
             {
@@ -94,7 +95,7 @@ namespace JALNOBEX.NVR.Configurations
                 return null;
             }
 
-            return existsInputs.Where(x => x.Type == DigitalIOType.Input).ToArray();
+            return existsInputs.Where(x => x.Type == DigitalIOType.DigitalInput).ToArray();
         }
 
         public Relay[] GetRelayOutputsWithoutSettings()
@@ -146,7 +147,7 @@ namespace JALNOBEX.NVR.Configurations
                 output.Settings = devRelay.Settings;
             }
 
-            var newRealys = await FindNewIOs(allOutPuts, deviceRelays, SourceType.MediaRelayOutput);
+            var newRealys = await FindNewIOs(allOutPuts, deviceRelays, SourceType.RelayOutput);
             var newRelayIO = newRealys?.Select(x => (Relay)x);
             if (newRelayIO != null)
             {
@@ -280,14 +281,14 @@ namespace JALNOBEX.NVR.Configurations
             var io = this.dbIO.GetDigitalIO(digitalInputId);
             if (io == null)
             {
-                throw new OperationFaultException(string.Format("IOConfig - GetDigitalInputConfigurationOptions, Error digital intput {0} not exist.", digitalInputId), ErrorCodes.VSS_DEVICE_ID_NOT_FOUND);
+                throw new OperationFaultException(string.Format("IOConfig - GetDigitalInputConfigurationOptions, Error digital intput {0} not exist.", digitalInputId), ErrorCodes.ResourceNotFound);
             }
 
             var dbDevice = new DBDevice();
             var dev = dbDevice.GetDevice(deviceId);
             // Without the IdleState flag an empty options object is returned without asking the
             // device; the flag is set only by SyncDigitalInputs.
-            if (!dev.Properties.HasFlag(DeviceProperties.IdleState))
+            if (!dev.Properties.HasFlag(DeviceProperties.DigitalInputIdleStateSupported))
             {
                 return new DigitalInputOptions();
             }
@@ -346,7 +347,7 @@ namespace JALNOBEX.NVR.Configurations
                 var dev = dbDevice.GetDevice(deviceId);
                 // Only probes once: after the flag is stored, later syncs skip the device query.
                 // Passing null asks for options without naming an input.
-                if (!dev.Properties.HasFlag(DeviceProperties.IdleState))
+                if (!dev.Properties.HasFlag(DeviceProperties.DigitalInputIdleStateSupported))
                 {
                     var ops = await (await GetDeviceProvider()).GetDigitalInputConfigurationOptions(null);
                     // Any non-empty idle-state list turns support on; support is never turned off
@@ -355,7 +356,7 @@ namespace JALNOBEX.NVR.Configurations
                     {
                         log.Write(LogLevel.INFO, $"IOConfig - SyncDigitalInputs, New configuration, DigitaliInput supports idle state {endPoint}.");
 
-                        dev.Properties |= DeviceProperties.IdleState;
+                        dev.Properties |= DeviceProperties.DigitalInputIdleStateSupported;
                         dbDevice.SetDevice(dev);
 
                         deviceChanged = true;
@@ -367,7 +368,7 @@ namespace JALNOBEX.NVR.Configurations
                 // sync.
                 if (newInput)
                 {
-                    await NotifyNewSources(newInputes.ToArray(), SourceType.MediaDigitalInput);
+                    await NotifyNewSources(newInputes.ToArray(), SourceType.DigitalInput);
                     
                     deviceChanged = true;
                 }
@@ -420,7 +421,7 @@ namespace JALNOBEX.NVR.Configurations
                 var token = dbInputs.FirstOrDefault(x => x.Id == input.Id)?.Token;
                 if (string.IsNullOrEmpty(token))
                 {
-                    throw new OperationFaultException(string.Format("IOConfig - GetDigitalInputConfigurationOptions, Error digital intput {0} not exist.", input.Id), ErrorCodes.VSS_DEVICE_ID_NOT_FOUND);
+                    throw new OperationFaultException(string.Format("IOConfig - GetDigitalInputConfigurationOptions, Error digital intput {0} not exist.", input.Id), ErrorCodes.ResourceNotFound);
                 }
 
                 input.Token = token;

@@ -9,10 +9,10 @@ using JALNOBEX.Gateway.Providers.Contract;
 using JALNOBEX.Log;
 using JALNOBEX.NVR.Common;
 using JALNOBEX.NVR.DAL.Configuration;
-using JALNOBEX.NVR.IO;
 using JALNOBEX.NVR.Types;
 using JALNOBEX.WCF.Common;
 using FocusConfiguration = JALNOBEX.Common.Types.FocusConfiguration;
+using VideoSource = JALNOBEX.NVR.Types.VideoSource;
 
 namespace JALNOBEX.NVR.Configurations
 {
@@ -232,14 +232,14 @@ namespace JALNOBEX.NVR.Configurations
             if (imgSet.Exposure != null)
             {
                 imgSet.Exposure.Iris = irisVal;
-                imgSet.Exposure.Mode = ExposureMode.Manual;
+                imgSet.Exposure.Mode = ExposureMode.MANUAL;
             }
             else
             {
                 imgSet.Exposure = new Exposure
                 {
                     Iris = irisVal,
-                    Mode = ExposureMode.Manual
+                    Mode = ExposureMode.MANUAL
                 };
             }
             await SetImagingSettings(videoSourceId, imgSet);

@@ -7,9 +7,7 @@ namespace JALNOBEX.NVR.Configurations
     using System.Diagnostics;
     using System.Linq;
     using System.Threading.Tasks;
-    using JALNOBEX.Common.Extensions;
-    using JALNOBEX.Common.Gepi.Config;
-    using JALNOBEX.Common.Service;
+    using JALNOBEX.Common.Extentions;
     using JALNOBEX.Common.Types;
     using JALNOBEX.Common.Types.Options;
     using JALNOBEX.Configurations;
@@ -17,9 +15,6 @@ namespace JALNOBEX.NVR.Configurations
     using JALNOBEX.Log;
     using JALNOBEX.NVR.Common;
     using JALNOBEX.NVR.Configurations.Config;
-    using JALNOBEX.NVR.Configurations.Options;
-    using JALNOBEX.NVR.Configurations.SyncData;
-    using JALNOBEX.NVR.Structs.Structs;
     using JALNOBEX.NVR.Types;
     using JALNOBEX.NVR.Types.Options;
 
@@ -96,7 +91,7 @@ namespace JALNOBEX.NVR.Configurations
 
             if (await SupportAuxCommnds())
             {
-                DevInfo.Properties |= DeviceProperties.PTZ_Aux_Support;
+                DevInfo.Properties |= DeviceProperties.AuxSupported;
             }
         }
 
@@ -155,7 +150,7 @@ namespace JALNOBEX.NVR.Configurations
                 var additionalCapabilities = GetAdditionalCapabilities(scopes);
                 if (additionalCapabilities != null && additionalCapabilities.PixelSearchData)
                 {
-                    this.DevInfo.Properties |= DeviceProperties.PixelSearch;
+                    this.DevInfo.Properties |= DeviceProperties.PixelSearchData;
                 }
             }
             catch (Exception ex)
@@ -762,10 +757,10 @@ namespace JALNOBEX.NVR.Configurations
             {
                 try
                 {
-                    var digInOptions = await this.devHandler.DeviceProvider.GetDigitalInputConfigurationOptions();
+                    var digInOptions = await this.devHandler.DeviceProvider.GetDigitalInputConfigurationOptions(null);
 
                     if (digInOptions.IdleState != null && digInOptions.IdleState.Any())
-                        this.DevInfo.Properties |= DeviceProperties.Dig_In_Trigger;
+                        this.DevInfo.Properties |= DeviceProperties.DigitalInputIdleStateSupported;
                 }
                 catch (Exception ex)
                 {
@@ -783,7 +778,7 @@ namespace JALNOBEX.NVR.Configurations
                         // The version is read from configuration for each encoder, with "4.3" as
                         // the default. A value that cannot be parsed throws, and the per-encoder
                         // catch logs it.
-                        Version iqeyeVersion = new Version(Configuration.Get<string>("Configuration/NVR/Devices/IQeyeVersion", "4.3"));
+                        System.Version iqeyeVersion = new System.Version(Configuration.Get<string>("Configuration/NVR/Devices/IQeyeVersion", "4.3"));
                         var videoOptions = await devHandler.DeviceProvider.GetVideoEncoderConfigurationOptions(vidEncoder.Token, null, iqeyeVersion);
                         // Dictionary.Add throws when two encoders share a token. The catch logs
                         // it, and the first options stored for that token are kept.
@@ -803,7 +798,7 @@ namespace JALNOBEX.NVR.Configurations
                 {
                     // Only the first video source configuration is queried, so VideoSourceOptions
                     // reflects that one configuration.
-                    VideoSourceOptions = await this.devHandler.DeviceProvider.GetVideoSourceConfigurationOptions(this.VideoSourceConfigurations.First().Token);
+                    VideoSourceOptions = await this.devHandler.DeviceProvider.GetVideoSourceConfigurationOptions(this.VideoSourceConfigurations.First().Token, null);
                 }
             }
             catch (Exception ex)
@@ -817,7 +812,7 @@ namespace JALNOBEX.NVR.Configurations
                 {
                     try
                     {
-                        var audioOptions = await devHandler.DeviceProvider.GetAudioEncoderConfigurationOptions(audioEncoder.Token);
+                        var audioOptions = await devHandler.DeviceProvider.GetAudioEncoderConfigurationOptions(audioEncoder.Token, null);
 
                         // A duplicate audio encoder token throws here and is logged like any other
                         // failure.
@@ -835,7 +830,7 @@ namespace JALNOBEX.NVR.Configurations
                 if (this.AudioSourceConfiguration != null && this.AudioSourceConfiguration.Any())
                 {
                     // Only the first audio source configuration is queried for options.
-                    this.AudioSourceOptions = await devHandler.DeviceProvider.GetAudioSourceConfigurationOptions(this.AudioSourceConfiguration.First().Token);
+                    this.AudioSourceOptions = await devHandler.DeviceProvider.GetAudioSourceConfigurationOptions(this.AudioSourceConfiguration.First().Token, null);
                 }
             }
             catch (Exception ex)

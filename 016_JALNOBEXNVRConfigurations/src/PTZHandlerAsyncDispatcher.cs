@@ -4,6 +4,7 @@ using JALNOBEX.Common.Types;
 using JALNOBEX.Gateway.Providers.Contract;
 using JALNOBEX.NVR.DAL.Configuration;
 using JALNOBEX.NVR.Types;
+using Profile = JALNOBEX.NVR.Types.Profile;
 
 namespace JALNOBEX.NVR.Configurations
 {

@@ -57,7 +57,7 @@ namespace JALNOBEX.NVR.Configurations
             {
                 // Rethrown so the caller sees that the device lacks this action instead of
                 // treating it as a passing check.
-                if (faultEx.ErrorCode == ErrorCodes.ONVIF_ERROR_ACTION_NOT_SUPPROTED)
+                if (faultEx.ErrorCode == ErrorCodes.ActionNotSupported)
                     throw;
                 log.Warn(string.Format("SyncDevice - CheckIfUserIsAdmin, Error host:{0} ex:{1}", device.connectionData.EndPoint, faultEx.Message));
             }
@@ -173,7 +173,7 @@ namespace JALNOBEX.NVR.Configurations
             DeviceInfo dbDeviceInfo = dbDevice.GetDevice(device.DeviceId);
             if (await SupportAuxCommnds())
             {
-                dbDeviceInfo.Properties |= DeviceProperties.IsAuxSupported;
+                dbDeviceInfo.Properties |= DeviceProperties.AuxSupported;
                 deviceUpdated = true;
             }
 
@@ -200,7 +200,7 @@ namespace JALNOBEX.NVR.Configurations
             if (deviceUpdated)
             {
                 dbDevice.SetDevice(dbDeviceInfo);
-                TenantInstance<NotificationPublisher>.Instance.NotifyUpdate(device.DeviceId, SourceType.DEVICE);
+                TenantInstance<NotificationPublisher>.Instance.NotifyUpdate(device.DeviceId, SourceType.Device);
             }
 
             return true;
@@ -240,19 +240,19 @@ namespace JALNOBEX.NVR.Configurations
 
             if (dbInfo.MacAddress != devInfo.MacAddress)
             {
-                device.DeviceState.SetError(ErrorCodes.MAC_MISMATCH);
+                device.DeviceState.SetError(ErrorCodes.MacChanged);
             }
             else
             {
-                device.DeviceState.RemoveError(ErrorCodes.MAC_MISMATCH);
+                device.DeviceState.RemoveError(ErrorCodes.MacChanged);
             }
 
             if (dbInfo.ModelName != devInfo.ModelName)
             {
-                device.DeviceState.SetError(ErrorCodes.MODEL_MISMATCH);
+                device.DeviceState.SetError(ErrorCodes.DeviceMismatch);
                 throw ErrorException.DeviceMismatch(dbInfo.Host, dbInfo.Port, dbInfo.ModelName);
             }
-            device.DeviceState.RemoveError(ErrorCodes.MODEL_MISMATCH);
+            device.DeviceState.RemoveError(ErrorCodes.DeviceMismatch);
         }
 
         #endregion

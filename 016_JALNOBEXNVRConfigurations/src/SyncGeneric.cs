@@ -8,10 +8,8 @@ using JALNOBEX.Common.Types;
 using JALNOBEX.Common;
 using JALNOBEX.NVR.Common;
 using JALNOBEX.NVR.DAL.Configuration;
-using JALNOBEX.NVR.Gateway;
 using JALNOBEX.NVR.Types;
 using System.Linq;
-using JALNOBEX.Common.StrategyProvider;
 
 namespace JALNOBEX.NVR.Configurations
 {
@@ -43,7 +41,7 @@ namespace JALNOBEX.NVR.Configurations
                         // Opens a control session over the profile's UDP URI to read the live
                         // media parameters; a null URI is passed through as is.
                         var controlSessionInfo = GenericDeviceData.GetStreamData(new User() {Name = device.connectionData.Username,  Password  = device.connectionData.Password}, 
-                            profile.Id.ToString(), profile.Uris.udpUri?.ToString(), MediaType.Video, device.ProviderId);
+                            profile.Id.ToString(), profile.Uris.udpUri?.ToString(), MediaType.InVideo, device.ProviderId);
 
                         // A profile with a video encoder is handled as video only, and its audio
                         // encoder is never checked.

@@ -13,6 +13,7 @@ using System.Data.Common;
 using System.Data.SQLite;
 using JALNOBEX.Common.Types.Discovery;
 using JALNOBEX.NVR.DAL.Management.Resources;
+using SystemInfo = JALNOBEX.Application.SystemInfo;
 
 namespace JALNOBEX.NVR.DAL
 {
@@ -38,7 +39,7 @@ namespace JALNOBEX.NVR.DAL
             {
                 UpdateServerName(systemInfo, connection, "ValnebexNetGateway");
             }
-            else if (device == DiscoveryDeviceType.Failover && systemInfo.Name != "Failover NVR")
+            else if (device == DiscoveryDeviceType.RNVR && systemInfo.Name != "Failover NVR")
             {
                 UpdateServerName(systemInfo, connection, "Failover NVR");
             }

@@ -40,7 +40,7 @@ namespace JALNOBEX.NVR.Types
         public override RecordingMode GetRecordingMode()
         {            
             // Reports the boosted mode, so the base always stamps it onto the built recording.
-            return RecordingMode.BOOSTED;
+            return RecordingMode.Boost;
         }
         /// <inheritdoc/>
         public override bool Validate()

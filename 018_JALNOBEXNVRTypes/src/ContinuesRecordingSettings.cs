@@ -18,7 +18,7 @@ namespace JALNOBEX.NVR.Types
         /// <inheritdoc/>
         public override RecordingMode GetRecordingMode()
         {
-            return RecordingMode.CONTINUES;
+            return RecordingMode.Continues;
         }
         /// <inheritdoc/>
         public override bool Validate()

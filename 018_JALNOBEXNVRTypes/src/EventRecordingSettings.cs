@@ -33,7 +33,7 @@ namespace JALNOBEX.NVR.Types
         /// <inheritdoc/>
         public override RecordingMode GetRecordingMode()
         {
-            return RecordingMode.EVENT;
+            return RecordingMode.Event;
         }
         /// <inheritdoc/>
         public override bool Validate()

@@ -34,7 +34,14 @@ namespace JALNOBEX.NVR.Types
         SLICE = 11,
         VPS = 12,
         FrameData = 13,
-        LAST = 14
+        LAST = 14,
+        /// <summary>
+        /// Frame title and extra slice headers that a stored frame starts with; COUNT is the
+        /// first value that is no header type.
+        /// </summary>
+        FRAME_TITLE = 15,
+        EXTRA_SLICE_HEADER = 16,
+        COUNT = 17
     }
 
     [Flags]

@@ -95,7 +95,7 @@ namespace JALNOBEX.NVR.Types
                     return;
                 }
                 IsMediaSupported = true;
-                AddVersion(ServiceVersion.Media);
+                AddVersion(ServiceVersion.Media1);
             }
         }
 

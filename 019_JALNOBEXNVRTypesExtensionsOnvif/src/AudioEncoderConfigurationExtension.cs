@@ -9,6 +9,8 @@ using JALNOBEX.NVR.Types;
 
 namespace JALNOBEX.NVR.Types.Extensions.Onvif
 {
+    using Common = JALNOBEX.Common;
+
     /// <summary>
     /// Conversions for audio encoder configurations, and the mapping of encoding names in both
     /// directions.

@@ -4,6 +4,8 @@ using JALNOBEX.NVR.Types;
 
 namespace JALNOBEX.NVR.Types.Extensions.Onvif
 {
+    using Common = JALNOBEX.Common;
+
     /// <summary>
     /// Conversions for the output level range of audio outputs.
     /// </summary>

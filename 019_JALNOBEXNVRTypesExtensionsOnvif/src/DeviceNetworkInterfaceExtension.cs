@@ -5,6 +5,7 @@ using System.Net;
 using JALNOBEX.Common.Types;
 using JALNOBEX.Common.Types.Net;
 using JALNOBEX.Onvif.Contract.Types;
+using IPAddress = System.Net.IPAddress;
 namespace JALNOBEX.NVR.Types.Extensions.Onvif
 {
     /// <summary>

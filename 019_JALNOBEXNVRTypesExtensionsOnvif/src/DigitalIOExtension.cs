@@ -23,7 +23,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                     Type = DigitalIOType.DigitalInput,
                     IdleState =
                         input.IdleStateSpecified
-                            ? (input.IdleState == DigitalIdleState.LOW ? IOIdleState.Low : IOIdleState.High)
+                            ? (input.IdleState == DigitalIdleState.closed ? IOIdleState.Low : IOIdleState.High)
                             : IOIdleState.None
                 };
             return result;
@@ -58,9 +58,9 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
             switch (inputIdleState)
             {
                 case IOIdleState.High:
-                    return DigitalIdleState.HIGH;
+                    return DigitalIdleState.open;
                 case IOIdleState.Low:
-                    return DigitalIdleState.LOW;
+                    return DigitalIdleState.closed;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(inputIdleState), inputIdleState, null);
             }
@@ -117,7 +117,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                     {
                         DelayTime = TimeSpanConvertor.ToISOTimeFormat(relay.Settings.Delay),
                         IdleState = relay.Settings.IdleState == IOIdleState.High ? RelayIdleState.open : RelayIdleState.closed,
-                        Mode = relay.Settings.Mode == DigitalIOMode.Monostable ? RelayMode.Monostable : RelayMode.bistable,
+                        Mode = relay.Settings.Mode == DigitalIOMode.Monostable ? RelayMode.Monostable : RelayMode.Bistable,
                     },
 
                 };
@@ -141,7 +141,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                     {
                         DelayTime = TimeSpanConvertor.ToISOTimeFormat(relay.Settings.Delay),
                         IdleState = relay.Settings.IdleState == IOIdleState.High ? RelayIdleState.open : RelayIdleState.closed,
-                        Mode = relay.Settings.Mode == DigitalIOMode.Monostable ? RelayMode.Monostable : RelayMode.bistable,
+                        Mode = relay.Settings.Mode == DigitalIOMode.Monostable ? RelayMode.Monostable : RelayMode.Bistable,
                     },
 
                 };

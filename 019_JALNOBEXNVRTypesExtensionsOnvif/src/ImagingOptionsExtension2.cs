@@ -6,6 +6,8 @@ using JALNOBEX.Onvif.Contract.Types;
 
 namespace JALNOBEX.NVR.Types.Extensions.Onvif
 {
+	using Common = JALNOBEX.Common;
+
 	public static class ImagingOptionsExtension2
 	{
 
@@ -419,8 +421,8 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
 						case ImageStabilizationMode.AUTO:
 							newMode = Common.Types.Options.ImageStabilizationMode.AUTO;
 							break;
-						case ImageStabilizationMode.PANTILT:
-							newMode = Common.Types.Options.ImageStabilizationMode.PANTILT;
+						case ImageStabilizationMode.EXTENDED:
+							newMode = Common.Types.Options.ImageStabilizationMode.Extended;
 							break;
 						default:
 							throw new ArgumentOutOfRangeException($"Enum '{nameof(ImageStabilizationMode)}' does not have a value of '{mode}'.");
@@ -471,8 +473,8 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
 							case Common.Types.Options.ImageStabilizationMode.AUTO:
 								sm.Add(ImageStabilizationMode.AUTO);
 								break;
-							case Common.Types.Options.ImageStabilizationMode.PANTILT:
-								sm.Add(ImageStabilizationMode.PANTILT);
+							case Common.Types.Options.ImageStabilizationMode.Extended:
+								sm.Add(ImageStabilizationMode.EXTENDED);
 								break;
 							default:
 								throw new ArgumentOutOfRangeException($"Enum '{nameof(ImageStabilizationMode)}' does not have a value of '{mask}'.");
@@ -658,7 +660,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
 					{
 						switch ((Common.Types.ExposureMode)mask)
 						{
-							case Common.Types.ExposureMode.NONE:
+							case Common.Types.ExposureMode.None:
 								break;
 							case Common.Types.ExposureMode.AUTO:
 								sm.Add(ExposureMode.AUTO);
@@ -723,11 +725,11 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
 					{
 						switch ((Common.Types.ExposurePriority)mask)
 						{
-							case Common.Types.ExposurePriority.FRAMERATE:
-								sm.Add(ExposurePriority.FRAMERATE);
+							case Common.Types.ExposurePriority.FrameRate:
+								sm.Add(ExposurePriority.FrameRate);
 								break;
-							case Common.Types.ExposurePriority.LOWNOISE:
-								sm.Add(ExposurePriority.LOWNOISE);
+							case Common.Types.ExposurePriority.LowNoise:
+								sm.Add(ExposurePriority.LowNoise);
 								break;
 							default:
 								throw new ArgumentOutOfRangeException($"Enum '{nameof(Common.Types.ExposurePriority)}' does not have a value of '{mask}'.");
@@ -747,15 +749,15 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
 			{
 				foreach (var m in modes)
 				{
-					Common.Types.ExposurePriority newMode = Common.Types.ExposurePriority.FRAMERATE;
+					Common.Types.ExposurePriority newMode = Common.Types.ExposurePriority.FrameRate;
 
 					switch (m)
 					{
-						case ExposurePriority.FRAMERATE:
-							newMode = Common.Types.ExposurePriority.FRAMERATE;
+						case ExposurePriority.FrameRate:
+							newMode = Common.Types.ExposurePriority.FrameRate;
 							break;
-						case ExposurePriority.LOWNOISE:
-							newMode = Common.Types.ExposurePriority.LOWNOISE;
+						case ExposurePriority.LowNoise:
+							newMode = Common.Types.ExposurePriority.LowNoise;
 							break;
 						default:
 							throw new ArgumentOutOfRangeException($"Enum '{nameof(Common.Types.ExposurePriority)}' does not have a value of '{m}'.");
@@ -818,7 +820,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
 					{
 						switch ((Common.Types.AutoFocusMode)mask)
 						{
-							case Common.Types.AutoFocusMode.NONE:
+							case Common.Types.AutoFocusMode.None:
 								break;
 							case Common.Types.AutoFocusMode.AUTO:
 								sm.Add(AutoFocusMode.AUTO);

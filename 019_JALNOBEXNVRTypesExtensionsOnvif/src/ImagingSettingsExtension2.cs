@@ -230,7 +230,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                 case ImageStabilizationMode.AUTO:
                     return JALNOBEX.Onvif.Contract.Types.ImageStabilizationMode.AUTO;
 
-                case ImageStabilizationMode.EXTENDED:
+                case ImageStabilizationMode.Extended:
                     return JALNOBEX.Onvif.Contract.Types.ImageStabilizationMode.EXTENDED;
                 default:
                     throw new ArgumentOutOfRangeException("mode");
@@ -256,7 +256,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                     return ImageStabilizationMode.AUTO;
 
                 case JALNOBEX.Onvif.Contract.Types.ImageStabilizationMode.EXTENDED:
-                    return ImageStabilizationMode.EXTENDED;
+                    return ImageStabilizationMode.Extended;
                 default:
                     throw new ArgumentOutOfRangeException("mode");
             }

@@ -10,7 +10,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
     /// </summary>
     public static class MulticastExtension
     {
-        public static MulticastConfiguration ToOnvif(string multicastAddress, int? port, int? ttl, bool autoStart)
+        public static MulticastConfiguration ToOnvif(this string multicastAddress, int? port, int? ttl, bool autoStart)
         {
             // Without a port there is no multicast configuration, so the result is null whatever
             // the address, TTL or auto-start are.

@@ -154,8 +154,8 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
         {
             switch (direction)
             {
-                case PTZPresetTourDirection.Reverse:
-                    return Contract.Types.PTZPresetTourDirection.Reverse;
+                case PTZPresetTourDirection.Backward:
+                    return Contract.Types.PTZPresetTourDirection.Backward;
                 case PTZPresetTourDirection.Forward:
                     return Contract.Types.PTZPresetTourDirection.Forward;
                 default:
@@ -219,8 +219,8 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
             {
                 case Contract.Types.PTZPresetTourDirection.Forward:
                     return PTZPresetTourDirection.Forward;
-                case Contract.Types.PTZPresetTourDirection.Reverse:
-                    return PTZPresetTourDirection.Reverse;
+                case Contract.Types.PTZPresetTourDirection.Backward:
+                    return PTZPresetTourDirection.Backward;
                 default:
                     throw new NotImplementedException("PTZPresetTourDirection - ToCommonType, unknown value, value:" + direction);
             }

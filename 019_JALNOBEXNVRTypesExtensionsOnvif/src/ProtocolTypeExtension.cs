@@ -4,6 +4,8 @@ using Contract = JALNOBEX.Onvif.Contract.Types;
 
 namespace JALNOBEX.NVR.Types.Extensions.Onvif
 {
+    using Common = JALNOBEX.Common;
+
     /// <summary>
     /// Maps transport protocols one-to-one between the recorder's network type and the ONVIF
     /// contract type.

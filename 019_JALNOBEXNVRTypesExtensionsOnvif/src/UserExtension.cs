@@ -43,9 +43,9 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                 case JALNOBEX.Onvif.Contract.Types.UserLevel.Operator:
                     return UserLevel.Operator;
                 case JALNOBEX.Onvif.Contract.Types.UserLevel.Administrator:
-                    return UserLevel.Admin;
+                    return UserLevel.Administrator;
                 case JALNOBEX.Onvif.Contract.Types.UserLevel.Extended:
-                    return UserLevel.Superuser;
+                    return UserLevel.Extended;
                 default:
                     throw new ArgumentOutOfRangeException("userLevel");
             }

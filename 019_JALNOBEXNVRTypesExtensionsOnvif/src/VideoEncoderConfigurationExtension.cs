@@ -4,7 +4,6 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
     using System.Collections.Generic;
 
     using JALNOBEX.Common.Types;
-    using JALNOBEX.NVR.Types.Extensions.Onvif.Media2;
     using JALNOBEX.Onvif.Contract.Media2;
     using JALNOBEX.Onvif.Contract.Types;
 
@@ -12,6 +11,8 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
     using VideoEncoderConfiguration = JALNOBEX.NVR.Types.VideoEncoderConfiguration;
     using VideoEncoding = JALNOBEX.Onvif.Contract.Types.VideoEncoding;
     using VideoResolution = JALNOBEX.Onvif.Contract.Types.VideoResolution;
+    using Mpeg4Profile = JALNOBEX.Onvif.Contract.Types.Mpeg4Profile;
+    using H264Profile = JALNOBEX.Onvif.Contract.Types.H264Profile;
 
     /// <summary>
     /// Converts video encoder configurations between the recorder type and the ONVIF and Media2

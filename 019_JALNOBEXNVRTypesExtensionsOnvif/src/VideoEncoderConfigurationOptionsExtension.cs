@@ -8,9 +8,16 @@ using EncodingProfiles = JALNOBEX.Common.Types.EncodingProfiles;
 using VideoEncoderConfigurationOptions = JALNOBEX.Common.Types.Options.VideoEncoderConfigurationOptions;
 using IntRange = JALNOBEX.Onvif.Contract.Types.IntRange;
 using FloatRange = JALNOBEX.Onvif.Contract.Types.FloatRange;
+using JpegOptions = JALNOBEX.Onvif.Contract.Types.JpegOptions;
+using Mpeg4Options = JALNOBEX.Onvif.Contract.Types.Mpeg4Options;
+using H264Options = JALNOBEX.Onvif.Contract.Types.H264Options;
+using Mpeg4Profile = JALNOBEX.Onvif.Contract.Types.Mpeg4Profile;
+using H264Profile = JALNOBEX.Onvif.Contract.Types.H264Profile;
 
 namespace JALNOBEX.NVR.Types.Extensions.Onvif
 {
+    using Common = JALNOBEX.Common;
+
     /// <summary>
     /// Maps encoder capabilities between the common options model and the two protocol media
     /// versions: ToOnvif and ToCommonType for the first, ToOnvif2 and the array ToCommonType for

@@ -33,10 +33,8 @@ namespace JALNOBEX.Onvif.WCF
 
             if (this._to != null)
             {
-                MessageHeader header = MessageHeader.CreateHeader(
-                    "To", "http://www.w3.org/2005/08/addressing", this._to, true 
-                 );
-                request.Headers.Add(header);
+                // Set, not added: a second To header makes Mono's channel fail with "multiple matching headers".
+                request.Headers.To = new Uri(this._to);
             }
 
             if (request.Headers.Action == null)

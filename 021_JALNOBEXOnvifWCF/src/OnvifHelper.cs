@@ -20,7 +20,7 @@ namespace JALNOBEX.Onvif.WCF
             Binding binding;
             var httpTransport = isHttps ? new HttpsTransportBindingElement() : new HttpTransportBindingElement();
             httpTransport.MaxReceivedMessageSize = isBigReceivedMessageSize ? Int32.MaxValue : 500000;
-            if (security == SecurityKind.MessageUsernameToken || security == SecurityKind.HttpDigestAndMessageUsernameToken)
+            if (security == SecurityKind.Message || security == SecurityKind.MessageWithRequestTimestamp)
             {
                 httpTransport.AuthenticationScheme = AuthenticationSchemes.Digest;
                 binding = CreateUserNameBinding(httpTransport, isWsAddressing, removeSecurityHeader);
@@ -29,20 +29,17 @@ namespace JALNOBEX.Onvif.WCF
             {
                 switch (security)
                 {
-                    case SecurityKind.Anonymous:
+                    case SecurityKind.None:
                         httpTransport.AuthenticationScheme = AuthenticationSchemes.Anonymous;
                         break;
-                    case SecurityKind.HttpBasic:
-                        httpTransport.AuthenticationScheme = AuthenticationSchemes.Basic;
-                        break;
-                    case SecurityKind.HttpDigest:
+                    case SecurityKind.Transport:
                         httpTransport.AuthenticationScheme = AuthenticationSchemes.Digest;
                         break;
                 }
 
                 var textEncoding = new TextMessageEncodingBindingElement(
                     isWsAddressing ? MessageVersion.Soap12WSAddressing10 : MessageVersion.Soap12, Encoding.UTF8);
-                binding = new CustomBinding(textEncoding, httpTransport);
+                binding = new CustomBinding(JALNOBEX.WCF.Common.FaultNamespaceEncodingBindingElement.ForRuntime(textEncoding), httpTransport);
             }
             binding.OpenTimeout = timeout;
             binding.ReceiveTimeout = timeout;
@@ -52,10 +49,6 @@ namespace JALNOBEX.Onvif.WCF
 
         private static Binding CreateUserNameBinding(HttpTransportBindingElement httpTransport, bool isWsAddressing, bool removeSecurityHeader)
         {
-            var security = new TransportSecurityBindingElement();
-            security.EndpointSupportingTokenParameters.SignedEncrypted.Add(new JALNOBEX.WCF.Common.UsernameToken.UsernameTokenParameters());
-            security.AllowInsecureTransport = true;
-            security.IncludeTimestamp = false;
             MessageEncodingBindingElement messageBindingElement;
             if (removeSecurityHeader)
                 messageBindingElement = new RemoveSecurityHeaderBindingElement();
@@ -66,25 +59,19 @@ namespace JALNOBEX.Onvif.WCF
             messageBindingElement.MessageVersion = isWsAddressing ?
                 MessageVersion.Soap12WSAddressing10 : MessageVersion.Soap12;
 
-            return new CustomBinding(security, messageBindingElement, httpTransport);
+            return new CustomBinding(JALNOBEX.WCF.Common.FaultNamespaceEncodingBindingElement.ForRuntime(messageBindingElement), httpTransport);
         }
 
-        internal static void SetCredentials<TClient, TService>(TClient client, ConnectionData connectionData)
+        internal static void SetCredentials<TClient, TService>(TClient client, ConnectionData connectionData, SecurityKind security)
             where TClient : ClientBase<TService>, TService
             where TService : class
         {
-            var endpointBindingElement = client.Endpoint.Binding as CustomBinding;
-            if (endpointBindingElement != null)
+            // Mono's WCF has no AllowInsecureTransport, so the UsernameToken is written by a message inspector.
+            if (security == SecurityKind.Message || security == SecurityKind.MessageWithRequestTimestamp)
             {
-                var tranportElement =
-                endpointBindingElement.Elements.Find<TransportSecurityBindingElement>();
-                if (tranportElement != null)
-                {
-                    IEndpointBehavior endpointBehavior = 
-                        new JALNOBEX.WCF.Common.UsernameToken.UsernameClientCredentials(new UsernameInfo(connectionData));
-                    client.Endpoint.Behaviors.Remove(typeof(ClientCredentials));
-                    client.Endpoint.Behaviors.Add(endpointBehavior);
-                }
+                IEndpointBehavior endpointBehavior =
+                    new JALNOBEX.WCF.Common.UsernameToken.UsernameClientCredentials(new UsernameInfo(connectionData), security == SecurityKind.MessageWithRequestTimestamp);
+                client.Endpoint.Behaviors.Add(endpointBehavior);
             }
         }
 
@@ -145,23 +132,34 @@ namespace JALNOBEX.Onvif.WCF
                 {
                     client.Endpoint.EndpointBehaviors.Add(new EventSubscriberMessageInspector(parameters));
                 }
+                if (JALNOBEX.WCF.Common.TaskOperationsBehavior.IsNeeded)
+                {
+                    client.Endpoint.EndpointBehaviors.Add(new JALNOBEX.WCF.Common.TaskOperationsBehavior());
+                }
                
                 try
                 {
-                    if(security != SecurityKind.Anonymous && client.ClientCredentials != null)
+                    if(security != SecurityKind.None && client.ClientCredentials != null)
                     { 
                         client.ClientCredentials.HttpDigest.AllowedImpersonationLevel = TokenImpersonationLevel.Delegation;
                         client.ClientCredentials.HttpDigest.ClientCredential =
                             new NetworkCredential(connectionData.Username, connectionData.Password);
+                        // Mono's HTTP transport takes Basic/Digest credentials from UserName.
+                        client.ClientCredentials.UserName.UserName = connectionData.Username;
+                        client.ClientCredentials.UserName.Password = connectionData.Password;
                     }
                 }
                 catch (Exception)
                 {
                 }
-                SetCredentials<TClient, TService>(client, connectionData);
+                SetCredentials<TClient, TService>(client, connectionData, security);
                 RemoveDebugBehavior<TClient, TService>(client);
-                MustUnderstandBehavior behavior = new MustUnderstandBehavior(false);
-                client.Endpoint.EndpointBehaviors.Add(behavior);
+                // Mono's MustUnderstandBehavior throws NotImplementedException when the channel opens.
+                if (Type.GetType("Mono.Runtime") == null)
+                {
+                    MustUnderstandBehavior behavior = new MustUnderstandBehavior(false);
+                    client.Endpoint.EndpointBehaviors.Add(behavior);
+                }
                 return client;
             }
             catch (Exception ee)

@@ -5,10 +5,9 @@ namespace JALNOBEX.Onvif.WCF
 {
     public enum SecurityKind
     {
-        Anonymous,
-        HttpBasic,
-        HttpDigest,
-        MessageUsernameToken,
-        HttpDigestAndMessageUsernameToken
+        None,
+        Transport,
+        Message,
+        MessageWithRequestTimestamp
     }
 }

@@ -9,13 +9,13 @@ namespace JALNOBEX.Provider.ONVIF
     {
         protected override void LoadInternal(Packet packet, ControlSessionInfo sessionInfo)
         {
-             packet.Payload = new PayloadData(FrameType.Iframe, true);
+             packet.Payload = new PayloadData(FrameType.I, true);
         }
 
         public override bool AppendPacketToFrame(Packet packet, ref Frame frame, bool isFirstPacketInFrame, ref ControlSessionInfo sessionInfo)
         {
             frame.AppandPacket(packet);
-            frame.Type = FrameType.Iframe;
+            frame.Type = FrameType.I;
             return true;
         }
 

@@ -218,7 +218,7 @@ namespace JALNOBEX.Provider.ONVIF
                 if (_rtsp.controlSessionInfo.audioBackMediaInfo == null)
                     throw new Exception(string.Format("AudioOutProvider.Start[{0}] - NO Audioback channel found", uri));
 
-                result = await _rtsp.SETUP(MediaType.audio, timeoutMs: 60000);
+                result = await _rtsp.SETUP(MediaType.AUDIO_BACK, timeoutMs: 60000);
 
                 // The client_port value is parsed, but the variable is overwritten below by the
                 // port that TryCreateUdpSocket picks.

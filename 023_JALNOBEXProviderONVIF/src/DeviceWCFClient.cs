@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using JALNOBEX.Common.Errors.Utilities;
 using JALNOBEX.Common.Types;
 using JALNOBEX.Log;
 using JALNOBEX.NVR.Types;
@@ -19,6 +18,8 @@ using JALNOBEX.Onvif.Contract.Rule;
 using JALNOBEX.Onvif.Contract.Schedule;
 using JALNOBEX.Onvif.Contract.Search;
 using JALNOBEX.Onvif.Contract.Types;
+using DateTime = System.DateTime;
+using User = JALNOBEX.Common.Types.User;
 using JALNOBEX.Onvif.WCF;
 using JALNOBEX.Common.Utilities;
 
@@ -69,7 +70,7 @@ namespace JALNOBEX.Provider.ONVIF
         /// This client is used for getting pull messages if pull point supported.
         /// The URI endpoint comes from SubscriptionManagerClient.Create* result.
         /// </summary>
-        private IWCFChannel<PullPointSubscriptionClient> eventsPullPointSubscriptionClient;
+        private IWCFChannel<JALNOBEX.Onvif.Contract.Events.PullPointSubscriptionClient> eventsPullPointSubscriptionClient;
         /// <summary>
         /// These hold the data each subscription channel was last built from. Both start as the
         /// struct default with null fields.
@@ -344,8 +345,8 @@ namespace JALNOBEX.Provider.ONVIF
             {
                 eventsPullPointSubscriptionClientData = eventSubscribeData;
                 eventsPullPointSubscriptionClient?.Close();
-                eventsPullPointSubscriptionClient = new WCFChannel<PullPointSubscriptionClient, IPullPointSubscription>(() =>
-                OnvifHelper.CreateWsAddresingChannel<PullPointSubscriptionClient, IPullPointSubscription>(
+                eventsPullPointSubscriptionClient = new WCFChannel<JALNOBEX.Onvif.Contract.Events.PullPointSubscriptionClient, IPullPointSubscription>(() =>
+                OnvifHelper.CreateWsAddresingChannel<JALNOBEX.Onvif.Contract.Events.PullPointSubscriptionClient, IPullPointSubscription>(
                     new System.ServiceModel.EndpointAddress(eventSubscribeData.endpointAddr),
                     connectionData, this.securityKind, RemoveSecurityHeader, TimeSpan.FromMinutes(2), eventSubscribeData.parameters, false), wcfSecurity);
             }
@@ -459,9 +460,9 @@ namespace JALNOBEX.Provider.ONVIF
         /// <summary>
         /// Use this for pulling event notifications from device. Access to event dispatcher obtained by eventsExtClient.CreatePullPointSubscription.SubscriptionReference
         /// </summary>
-        public async Task PullPointEventDispatchAsync(Func<PullPointSubscriptionClient, Task> func, String exMsg)
+        public async Task PullPointEventDispatchAsync(Func<JALNOBEX.Onvif.Contract.Events.PullPointSubscriptionClient, Task> func, String exMsg)
         {
-            await DispatchAsync<PullPointSubscriptionClient>(eventsPullPointSubscriptionClient, func, exMsg);
+            await DispatchAsync<JALNOBEX.Onvif.Contract.Events.PullPointSubscriptionClient>(eventsPullPointSubscriptionClient, func, exMsg);
         }
         #endregion
 

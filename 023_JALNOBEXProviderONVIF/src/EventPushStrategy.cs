@@ -1,7 +1,6 @@
 using JALNOBEX.Common.Events;
 using JALNOBEX.Common.Types;
 using JALNOBEX.Gateway.Providers.Contract;
-using JALNOBEX.NVR.Types.Statuses;
 using JALNOBEX.Utilities;
 using JALNOBEX.WCF.Common;
 

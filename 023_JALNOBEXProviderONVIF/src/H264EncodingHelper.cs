@@ -38,7 +38,7 @@ namespace JALNOBEX.Provider.ONVIF
             if (packet.Payload.FrameType.HasValue && frame.IsEmpty)
             {
                 frame.Type = packet.Payload.FrameType.Value;
-                if (frame.Type == FrameType.Iframe)
+                if (frame.Type == FrameType.I)
                 {
                     if (sessionInfo.videoMediaInfo?.SPS != null && sessionInfo.videoMediaInfo.SPS.Count() > 0)
                     {
@@ -53,7 +53,7 @@ namespace JALNOBEX.Provider.ONVIF
             if (!packet.Payload.FrameType.HasValue)
             {
                 _log.Write(LogLevel.Warning, "Unknown RTP frame type {0}", packet.Sequence);
-                frame.Type = FrameType.Pframe;
+                frame.Type = FrameType.P;
             }
             
             if (isFirstPacketInFrame)

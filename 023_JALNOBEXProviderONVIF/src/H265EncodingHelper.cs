@@ -37,7 +37,7 @@ namespace JALNOBEX.Provider.ONVIF
                 if (packet.Payload.FrameType.HasValue)
                 {
                     frame.Type = packet.Payload.FrameType.Value;
-                    if (frame.Type == FrameType.Iframe)
+                    if (frame.Type == FrameType.I)
                     {
                         if (sessionInfo.videoMediaInfo?.VPS != null && sessionInfo.videoMediaInfo.VPS.Count() > 0)
                         {
@@ -56,7 +56,7 @@ namespace JALNOBEX.Provider.ONVIF
                 else
                 {
                     _log.Write(LogLevel.Warning, "Unknown RTP frame type {0}", packet.Sequence);
-                    frame.Type = FrameType.Pframe;
+                    frame.Type = FrameType.P;
                 }
             }
             if (isFirstPacketInFrame)

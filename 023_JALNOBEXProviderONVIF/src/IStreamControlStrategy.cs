@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 
 namespace JALNOBEX.Provider.ONVIF
 {
-    public delegate void OnStreamControlReady(NVR.Types.ControlSessionInfo sessinfo);
+    public delegate void OnStreamControlReady(JALNOBEX.NVR.Types.ControlSessionInfo sessinfo);
 
     interface IStreamControlStrategy
     {

@@ -18,7 +18,7 @@ namespace JALNOBEX.Provider.ONVIF
             if (isFirstPacketInFrame)
             {
                 frame.Reset();
-                frame.Type = FrameType.Iframe;
+                frame.Type = FrameType.I;
 
                 //  Append headers
                 if (mjpegRtp.jpegHeader.headerSize > 0)

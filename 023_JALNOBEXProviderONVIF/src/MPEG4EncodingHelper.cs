@@ -27,7 +27,7 @@ namespace JALNOBEX.Provider.ONVIF
             if (isFirstPacketInFrame)
             {
                 frame.Type = palyloadPeeker.frameType;
-                if (frame.Type == FrameType.Iframe && !palyloadPeeker.includesVol &&
+                if (frame.Type == FrameType.I && !palyloadPeeker.includesVol &&
                     sessionInfo.videoMediaInfo != null &&
                     sessionInfo.videoMediaInfo.VOL != null &&
                     sessionInfo.videoMediaInfo.VOL.Count() > 0)

@@ -1,4 +1,3 @@
-using JALNOBEX.Common.Errors.WithMessage;
 using JALNOBEX.NVR.Types;
 using JALNOBEX.Provider.ONVIF.Device;
 

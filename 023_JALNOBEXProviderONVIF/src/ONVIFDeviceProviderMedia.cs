@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using JALNOBEX.Common;
 using JALNOBEX.Common.Collections;
 using JALNOBEX.Common.Errors;
-using JALNOBEX.Common.Errors.WithMessage;
 using JALNOBEX.Common.Types;
 using JALNOBEX.Common.Types.Net;
 using JALNOBEX.Common.Types.Options;
@@ -23,6 +22,27 @@ using JALNOBEX.Onvif.Contract.PTZ;
 using JALNOBEX.Onvif.Contract.Rule;
 using JALNOBEX.Onvif.Contract.Search;
 using JALNOBEX.Onvif.Contract.Types;
+using AudioDecoderConfiguration = JALNOBEX.NVR.Types.AudioDecoderConfiguration;
+using AudioDecoderConfigurationOptions = JALNOBEX.NVR.Types.AudioDecoderConfigurationOptions;
+using AudioEncoderConfiguration = JALNOBEX.NVR.Types.AudioEncoderConfiguration;
+using AudioEncoderConfigurationOptions = JALNOBEX.Common.Types.Options.AudioEncoderConfigurationOptions;
+using AudioOutput = JALNOBEX.NVR.Types.AudioOutput;
+using AudioOutputConfiguration = JALNOBEX.NVR.Types.AudioOutputConfiguration;
+using AudioOutputConfigurationOptions = JALNOBEX.NVR.Types.AudioOutputConfigurationOptions;
+using AudioSource = JALNOBEX.NVR.Types.AudioSource;
+using AudioSourceConfiguration = JALNOBEX.NVR.Types.AudioSourceConfiguration;
+using AudioSourceConfigurationOptions = JALNOBEX.NVR.Types.AudioSourceConfigurationOptions;
+using ContinuousFocus = JALNOBEX.Onvif.Contract.Types.ContinuousFocus;
+using DateTime = System.DateTime;
+using MediaCapabilities = JALNOBEX.NVR.Types.MediaCapabilities;
+using MediaUri = JALNOBEX.NVR.Types.MediaUri;
+using PTZCapabilities = JALNOBEX.NVR.Types.PTZCapabilities;
+using Profile = JALNOBEX.NVR.Types.Profile;
+using VideoEncoderConfiguration = JALNOBEX.NVR.Types.VideoEncoderConfiguration;
+using VideoEncoderConfigurationOptions = JALNOBEX.Common.Types.Options.VideoEncoderConfigurationOptions;
+using VideoSource = JALNOBEX.NVR.Types.VideoSource;
+using VideoSourceConfiguration = JALNOBEX.Common.Types.VideoSourceConfiguration;
+using VideoSourceConfigurationOptions = JALNOBEX.Common.Types.VideoSourceConfigurationOptions;
 using JALNOBEX.Provider.ONVIF.Device;
 using JALNOBEX.WCF.Common;
 using DigitalInput = JALNOBEX.NVR.Types.DigitalInput;
@@ -357,7 +377,7 @@ namespace JALNOBEX.Provider.ONVIF
 			await wcfClient.DeviceDispatchAsync(async (DeviceClient dispatcher) =>
 			{
 				// Any state other than Inactive is sent as active.
-				await dispatcher.SetRelayOutputState(relayToken, digitalIOState == DigitalIOState.Inactive ? RelayLogicalState.inactive : RelayLogicalState.active);
+				await dispatcher.SetRelayOutputState(relayToken, digitalIOState == DigitalIOState.InActive ? RelayLogicalState.inactive : RelayLogicalState.active);
 
 			}, "SetRelayOutputStateAsync");
 		}
@@ -431,7 +451,7 @@ namespace JALNOBEX.Provider.ONVIF
 				case JALNOBEX.Common.Types.UserLevel.Administrator: return UserLevel.Administrator;
 				case JALNOBEX.Common.Types.UserLevel.LocalOperator: return UserLevel.Extended;
 				case JALNOBEX.Common.Types.UserLevel.LocalSuperAdministrator: return UserLevel.Administrator;
-				case JALNOBEX.Common.Types.UserLevel.None: return UserLevel.Anonymous;
+				case JALNOBEX.Common.Types.UserLevel.Unknown: return UserLevel.Anonymous;
 				case JALNOBEX.Common.Types.UserLevel.Operator: return UserLevel.Operator;
 				case JALNOBEX.Common.Types.UserLevel.User: return UserLevel.User;
 				default:
@@ -680,7 +700,7 @@ namespace JALNOBEX.Provider.ONVIF
 		/// resolution list is replaced with the model's own list. This is skipped when the firmware
 		/// has reached iqMinFirmware.
 		/// </summary>
-		public virtual async Task<VideoEncoderConfigurationOptions> GetVideoEncoderConfigurationOptions(string configurationToken, string profileToken, Version iqMinFirmware = null)
+		public virtual async Task<VideoEncoderConfigurationOptions> GetVideoEncoderConfigurationOptions(string configurationToken, string profileToken, System.Version iqMinFirmware = null)
 		{
 			var p = mediaClientProxy;
 			VideoEncoderConfigurationOptions options = null;
@@ -696,7 +716,7 @@ namespace JALNOBEX.Provider.ONVIF
 				return options;
 
 			ModelsData modelsData = VendorInformationFactory.GetModelsData("iqeye");
-			Version firmwareVersion = await this.GetIQeyeFirmware();
+			System.Version firmwareVersion = await this.GetIQeyeFirmware();
 
 			// A null iqMinFirmware means the override applies at any firmware. Unparsed firmware
 			// reads as 0.0.0, below any minimum.
@@ -959,7 +979,7 @@ namespace JALNOBEX.Provider.ONVIF
 			// Yields 0.0.0 when there is no firmware string or no match, so it compares below any
 			// real minimum.
 			if (string.IsNullOrEmpty(wcfClient?.Firmware))
-				return Task.FromResult(new Version(0, 0, 0));
+				return Task.FromResult(new System.Version(0, 0, 0));
 			// Parse version string
 			System.Text.RegularExpressions.Match match = System.Text.RegularExpressions.Regex.Match(wcfClient.Firmware, @"\bv(\d+)\.(\d+)\/(\d+)\((\d+)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 			if (match.Success && match.Groups.Count > 1)
@@ -967,10 +987,10 @@ namespace JALNOBEX.Provider.ONVIF
 				string[] sversion = new string[match.Groups.Count - 1];
 				for (int t = 1; t < match.Groups.Count; t++)
 					sversion[t-1] = match.Groups[t].Value;
-				return Task.FromResult(new Version(string.Join(".", sversion)));
+				return Task.FromResult(new System.Version(string.Join(".", sversion)));
 			}
 			//cannot parse...
-			return Task.FromResult(new Version(0, 0, 0));
+			return Task.FromResult(new System.Version(0, 0, 0));
 		}
 
 		#region Digital IO
@@ -1123,7 +1143,7 @@ namespace JALNOBEX.Provider.ONVIF
 				await dispatcher.SetRelayOutputState(new SetRelayOutputStateRequest()
 				{
 					RelayOutputToken = relayToken,
-					LogicalState = digitalIOState == DigitalIOState.Inactive ? RelayLogicalState.inactive : RelayLogicalState.active
+					LogicalState = digitalIOState == DigitalIOState.InActive ? RelayLogicalState.inactive : RelayLogicalState.active
 				});
 
 			}, "SetRelayOutputStateAsyncIO");

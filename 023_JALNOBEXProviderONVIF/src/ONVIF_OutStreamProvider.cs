@@ -56,7 +56,7 @@ namespace JALNOBEX.Provider.ONVIF
                 {
            
                     transport = SendRTPBase.TransportFactory(transportInfo.ProtocolType,url.ToString(), transportInfo.PortRange);
-                    ControlStartegy = new RTSPControlStrategy(url, MediaType.audio, user, transportInfo, transport, null, log);
+                    ControlStartegy = new RTSPControlStrategy(url, MediaType.AUDIO_BACK, user, transportInfo, transport, null, log);
               
                     ControlStartegy.Start().WaitForFinish();
                 }

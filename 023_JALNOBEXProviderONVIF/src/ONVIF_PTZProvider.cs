@@ -8,6 +8,12 @@ using JALNOBEX.NVR.Types.Extensions.Onvif;
 using JALNOBEX.Onvif.Contract;
 using JALNOBEX.Onvif.Contract.PTZ;
 using JALNOBEX.Onvif.Contract.Types;
+using MoveStatus = JALNOBEX.NVR.Types.MoveStatus;
+using PTZPreset = JALNOBEX.NVR.Types.PTZPreset;
+using PTZPresetTourOperation = JALNOBEX.NVR.Types.PTZPresetTourOperation;
+using PTZPresetTourOptions = JALNOBEX.NVR.Types.PTZPresetTourOptions;
+using PTZStatus = JALNOBEX.NVR.Types.PTZStatus;
+using PresetTour = JALNOBEX.NVR.Types.PresetTour;
 using JALNOBEX.WCF.Common;
 
 namespace JALNOBEX.Provider.ONVIF

@@ -1,5 +1,4 @@
 using System;
-using JALNOBEX.Common.Collections.ConcurrentCollections;
 using JALNOBEX.Log;
 using JALNOBEX.NVR;
 using JALNOBEX.Provider.ONVIF.Stream.TrasnportStrategy;

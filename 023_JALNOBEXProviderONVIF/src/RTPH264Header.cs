@@ -3,7 +3,6 @@ using System.Linq;
 using JALNOBEX.Common;
 using JALNOBEX.NVR;
 using JALNOBEX.NVR.Types;
-using JALNOBEX.Utilities.Configuration;
 using System.Security.Cryptography;
 
 namespace JALNOBEX.Provider.ONVIF
@@ -315,10 +314,10 @@ namespace JALNOBEX.Provider.ONVIF
             get
             {
                 if (BitwizeHelper.HasFlag((int)this.NALPayloadType, (int)NalTypeFlag.NAL_UNIT_I))
-                    return FrameType.IFrame;
+                    return FrameType.I;
 
                 if (BitwizeHelper.HasFlag((int)this.NALPayloadType, (int)NalTypeFlag.NAL_UNIT_P))
-                    return FrameType.PFrame;
+                    return FrameType.P;
 
                 return null;
             }

@@ -118,11 +118,11 @@ namespace JALNOBEX.Provider.ONVIF
             {
                 if ((int)nalPayloadType >= (int)RtpNalType.IDR_L && (int)nalPayloadType <= (int)RtpNalType.IDR_H)
                 {
-                    frameType = FrameType.Iframe;
+                    frameType = FrameType.I;
                 }
                 else
                 {
-                    frameType = FrameType.Pframe;
+                    frameType = FrameType.P;
                 }
 
                 ContainsFrame = true;

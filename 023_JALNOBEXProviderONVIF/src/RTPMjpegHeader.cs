@@ -3,7 +3,6 @@ using JALNOBEX.Common;
 using JALNOBEX.NVR;
 using JALNOBEX.NVR.Types;
 
-using JALNOBEX.Utilities.Configuration;
 
 namespace JALNOBEX.Provider.ONVIF
 {
@@ -60,7 +59,7 @@ namespace JALNOBEX.Provider.ONVIF
         {
             packet.MediaOffset = Load(packet.Buffer, packet.BufferSize, packet.MediaOffset);
             // Every JPEG frame is reported as an I-frame, since each picture is coded on its own.
-            packet.Payload = new PayloadData(FrameType.IFrame, isFirstPacket);
+            packet.Payload = new PayloadData(FrameType.I, isFirstPacket);
         }
 
 

@@ -120,7 +120,7 @@ namespace JALNOBEX.Provider.ONVIF
                         $"{Response} : controlSessionInfo is null, media type:{mediaType}");
                 }
 
-                onDescribe?.Invoke(new StreamDescribeData(StreamDescribeData.DescribeType.SDP, Response));
+                onDescribe?.Invoke(new StreamDescribeData(StreamDescribeData.DescribeType.RTSP_SDP, Response));
 
                 // use sdp to initialize structures
                 frameBuilder.Initialize(rtsp.controlSessionInfo);

@@ -29,7 +29,7 @@ namespace JALNOBEX.Provider.ONVIF
 
         FrameTimeAdjustment timeAdj = new FrameTimeAdjustment();
 
-        private NVR.Frame frame;
+        private JALNOBEX.NVR.Frame frame;
         private string sourceName;
         private MediaType mediaType;
 
@@ -128,11 +128,11 @@ namespace JALNOBEX.Provider.ONVIF
                         encodingHelper = new H265EncodingHelper { log = this.log };
                         break;
 
-                    case (int)VideoEncodingType.MJPEG:
+                    case (int)VideoEncodingType.JPEG:
                         encodingHelper = new MJPEGEncodingHelper { log = this.log };
                         break;
 
-                    case (int)VideoEncodingType.MPEG4ES:
+                    case (int)VideoEncodingType.MPEG4:
                         encodingHelper = new MPEG4EncodingHelper(factory) { log = this.log };
                         break;
 
@@ -148,8 +148,8 @@ namespace JALNOBEX.Provider.ONVIF
                 controlSessionMediaInfo = (mediaType == MediaType.AUDIO) ? sessionInfo.audioMediaInfo : sessionInfo.audioBackMediaInfo;
                 switch ((AudioEncodingType)controlSessionMediaInfo.encoding)
                 {
-                    case AudioEncodingType.ALAW:
-                    case AudioEncodingType.ULAW:
+                    case AudioEncodingType.PCMA:
+                    case AudioEncodingType.PCMU:
                     case AudioEncodingType.PCM:
                         // These raw audio encodings have no frame boundaries inside the payload,
                         // so every accepted packet closes and dispatches a frame.
@@ -188,7 +188,7 @@ namespace JALNOBEX.Provider.ONVIF
         /// Returns false when the factory pool yields no packet, so the caller can skip receiving
         /// instead of using null.
         /// </summary>
-        public bool TryAllocatPacket(out NVR.Packet packet)
+        public bool TryAllocatPacket(out JALNOBEX.NVR.Packet packet)
         {
             packet = factory.Packets.Allocate();
             return packet != null;
@@ -205,7 +205,7 @@ namespace JALNOBEX.Provider.ONVIF
         /// <param name="packetMgr"></param>
         /// <param name="packet"></param>
         /// <returns></returns>
-        public bool AppendPacketToFrame(PacketMgr packetMgr, NVR.Packet packet)
+        public bool AppendPacketToFrame(PacketMgr packetMgr, JALNOBEX.NVR.Packet packet)
         {
             bool retainPacket = false;
 
@@ -243,7 +243,7 @@ namespace JALNOBEX.Provider.ONVIF
                             else
                             {
                                 frame.Release();
-                                frame = default(NVR.Frame);
+                                frame = default(JALNOBEX.NVR.Frame);
                             }
                         }
                     }
@@ -471,7 +471,7 @@ namespace JALNOBEX.Provider.ONVIF
             finally
             {
                 frame.Release();
-                frame = default(NVR.Frame);
+                frame = default(JALNOBEX.NVR.Frame);
             }
 
         }
@@ -492,7 +492,7 @@ namespace JALNOBEX.Provider.ONVIF
 
                 //if there's an open frame collection we might have leak nafter this point
                 frame?.Release();
-                frame = default(NVR.Frame);
+                frame = default(JALNOBEX.NVR.Frame);
             }
         }
 

@@ -64,7 +64,7 @@ namespace JALNOBEX.Scheduling
         [PersistJobDataAfterExecution]
         private class ScheduleOnJob : IJob
         {
-            public void Execute(IJobExecutionContext context)
+            public async Task Execute(IJobExecutionContext context)
             {
                 try
                 {
@@ -108,16 +108,16 @@ namespace JALNOBEX.Scheduling
                 {
                     // The job is durable, so it is removed by hand once none of its triggers can
                     // fire again.
-                    var ifAny = context.Scheduler.GetTriggersOfJob(context.JobDetail.Key).Any(tr => tr.GetMayFireAgain());
+                    var ifAny = (await context.Scheduler.GetTriggersOfJob(context.JobDetail.Key)).Any(tr => tr.GetMayFireAgain());
                     if (!ifAny)
-                        context.Scheduler.DeleteJob(context.JobDetail.Key);
+                        await context.Scheduler.DeleteJob(context.JobDetail.Key);
                 }
             }
         }
 
         private class ScheduleOffJob : IJob
         {
-            public void Execute(IJobExecutionContext context)
+            public async Task Execute(IJobExecutionContext context)
             {
 
 
@@ -142,7 +142,7 @@ namespace JALNOBEX.Scheduling
                 finally
                 {
                     // An off job is created for one fire only and is always removed after it runs.
-                    context.Scheduler.DeleteJob(context.JobDetail.Key);
+                    await context.Scheduler.DeleteJob(context.JobDetail.Key);
 
 
 
@@ -172,8 +172,8 @@ namespace JALNOBEX.Scheduling
             // A single worker thread means jobs for all schedules run one at a time.
             ISchedulerFactory factory = new StdSchedulerFactory(new NameValueCollection() { { "quartz.threadPool.threadCount", "1" } });
 
-            scheduler = factory.GetScheduler();
-            scheduler.Start();
+            scheduler = factory.GetScheduler().GetAwaiter().GetResult();
+            scheduler.Start().GetAwaiter().GetResult();
 
             shutdownToken = TenantLocator.Resolve<ShutdownToken>();
 
@@ -183,7 +183,7 @@ namespace JALNOBEX.Scheduling
         public void ShutDown(ShutdownToken.ShutdownType obj)
         {
             shutdownToken.Shuttingdown -= ShutDown;
-            scheduler.Shutdown();
+            scheduler.Shutdown().GetAwaiter().GetResult();
         }
 
         public void Schedule(Schedule schedule)
@@ -215,13 +215,13 @@ namespace JALNOBEX.Scheduling
 
                 if (!anyExist)
                 {
-                    scheduler.AddJob(job, true);
+                    scheduler.AddJob(job, true).GetAwaiter().GetResult();
                 }
                 else
                 {
                     try
                     {
-                        scheduler.ScheduleJob(job, new Quartz.Collection.HashSet<ITrigger>(triggers), true);
+                        scheduler.ScheduleJob(job, new HashSet<ITrigger>(triggers), true).GetAwaiter().GetResult();
                     }
                     catch (Exception ex)
                     {
@@ -242,7 +242,7 @@ namespace JALNOBEX.Scheduling
                 }
                 else if (!anyExist)
                 {
-                    scheduler.DeleteJob(job.Key);
+                    scheduler.DeleteJob(job.Key).GetAwaiter().GetResult();
                 }
                 else
                 {
@@ -264,15 +264,15 @@ namespace JALNOBEX.Scheduling
                     return;
                 }
 
-                scheduler.DeleteJob(CreateOnJobKey(schedule.Id));
+                scheduler.DeleteJob(CreateOnJobKey(schedule.Id)).GetAwaiter().GetResult();
 
                 var offKey = CreateOffJobKey(schedule.Id);
 
                 // An off job only exists while the schedule is on, so off is reported only in that
                 // case.
-                if (scheduler.CheckExists(offKey))
+                if (scheduler.CheckExists(offKey).GetAwaiter().GetResult())
                 {
-                    scheduler.DeleteJob(offKey);
+                    scheduler.DeleteJob(offKey).GetAwaiter().GetResult();
                     NotifyOff(schedule.Id, schedule.Priority);
                 }
 
@@ -304,7 +304,7 @@ namespace JALNOBEX.Scheduling
 
         public DateTimeOffset? NextTimeTrigger(Guid scheduleId)
         {
-            var triggers = this.scheduler.GetTriggersOfJob(CreateOnJobKey(scheduleId));
+            var triggers = this.scheduler.GetTriggersOfJob(CreateOnJobKey(scheduleId)).GetAwaiter().GetResult();
             var times = new List<DateTimeOffset>();
             foreach (var trigger in triggers)
             {
@@ -349,7 +349,7 @@ namespace JALNOBEX.Scheduling
                     .WithPriority(Constans.LOW_PRIORITY)
                     .Build();
 
-                var current = scheduler.GetTrigger(new TriggerKey(key.Name));
+                var current = scheduler.GetTrigger(new TriggerKey(key.Name)).GetAwaiter().GetResult();
                 // Only a later end replaces the pending off trigger, so overlapping periods stay
                 // on until the last one ends. Example: off due at 10:30, new end at 10:15 is
                 // ignored.
@@ -367,7 +367,7 @@ namespace JALNOBEX.Scheduling
                         .SetJobData(map)
                         .Build();
 
-                    scheduler.ScheduleJob(job, new Quartz.Collection.HashSet<ITrigger>() { trigger }, true);
+                    scheduler.ScheduleJob(job, new HashSet<ITrigger>() { trigger }, true).GetAwaiter().GetResult();
                 }
             }
         }

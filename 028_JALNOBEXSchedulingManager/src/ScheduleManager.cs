@@ -267,7 +267,7 @@ namespace JALNOBEX.Scheduling.Manager
             if (Interlocked.Exchange(ref disposed, 1) == 0)
             {
                 engine.OnSchedule -= OnSchedule;
-                engine.ShutDown();
+                engine.ShutDown(ShutdownToken.ShutdownType.Stop);
             }
         }
 
@@ -295,10 +295,10 @@ namespace JALNOBEX.Scheduling.Manager
         {
             pubSub.SubmitItem(new SystemEvent {
                 Time = startTime ?? DateTime.UtcNow,
-                EventMode = EventMode.State,
-                EventType = EventType.ScheduleTransition,
-                Scope = EventScope.Server,
-                Operation = initialize? EventOperation.Intialize : EventOperation.Update,
+                EventMode = EventMode.ONOFF,
+                EventType = EventType.Schedule,
+                Scope = EventScope.System,
+                Operation = initialize? EventOperation.Initialized : EventOperation.Changed,
                 SourceType = SourceType.Schedule,
                 KeepLastState =  state,
                 EventState = state?EventState.Enabled : EventState.Disabled,

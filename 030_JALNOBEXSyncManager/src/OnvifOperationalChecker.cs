@@ -80,7 +80,7 @@ namespace JALNOBEX.SyncManager
                         return foundUser;
                     }
 
-                    throw new OperationFaultException(string.Format("OnvifMonitor - CheckIfUserAdmin, username:{0} is not administrator", handler.ConnectionData.Username), ErrorCodes.ERROR_DEVICE_USER_NOT_ADMIN);
+                    throw new OperationFaultException(string.Format("OnvifMonitor - CheckIfUserAdmin, username:{0} is not administrator", handler.ConnectionData.Username), ErrorCodes.UserHasInsufficientPremissions);
 
                 }
 
@@ -98,7 +98,7 @@ namespace JALNOBEX.SyncManager
 
             if (matchingUser.Level != UserLevel.Administrator)
             {
-                throw new OperationFaultException(string.Format("OnvifMonitor - CheckIfUserAdmin, username:{0} is not administrator", handler.ConnectionData.Username), ErrorCodes.ERROR_DEVICE_USER_NOT_ADMIN);
+                throw new OperationFaultException(string.Format("OnvifMonitor - CheckIfUserAdmin, username:{0} is not administrator", handler.ConnectionData.Username), ErrorCodes.UserHasInsufficientPremissions);
             }
 
             return matchingUser;

@@ -57,7 +57,7 @@ namespace JALNOBEX.SyncManager
                     // and remove all errors other then errors that are set in device connection state (as communication errors) 
                     // and set communication state device error flag.
                     deviceState.RemoveAllErrors(false);
-                    deviceState.SetState(DeviceStates.DisconnectedError);
+                    deviceState.SetState(DeviceStates.Offline);
                     lastMonitorState = monitorState;
                     lastErrorCode = errorCode;
                     break;
@@ -75,13 +75,13 @@ namespace JALNOBEX.SyncManager
                                 // The generic SOAP unauthorized code is swapped for the code given
                                 // to the constructor before it reaches the device state, and that
                                 // mapped value is what gets remembered.
-                                if (errorCode == ErrorCodes.SOAPUnauthorized)
+                                if (errorCode == ErrorCodes.NotAuthorized)
                                 {
                                     errorCode = unauthorizedErrorCode;
                                 }
 
                                 deviceState.RemoveAllErrors(false);
-                                deviceState.SetState(DeviceStates.SyncError, errorCode.Value, false);
+                                deviceState.SetState(DeviceStates.Syncing, errorCode.Value, false);
                             }
                         }
                         else if (lastErrorCode != null)
@@ -93,15 +93,15 @@ namespace JALNOBEX.SyncManager
                     {
                         if (errorCode != null)
                         {
-                            if (errorCode == ErrorCodes.SOAPUnauthorized)
+                            if (errorCode == ErrorCodes.NotAuthorized)
                             {
                                 errorCode = unauthorizedErrorCode;
                             }
-                            deviceState.SetState(DeviceStates.SyncError, errorCode.Value, false);
+                            deviceState.SetState(DeviceStates.Syncing, errorCode.Value, false);
                         }
                         else
                         {
-                            deviceState.SetState(DeviceStates.SyncError);
+                            deviceState.SetState(DeviceStates.Syncing);
                         }
                     }
 
@@ -125,7 +125,7 @@ namespace JALNOBEX.SyncManager
 
                             if (!deviceState.IsReady())
                             {
-                                deviceState.SetState(DeviceStates.ReadyError);
+                                deviceState.SetState(DeviceStates.Ready);
                             }
 
                             // The state is only recorded after a successful sync, so a failed or
@@ -138,14 +138,14 @@ namespace JALNOBEX.SyncManager
                         }
                         catch (ErrorException e)
                         {
-                            deviceState.SetState(DeviceStates.SyncError, e.Error.Code, false);
+                            deviceState.SetState(DeviceStates.Syncing, e.Error.Code, false);
                             throw;
                         }
                         catch (Exception e)
                         {
                             // Any failure that is not an ErrorException is flagged as a
                             // communication error and rethrown wrapped as an ErrorException.
-                            deviceState.SetState(DeviceStates.SyncError, ErrorCodes.CommunicationError, false);
+                            deviceState.SetState(DeviceStates.Syncing, ErrorCodes.CommunicationFailure, false);
                             throw ErrorException.CommunicationFailure(e);
                         }
                     }

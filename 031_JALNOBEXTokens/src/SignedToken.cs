@@ -1,7 +1,7 @@
 using System;
 using System.Security.Cryptography;
 using JALNOBEX.Common.Errors;
-using JALNOBEX.Common.Extensions;
+using JALNOBEX.Common.Extentions;
 
 namespace JALNOBEX.Tokens
 {

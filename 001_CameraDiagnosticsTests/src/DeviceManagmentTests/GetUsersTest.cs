@@ -2,7 +2,7 @@ using CameraDiagnostics.TestAttributes;
 using System;
 using System.Threading.Tasks;
 using JALNOBEX.Common.Extentions;
-using JALNOBEX.Common.Extention;
+using JALNOBEX.Common.Extentions;
 using JALNOBEX.Common.Types;
 
 namespace CameraDiagnostics.Tests.DeviceManagmentTests

@@ -2,7 +2,7 @@ using CameraDiagnostics.TestAttributes;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using JALNOBEX.Common.Extensions;
+using JALNOBEX.Common.Extentions;
 using JALNOBEX.Common.Extentions;
 using JALNOBEX.Common.Net;
 

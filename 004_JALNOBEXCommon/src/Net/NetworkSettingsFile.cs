@@ -185,8 +185,8 @@ namespace JALNOBEX.Common.Net
             if (networkSettingsDefault == null)
                 networkSettingsDefault = new Types.NetworkSettings()
                 {
-                    Mode = TransportMode.Http,
-                    Http = new Http() { Port = 80 },
+                    Mode = TransportMode.HttpAndHttps,
+                    Http = new Types.Http() { Port = 80 },
                     Https = new Https() { Port = 443, UseSelfSignedCertificate = true },
                     Streaming = new Streaming() { Rtsp = new Rtsp() { Port = 554 } }
                 };

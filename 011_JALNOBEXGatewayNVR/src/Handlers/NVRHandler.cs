@@ -9,7 +9,6 @@ namespace JALNOBEX.Gateway.NVR.Handlers
     using Common.Events;
     using Configurations;
     using Gateway.Providers.Contract;
-    using Types;
 
     public class NVRHandler : BaseHandler
     {

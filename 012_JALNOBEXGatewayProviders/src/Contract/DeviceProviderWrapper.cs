@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using JALNOBEX.Common.Extensions;
-using JALNOBEX.Gateway.Contract.Services.DTO.Requests;
+using JALNOBEX.Common.Extentions;
 using JALNOBEX.Log;
 using JALNOBEX.NVR.Types;
 
@@ -13,9 +12,9 @@ namespace JALNOBEX.Gateway.Providers.Contract
 	using Common.Collections;
 	using Common.Types;
 	using Common.Types.Options;
-	using NVR;
-	using NVR.Types.Extensions.Onvif;
-	using NVR.Types.Options;
+	using JALNOBEX.NVR;
+	using JALNOBEX.NVR.Types.Extensions.Onvif;
+	using JALNOBEX.NVR.Types.Options;
 	using JALNOBEX.NVR.Types.Extensions;
 
     using AudioDecoderConfiguration = JALNOBEX.NVR.Types.AudioDecoderConfiguration;
@@ -67,7 +66,7 @@ namespace JALNOBEX.Gateway.Providers.Contract
 					           IsIoSupported       = true,
 					           IsImagingSupported  = false,
 					           IsMediaSupported    = false,
-					           Versions            = new[] { ServiceVersion.WSServiceVersionV20 }
+					           Versions            = new[] { ServiceVersion.Media2 }
 				           };
 
 				return serv;
@@ -173,7 +172,7 @@ namespace JALNOBEX.Gateway.Providers.Contract
 			return this.slimProvider.GetScopes();
 		}
 
-		public Task<Version> GetIQeyeFirmware()
+		public Task<System.Version> GetIQeyeFirmware()
 		{
 			throw new NotImplementedException("GetCapabilities");
 		}
@@ -495,7 +494,7 @@ namespace JALNOBEX.Gateway.Providers.Contract
 			return Task.FromResult(new AudioOutputConfigurationOptions());
 		}
 
-		public Task<VideoEncoderConfigurationOptions> GetVideoEncoderConfigurationOptions(string configurationToken, string profileToken, Version iqMinFirmware = null)
+		public Task<VideoEncoderConfigurationOptions> GetVideoEncoderConfigurationOptions(string configurationToken, string profileToken, System.Version iqMinFirmware = null)
 		{
 			return Task.FromResult(new VideoEncoderConfigurationOptions());
 		}

@@ -43,7 +43,7 @@ namespace JALNOBEX.Gateway.Providers.Contract
         /// Named for one camera family; used as the iqMinFirmware argument of
         /// GetVideoEncoderConfigurationOptions.
         /// </summary>
-        Task<Version> GetIQeyeFirmware();
+        Task<System.Version> GetIQeyeFirmware();
 
         Task<bool> SetNetworkInterfaceExtAsync(DeviceNetworkInterface networkInterface);
 
@@ -166,7 +166,7 @@ namespace JALNOBEX.Gateway.Providers.Contract
         /// <summary>
         /// iqMinFirmware is optional; when null no firmware version is passed.
         /// </summary>
-        Task<VideoEncoderConfigurationOptions> GetVideoEncoderConfigurationOptions(string configurationToken, string profileToken, Version iqMinFirmware = null);
+        Task<VideoEncoderConfigurationOptions> GetVideoEncoderConfigurationOptions(string configurationToken, string profileToken, System.Version iqMinFirmware = null);
 
         Task<VideoSourceConfigurationOptions> GetVideoSourceConfigurationOptions(string configurationToken, string profileToken);
 

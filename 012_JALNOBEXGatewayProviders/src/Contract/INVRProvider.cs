@@ -13,7 +13,6 @@ using JALNOBEX.Common.Net;
 using JALNOBEX.Common.Types;
 using JALNOBEX.NVR.Types;
 using JALNOBEX.Common.Types.Search;
-using JALNOBEX.Common.Types.Ptz;
 using JALNOBEX.Common.Types.Options;
 using JALNOBEX.Common.Events;
 using JALNOBEX.Common.Types.Discovery;
@@ -202,15 +201,15 @@ namespace JALNOBEX.Gateway.Providers.Contract
         /// Each search starts, returns a token, and its results are fetched with a
         /// GetSearchResultsRequest.
         /// </summary>
-        Task<string> StartRecordingSearch(RecordingSearchRequest request);
+        Task<string> StartRecordingSearch(JALNOBEX.Common.Types.Search.RecordingSearchRequest request);
 
-        Task<RecordingSearchResult> GetRecordingSearchResults(GetSearchResultsRequest request);
+        Task<JALNOBEX.Common.Types.Search.RecordingSearchResult> GetRecordingSearchResults(GetSearchResultsRequest request);
         
         Task<DeviceInfo> GetUnmanagedDeviceInfo(ManualServerCreation manualServerCreation);
 
-        Task<string> StartThumbnailsSearch(ThumbnailSearchRequest request);
+        Task<string> StartThumbnailsSearch(JALNOBEX.Common.Types.Search.ThumbnailSearchRequest request);
 
-        Task<ThumbnailSearchResult> GetThumbnailsSearchResults(GetSearchResultsRequest request);
+        Task<JALNOBEX.Common.Types.Search.ThumbnailSearchResult> GetThumbnailsSearchResults(GetSearchResultsRequest request);
 
         Task<string> StartEpisodeSearch(EpisodeSearchRequest request);
         

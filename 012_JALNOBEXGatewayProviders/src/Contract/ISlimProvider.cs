@@ -16,7 +16,6 @@ using AudioOutput = JALNOBEX.Onvif.Contract.Types.AudioOutput;
 using DeviceNetworkInterface = JALNOBEX.Common.Types.DeviceNetworkInterface;
 using DigitalIOState = JALNOBEX.Common.Types.DigitalIOState;
 using PTZConfigurationOptions = JALNOBEX.NVR.Types.PTZConfigurationOptions;
-using JALNOBEX.Common.Types.Info;
 using JALNOBEX.Common.Types.Search;
 
 namespace JALNOBEX.Gateway.Providers.Contract

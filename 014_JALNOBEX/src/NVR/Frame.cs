@@ -443,8 +443,8 @@ namespace JALNOBEX.NVR
                     encodingType = VideoEncodingType.H264;
                     var h264Helper = new H264FrameComposer(this);
                     return h264Helper.ComposeFrame(buff, buffSize);
-                case (int)VideoEncodingType.MJPEG:
-                    encodingType = VideoEncodingType.MJPEG;
+                case (int)VideoEncodingType.JPEG:
+                    encodingType = VideoEncodingType.JPEG;
                     var helper = new BasicFrameComposer(this);
                     return helper.ComposeFrame(buff, buffSize);
                 case (int)VideoEncodingType.UNDEFINED:
@@ -473,7 +473,7 @@ namespace JALNOBEX.NVR
             packets.Add(shortHeaderPocket);
             headers.Clear();
             Segments.Clear();
-            Type = FrameType.InterFrame;
+            Type = FrameType.P;
             extraSlicesData.Clear();
             frameSize = 0;
             MediaOffset = 0;
@@ -564,15 +564,15 @@ namespace JALNOBEX.NVR
                 {
                     throw new Exception("CopyToBuffer: Invalid sizes ");
                 }
-                if (header.HType == FrameHeaderType.VIDEO_PIC_PARAMS)
+                if (header.HType == FrameHeaderType.PPS)
                 {
                     AppendNAL_PPS(buff, ref size);
                 }
-                else if (header.HType == FrameHeaderType.VIDEO_SEQ_PARAMS)
+                else if (header.HType == FrameHeaderType.SPS)
                 {
                     AppendNAL_SPS(buff, ref size);
                 }
-                else if (header.HType == FrameHeaderType.VIDEO_VPS_PARAMS)
+                else if (header.HType == FrameHeaderType.VPS)
                 {
                     AppendNAL_VPS(buff, ref size);
                 }

@@ -16,7 +16,8 @@ using JALNOBEX.DAL.Common;
 using JALNOBEX.NVR.DAL;
 using JALNOBEX.NVR.DAL.Configuration;
 using JALNOBEX.NVR.Types;
-using SystemInfo = JALNOBEX.NVR.Types.SystemInfo;
+using SystemInfo = JALNOBEX.Application.SystemInfo;
+using OperationType = JALNOBEX.Common.BackupRestore.OperationType;
 
 namespace JALNOBEX.NVR.Configurations.BackupRestore
 {
@@ -274,7 +275,7 @@ namespace JALNOBEX.NVR.Configurations.BackupRestore
 
             if(DatabaseFile.Instance.Exists())
             {
-                Version databaseVersion = await NvrDatabaseManager.Instance.GetDBVersion();
+                System.Version databaseVersion = await NvrDatabaseManager.Instance.GetDBVersion();
 
                 // Rename the existing database file to a backup file.
                 String tempName = DatabaseFile.GetBackupDatabaseName(DatabaseFile.Instance.FilePath, databaseVersion);

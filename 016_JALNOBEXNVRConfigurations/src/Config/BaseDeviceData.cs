@@ -55,7 +55,7 @@ namespace JALNOBEX.NVR.Configurations.Config
             // A new record always starts as awaiting credentials with polled events, whatever the
             // device reports.
             DevInfo.Status = DeviceStates.MissingNVRCredentials;
-            DevInfo.EventMode = EventModes.Polling;
+            DevInfo.EventMode = EventModes.PullPoint;
             DevInfo.User = user;
             DevInfo.ProviderId = providerStrategyId;
             DevInfo.Id = deviceId;

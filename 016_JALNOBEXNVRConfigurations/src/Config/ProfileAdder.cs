@@ -11,7 +11,6 @@ using JALNOBEX.Common.Types.Options;
 using JALNOBEX.Configurations;
 using JALNOBEX.Gateway.NVR.Handlers;
 using JALNOBEX.Log;
-using JALNOBEX.NVR.Abstractions;
 using JALNOBEX.NVR.Common;
 using JALNOBEX.NVR.Types;
 using JALNOBEX.WCF.Common;
@@ -75,10 +74,10 @@ namespace JALNOBEX.NVR.Configurations.Config
 
         private async Task SelectHighLowEncoders()
         {
-            highVideoEncoder = GetVideoEncoderConfigByType(videoEncoderConfigurations, ASEncodingType.High);
+            highVideoEncoder = GetVideoEncoderConfigByType(videoEncoderConfigurations, ASEncodingType.JALNOBEX_Video1);
             // The filter drops the high encoder's token. If the high encoder is null the filter
             // drops everything, and the call then throws on an empty set.
-            lowVideoEncoder = GetVideoEncoderConfigByType(videoEncoderConfigurations.Where(e => highVideoEncoder != null && e.Token != highVideoEncoder.Token), ASEncodingType.Low);
+            lowVideoEncoder = GetVideoEncoderConfigByType(videoEncoderConfigurations.Where(e => highVideoEncoder != null && e.Token != highVideoEncoder.Token), ASEncodingType.JALNOBEX_Video2);
 
             // Still guarded in case the device reports two configs with the same token. Low is
             // dropped rather than sharing the high encoder.
@@ -88,9 +87,9 @@ namespace JALNOBEX.NVR.Configurations.Config
                 lowVideoEncoder = null;
             }
 
-            highVideoEncoder = await UpdateVideoEncoderConfig(ASEncodingType.High, highVideoEncoder);
+            highVideoEncoder = await UpdateVideoEncoderConfig(ASEncodingType.JALNOBEX_Video1, highVideoEncoder);
             if (lowVideoEncoder != null)
-                lowVideoEncoder = await UpdateVideoEncoderConfig(ASEncodingType.Low, lowVideoEncoder, highVideoEncoder.VideoResolution);
+                lowVideoEncoder = await UpdateVideoEncoderConfig(ASEncodingType.JALNOBEX_Video2, lowVideoEncoder, highVideoEncoder.VideoResolution);
         }
 
         private async Task StartMultiHead(VideoSource[] videoSources)
@@ -99,13 +98,13 @@ namespace JALNOBEX.NVR.Configurations.Config
 
             foreach (var source in videoSources)
             {
-                if (!await CreateMultiHeadProfile(source, ASEncodingType.High))
-                    log.Warn($"MultiHeadProfileAdder - Start, Error cannot create, find or modify profile for source token:{source.Token} source type:{ASEncodingType.High} host:{deviceHandler.ConnectionData.EndPoint}");
+                if (!await CreateMultiHeadProfile(source, ASEncodingType.JALNOBEX_Video1))
+                    log.Warn($"MultiHeadProfileAdder - Start, Error cannot create, find or modify profile for source token:{source.Token} source type:{ASEncodingType.JALNOBEX_Video1} host:{deviceHandler.ConnectionData.EndPoint}");
 
                 if (lowVideoEncoder != null)
                 {
-                    if (!await CreateMultiHeadProfile(source, ASEncodingType.Low))
-                        log.Warn($"MultiHeadProfileAdder - Start, Error cannot create, find or modify profile for source token:{source.Token} source type:{ASEncodingType.Low} host:{deviceHandler.ConnectionData.EndPoint}");
+                    if (!await CreateMultiHeadProfile(source, ASEncodingType.JALNOBEX_Video2))
+                        log.Warn($"MultiHeadProfileAdder - Start, Error cannot create, find or modify profile for source token:{source.Token} source type:{ASEncodingType.JALNOBEX_Video2} host:{deviceHandler.ConnectionData.EndPoint}");
                 }
             }
         }
@@ -123,28 +122,28 @@ namespace JALNOBEX.NVR.Configurations.Config
             ProfileWrraper selectedProfW = FindASProfile(source.Token, encodingType, encoder);
             if (selectedProfW != null)
             {
-                AddSelectedProfile(selectedProfW, encodingType, SourceType.Video);
+                AddSelectedProfile(selectedProfW, encodingType, SourceType.VideoSource);
                 return true;
             }
 
             selectedProfW = await TrySelectExsitingProfile(source, encoder);
             if (selectedProfW != null)
             {
-                AddSelectedProfile(selectedProfW, encodingType, SourceType.Video);
+                AddSelectedProfile(selectedProfW, encodingType, SourceType.VideoSource);
                 return true;
             }
 
             selectedProfW = await CreatNewASMultiHeadProfile(source.Token, encodingType, encoder);
             if (selectedProfW != null)
             {
-                AddSelectedProfile(selectedProfW, encodingType, SourceType.Video);
+                AddSelectedProfile(selectedProfW, encodingType, SourceType.VideoSource);
                 return true;
             }
 
             selectedProfW = await EditExsitingProfile(source.Token, encodingType, encoder);
             if (selectedProfW != null)
             {
-                AddSelectedProfile(selectedProfW, encodingType, SourceType.Video);
+                AddSelectedProfile(selectedProfW, encodingType, SourceType.VideoSource);
                 return true;
             }
 
@@ -155,10 +154,10 @@ namespace JALNOBEX.NVR.Configurations.Config
         {
             switch (encodingType)
             {
-                case ASEncodingType.High:
+                case ASEncodingType.JALNOBEX_Video1:
                     return highVideoEncoder;
 
-                case ASEncodingType.Low:
+                case ASEncodingType.JALNOBEX_Video2:
                 default:
                     return lowVideoEncoder;
             }
@@ -341,14 +340,14 @@ namespace JALNOBEX.NVR.Configurations.Config
                     // the best encoders first.
                     foreach (var source in videoSorces)
                     {
-                        if (!await CreateProfile(source.Token, SourceType.Video, ASEncodingType.High))
-                            log.Write(LogLevel.Error, $"ProfileAdder - CreateSourceProfiles, Error cannot create, find or modify profile for source token:{source.Token} source type:{ASEncodingType.High} host:{deviceHandler.ConnectionData.EndPoint}");
+                        if (!await CreateProfile(source.Token, SourceType.VideoSource, ASEncodingType.JALNOBEX_Video1))
+                            log.Write(LogLevel.Error, $"ProfileAdder - CreateSourceProfiles, Error cannot create, find or modify profile for source token:{source.Token} source type:{ASEncodingType.JALNOBEX_Video1} host:{deviceHandler.ConnectionData.EndPoint}");
                     }
 
                     foreach (var source in videoSorces)
                     {
-                        if (!await CreateProfile(source.Token, SourceType.Video, ASEncodingType.Low))
-                            log.Write(LogLevel.Error, $"ProfileAdder - CreateSourceProfiles, Error cannot create, find or modify profile for source token:{source.Token} source type:{ASEncodingType.Low} host:{deviceHandler.ConnectionData.EndPoint}");
+                        if (!await CreateProfile(source.Token, SourceType.VideoSource, ASEncodingType.JALNOBEX_Video2))
+                            log.Write(LogLevel.Error, $"ProfileAdder - CreateSourceProfiles, Error cannot create, find or modify profile for source token:{source.Token} source type:{ASEncodingType.JALNOBEX_Video2} host:{deviceHandler.ConnectionData.EndPoint}");
                     }
                 }
             }
@@ -357,8 +356,8 @@ namespace JALNOBEX.NVR.Configurations.Config
             {
                 foreach (var source in audioSorces)
                 {
-                    if (!await CreateProfile(source.Token, SourceType.Audio, ASEncodingType.Audio))
-                        log.Write(LogLevel.Info, $"ProfileAdder - CreateSourceProfiles, Error Cannot create, find or modify profile for source token:{source.Token} source type:{ASEncodingType.Audio}");
+                    if (!await CreateProfile(source.Token, SourceType.AudioSource, ASEncodingType.JALNOBEX_Audio1))
+                        log.Write(LogLevel.Info, $"ProfileAdder - CreateSourceProfiles, Error Cannot create, find or modify profile for source token:{source.Token} source type:{ASEncodingType.JALNOBEX_Audio1}");
                 }
             }
 
@@ -384,7 +383,7 @@ namespace JALNOBEX.NVR.Configurations.Config
             // Firmware below this configured version (default "4.3") uses the fixed IQeye token
             // scheme.
             string minFileVersion = JALNOBEX.Configurations.Configuration.Get<string>("Configuration/NVR/Devices/IQeyeVersion", "4.3");
-            Version minIQFirmware = new Version(minFileVersion);
+            System.Version minIQFirmware = new System.Version(minFileVersion);
             return await deviceHandler.DeviceProvider.GetIQeyeFirmware() < minIQFirmware;
         }
 
@@ -396,7 +395,7 @@ namespace JALNOBEX.NVR.Configurations.Config
         protected async Task<bool> CreateProfile(string sourceToken, SourceType sourceType, ASEncodingType encodingType)
         {
             ProfileWrraper selectedProfW;
-            if (isIQeyeDevice && sourceType == SourceType.Video)
+            if (isIQeyeDevice && sourceType == SourceType.VideoSource)
             {
                 if (await IsIQeyeProfile())
                 {
@@ -488,7 +487,7 @@ namespace JALNOBEX.NVR.Configurations.Config
 
                 // These fixed source config tokens must exist on the device. If one is missing,
                 // the device is told to be factory defaulted.
-                string vSourceTokenPrefix = (encodingType == ASEncodingType.High) ? $"16_9_high" : $"16_9_low";
+                string vSourceTokenPrefix = (encodingType == ASEncodingType.JALNOBEX_Video1) ? $"16_9_high" : $"16_9_low";
 
                 if (selectedProf.profile.VideoSourceConfiguration?.Token != vSourceTokenPrefix)
                 {
@@ -510,7 +509,7 @@ namespace JALNOBEX.NVR.Configurations.Config
             {
                 var errMsg = $"ProfileAdder - SelectIQeyeProfile fail, You must factory default the camera {deviceHandler.ConnectionData.EndPoint}, source token:{sourceToken} type:{encodingType}\n\r ex:{e.Message}";
                 log.Write(LogLevel.Critical, errMsg);
-                throw new OperationFaultException(errMsg, JALNOBEX.Common.Errors.ErrorCodes.init_profile_adder_error);
+                throw new OperationFaultException(errMsg, JALNOBEX.Common.Errors.ErrorCodes.IQeyeFactoryDefaultError);
             }
         }
 
@@ -520,7 +519,7 @@ namespace JALNOBEX.NVR.Configurations.Config
         /// </summary>
         protected virtual async Task<ASEncodingType> SetIQeyeProfileEncoderAndSourceConfiguration(string sourceToken, ProfileWrraper selectedProf, ASEncodingType encodingType)
         {
-            string vEncoderTokenPrefix = (encodingType == ASEncodingType.High) ? $"custom_16_9_high" : $"custom_16_9_low";
+            string vEncoderTokenPrefix = (encodingType == ASEncodingType.JALNOBEX_Video1) ? $"custom_16_9_high" : $"custom_16_9_low";
             if (selectedProf.profile.VideoEncoderConfiguration?.Token != vEncoderTokenPrefix)
             {
                 var videoEncoderConfig = videoEncoderConfigurations.FirstOrDefault(x => x.Token == vEncoderTokenPrefix);
@@ -546,7 +545,7 @@ namespace JALNOBEX.NVR.Configurations.Config
             // Audio prefers unused profiles but may share a used one, and among those prefers
             // audio-only profiles. The second filter repeats a check the first predicate already
             // makes.
-            if (encodingType == ASEncodingType.Audio)
+            if (encodingType == ASEncodingType.JALNOBEX_Audio1)
             {
                 profs = profiles.Where(profileW =>
                     {
@@ -607,8 +606,8 @@ namespace JALNOBEX.NVR.Configurations.Config
 
             switch (encodingType)
             {
-                case ASEncodingType.High:
-                case ASEncodingType.Low:
+                case ASEncodingType.JALNOBEX_Video1:
+                case ASEncodingType.JALNOBEX_Video2:
                     var nonUsedEncoders = profs.Where(y => y.profile.VideoEncoderConfiguration != null).Select(x => x.profile.VideoEncoderConfiguration);
 
                     VideoEncoderConfiguration selectedConfig = GetVideoEncoderConfigHelper(nonUsedEncoders, encodingType);
@@ -623,7 +622,7 @@ namespace JALNOBEX.NVR.Configurations.Config
                     selectedProfW = profs.First(x => x.profile.VideoEncoderConfiguration?.Token == selectedConfig.Token);
                     break;
 
-                case ASEncodingType.Audio:
+                case ASEncodingType.JALNOBEX_Audio1:
                     selectedProfW = profs.FirstOrDefault();
                     break;
             }
@@ -653,9 +652,9 @@ namespace JALNOBEX.NVR.Configurations.Config
             if (selectedProfiles.All(x => x.Token != prof.profile.Token))
                 selectedProfiles.Add(prof.profile);
 
-            if (sourceType == SourceType.Audio)
+            if (sourceType == SourceType.AudioSource)
                 prof.profile.AudioStreamId = Guid.NewGuid();
-            else if (sourceType == SourceType.Video)
+            else if (sourceType == SourceType.VideoSource)
                 prof.profile.VideoStreamId = Guid.NewGuid();
         }
 
@@ -714,7 +713,7 @@ namespace JALNOBEX.NVR.Configurations.Config
             // Video edits only unused profiles whose encoder no used profile holds. Audio may edit
             // any valid profile, and used ones are tried first so audio attaches to an existing
             // video profile.
-            var profs = (sourceType == SourceType.Video) ?
+            var profs = (sourceType == SourceType.VideoSource) ?
                             profiles.Where(p => !p.Used && p.Valid && (p.profile.VideoEncoderConfiguration == null || !IsVideoEncoderIsUsed(p.profile.VideoEncoderConfiguration))) :
                             profiles.Where(p => p.Valid).OrderByDescending(x => x.Used);
             
@@ -728,7 +727,7 @@ namespace JALNOBEX.NVR.Configurations.Config
                 {
                     switch (sourceType)
                     {
-                        case SourceType.Video:
+                        case SourceType.VideoSource:
                             // A profile with no encoder is taken first, so no existing encoder
                             // setup is overwritten.
                             selectedProfW = profsList.FirstOrDefault(x => x.profile.VideoEncoderConfiguration == null);
@@ -753,7 +752,7 @@ namespace JALNOBEX.NVR.Configurations.Config
                             prof = await ConfigVideoProfile(selectedProfW.profile, sourceToken, encodingType);
                             break;
 
-                        case SourceType.Audio:
+                        case SourceType.AudioSource:
                             selectedProfW = profsList[0];
                             profsList.RemoveAt(0);
                             prof = await ConfigAudioProfile(selectedProfW.profile, sourceToken);
@@ -802,11 +801,11 @@ namespace JALNOBEX.NVR.Configurations.Config
 
                 switch (sourceType)
                 {
-                    case SourceType.Video:
+                    case SourceType.VideoSource:
                         if (await ConfigVideoProfile(prof, sourceToken, encodingType) == null)
                             throw new Exception("CreatNewASProfile - Error ConfigVideoProfile");
                         break;
-                    case SourceType.Audio:
+                    case SourceType.AudioSource:
                         if (await ConfigAudioProfile(prof, sourceToken) == null)
                             throw new Exception("CreatNewASProfile - Error ConfigAudioProfile");
                         break;
@@ -945,7 +944,7 @@ namespace JALNOBEX.NVR.Configurations.Config
 
             // High takes the config with the largest resolution. With an empty input this throws,
             // so callers must pass at least one config.
-            if (encodingType == ASEncodingType.High)
+            if (encodingType == ASEncodingType.JALNOBEX_Video1)
                 return resolutionsByEncoding.First().Config;
 
             // For Low the order is resolution descending with the lower encoding score first, and
@@ -1186,7 +1185,7 @@ namespace JALNOBEX.NVR.Configurations.Config
             VideoResolution videoResolution = null;
             // Low reads the high resolution of the same source to keep its own resolution below
             // it. It is null if no used high profile exists.
-            if (encodingType == ASEncodingType.Low)
+            if (encodingType == ASEncodingType.JALNOBEX_Video2)
                 videoResolution = GetJALNOBEX_Video1Resolution(profile.VideoSourceConfiguration.SourceToken);
 
             var selectedConfig = await UpdateVideoEncoderConfig(encodingType, profile.VideoEncoderConfiguration, videoResolution);
@@ -1196,14 +1195,14 @@ namespace JALNOBEX.NVR.Configurations.Config
 
         private VideoResolution GetJALNOBEX_Video1Resolution(string sourceToken)
         {
-            return profiles.FirstOrDefault(x => x.Used && x.profile.AsProfile && x.profile.Name == ASEncodingType.High.ToString() && sourceToken == x.profile.VideoSourceConfiguration?.SourceToken)?.profile.VideoEncoderConfiguration.VideoResolution;
+            return profiles.FirstOrDefault(x => x.Used && x.profile.AsProfile && x.profile.Name == ASEncodingType.JALNOBEX_Video1.ToString() && sourceToken == x.profile.VideoSourceConfiguration?.SourceToken)?.profile.VideoEncoderConfiguration.VideoResolution;
         }
 
         private VideoResolution GetResolution(VideoResolution[] resolutions, ASEncodingType encodingType, VideoResolution videoResolution)
         {
             switch (encodingType)
             {
-                case ASEncodingType.Low:
+                case ASEncodingType.JALNOBEX_Video2:
 
                     // If even the smallest resolution is at least D1, it is used as is.
                     if (resolutions[resolutions.Length - 1] >= VideoResolution.D1)
@@ -1215,7 +1214,7 @@ namespace JALNOBEX.NVR.Configurations.Config
                     var EqualOrLower = GetLowerJALNOBEX_Profile1OrD1Resolution(videoResolution, out isJALNOBEXLowerOrEqualD1);
                     return VideoResolution.FindNextLowerOrEqual(resolutions, EqualOrLower, !isJALNOBEXLowerOrEqualD1);
 
-                case ASEncodingType.High:
+                case ASEncodingType.JALNOBEX_Video1:
                     return resolutions[0];
 
                 default:
@@ -1347,12 +1346,12 @@ namespace JALNOBEX.NVR.Configurations.Config
                     {
                         switch (sourceType)
                         {
-                            case SourceType.Video:
+                            case SourceType.VideoSource:
                                      return (profileW.profile.VideoSourceConfiguration?.SourceToken == sourceToken) && 
                                             (profileW.profile.VideoEncoderConfiguration != null) &&
                                             !profiles.Any(x => x.Used && x.profile.VideoEncoderConfiguration != null && x.profile.VideoEncoderConfiguration.Token == profileW.profile.VideoEncoderConfiguration.Token);
 
-                            case SourceType.Audio:
+                            case SourceType.AudioSource:
                                      return (profileW.profile.AudioSourceConfiguration?.SourceToken == sourceToken) &&
                                             (profileW.profile.AudioEncoderConfiguration != null) &&
                                             !profiles.Any(x => x.Used && x.profile.AudioEncoderConfiguration != null && x.profile.AudioEncoderConfiguration.Token == profileW.profile.AudioEncoderConfiguration.Token && x.profile.AudioStreamId.HasValue);

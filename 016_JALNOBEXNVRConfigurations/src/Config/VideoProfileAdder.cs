@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using JALNOBEX.Common.Types.Options;
 using JALNOBEX.Gateway.NVR.Handlers;
-using JALNOBEX.NVR.Types.Requests;
 
 namespace JALNOBEX.NVR.Configurations.Config
 {
@@ -69,19 +68,19 @@ namespace JALNOBEX.NVR.Configurations.Config
                 foreach (var video in videoSources)
                 {
                     // A failed head is logged and the loop moves on to the next source.
-                    if (!await CreateMultiHeadProfile(video,JALNOBEX.NVR.Types.ASEncodingType.H265))
+                    if (!await CreateMultiHeadProfile(video,JALNOBEX.NVR.Types.ASEncodingType.JALNOBEX_Video1))
                     {
                         this.log.Warn(string.Format("MultiHeadProfileAdder - Start, Error cannot create, find or modify profile for source token:{0} source type:{1} host:{2}",
-                            video.Token, JALNOBEX.NVR.Types.ASEncodingType.H265, this.deviceHandler.ConnectionData.EndPoint));
+                            video.Token, JALNOBEX.NVR.Types.ASEncodingType.JALNOBEX_Video1, this.deviceHandler.ConnectionData.EndPoint));
                     }
                 }
             }
             else
             {
-                if (!await CreateProfile(videoSources[0].Token, JALNOBEX.Common.SourceType.Video, JALNOBEX.NVR.Types.ASEncodingType.H264))
+                if (!await CreateProfile(videoSources[0].Token, JALNOBEX.Common.SourceType.VideoSource, JALNOBEX.NVR.Types.ASEncodingType.JALNOBEX_Video2))
                 {
                     log.Write(Log.LogLevel.Error, string.Format("ProfileAdder - CreateSourceProfiles, Error cannot create, find or modify profile for source token:{0} source type:{1} host:{2}",
-                        videoSources[0].Token, JALNOBEX.NVR.Types.ASEncodingType.H264, deviceHandler.ConnectionData.EndPoint));
+                        videoSources[0].Token, JALNOBEX.NVR.Types.ASEncodingType.JALNOBEX_Video2, deviceHandler.ConnectionData.EndPoint));
                 }
             }
         }
@@ -124,7 +123,7 @@ namespace JALNOBEX.NVR.Configurations.Config
             // The passed encodingType is ignored; a token containing "high" in any case, such as
             // "MainHigh", yields H265, otherwise H264.
             encodingType = videoEncoder.Token.ToLower().Contains("high") ?
-                JALNOBEX.NVR.Types.ASEncodingType.H265 : JALNOBEX.NVR.Types.ASEncodingType.H264;
+                JALNOBEX.NVR.Types.ASEncodingType.JALNOBEX_Video1 : JALNOBEX.NVR.Types.ASEncodingType.JALNOBEX_Video2;
             return encodingType;
         }
     }

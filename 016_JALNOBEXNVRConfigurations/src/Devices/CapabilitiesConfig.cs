@@ -41,12 +41,12 @@ namespace JALNOBEX.NVR.Configurations.Devices
             var api = dbDeviec.GetDevice(this.deviceId);
             // The device is written only when the flag differs from the reported value, which
             // avoids needless writes.
-            if (api.Properties.HasFlag(DeviceProperties.PixelSearcher) != capabilities.PixelSearchData)
+            if (api.Properties.HasFlag(DeviceProperties.PixelSearchData) != capabilities.PixelSearchData)
             {
                 if (capabilities.PixelSearchData)
-                    api.Properties |= DeviceProperties.PixelSearcher;
+                    api.Properties |= DeviceProperties.PixelSearchData;
                 else
-                    api.Properties &= ~DeviceProperties.PixelSearcher;
+                    api.Properties &= ~DeviceProperties.PixelSearchData;
 
                 dbDeviec.SetDevice(api);
             }

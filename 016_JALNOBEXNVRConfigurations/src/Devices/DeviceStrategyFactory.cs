@@ -15,16 +15,16 @@ namespace JALNOBEX.NVR.Configurations.Devices
       DeviceStrategy deviceStrategy = new DeviceStrategy();
       if (providerId == ProviderIdentifier.EventsFramework)
       {
-        deviceStrategy.RecordingStrategy = new DeviceRecordingStrategy(isGlobal: true, isRecordingSupported: false, isEventSupported: false);
+        deviceStrategy.RecordingStrategy = new DeviceRecordingStrategy(createRecordingSchedule: true, recordVideo: false, recordAudio: false);
       }
       else if (providerId == ProviderIdentifier.ValnebexNet)
       {
         // ValnebexNet is the only provider whose strategy is not global.
-        deviceStrategy.RecordingStrategy = new DeviceRecordingStrategy(isGlobal: false, isRecordingSupported: false, isEventSupported: false);
+        deviceStrategy.RecordingStrategy = new DeviceRecordingStrategy(createRecordingSchedule: false, recordVideo: false, recordAudio: false);
       }
       else
       {
-        deviceStrategy.RecordingStrategy = new DeviceRecordingStrategy(isGlobal: true, isRecordingSupported: true, isEventSupported: false);
+        deviceStrategy.RecordingStrategy = new DeviceRecordingStrategy(createRecordingSchedule: true, recordVideo: true, recordAudio: false);
       }
 
       return deviceStrategy;

@@ -3,15 +3,12 @@ using System.Linq;
 using System.Threading.Tasks;
 using JALNOBEX.Common;
 using JALNOBEX.Gateway.NVR;
-using JALNOBEX.Gateways.Providers.ProviderService.Interfaces.Enums;
 using JALNOBEX.NVR.DAL.Configuration;
 using JALNOBEX.NVR.Types;
 using JALNOBEX.Utilities;
-using JALNOBEX.NVR.Types.Exceptions;
 using JALNOBEX.NVR.Configurations.Config;
 using JALNOBEX.Gateway.NVR.Handlers;
 using JALNOBEX.Recording.Manager;
-using JALNOBEX.Gateway.NVR.Interfaces;
 using JALNOBEX.Common.Types;
 using JALNOBEX.Log;
 
@@ -162,12 +159,12 @@ namespace JALNOBEX.NVR.Configurations.Devices
           // are both set on the profile.
           if (prof.VideoEncoderConfiguration != null && prof.VideoSourceConfiguration != null)
           {
-            gateway.RestartStream(MediaType.Video, profileId.ToString());
+            gateway.RestartStream(MediaType.InVideo, profileId.ToString());
           }
 
           if (prof.AudioEncoderConfiguration != null && prof.AudioSourceConfiguration != null)
           {
-            gateway.RestartStream(MediaType.Audio, profileId.ToString());
+            gateway.RestartStream(MediaType.InAudio, profileId.ToString());
           }
         }
         catch (Exception e)

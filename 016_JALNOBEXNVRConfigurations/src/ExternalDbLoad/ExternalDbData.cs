@@ -8,6 +8,8 @@ using System;
 
 namespace JALNOBEX.NVR.Configurations.ExternalDbLoad
 {
+    using Recording = JALNOBEX.NVR.Types.MoveDevice.Recording;
+
     /// <summary>
     /// Snapshot of one configuration database that is used to move devices and can be serialized
     /// with Json.NET.

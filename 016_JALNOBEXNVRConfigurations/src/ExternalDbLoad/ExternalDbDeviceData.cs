@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using AutoMapper;
+using Mapper = JALNOBEX.NVR.DAL.Configuration.Mapper;
 using JALNOBEX.Common.Types;
 using JALNOBEX.NVR.DAL;
 using DbTypes = JALNOBEX.NVR.DAL.Configuration;

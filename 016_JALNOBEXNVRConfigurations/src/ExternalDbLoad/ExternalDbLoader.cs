@@ -127,7 +127,7 @@ namespace JALNOBEX.NVR.Configurations.ExternalDbLoad
         //************* Privates *******************/
         private async static Task ValidateDbVersion(ExternalDbData externalDbData)
         {
-            Version dataBaseVersion = (await TenantInstance<NvrDatabaseManager>.Instance.GetSystemInfo()).DBVersion;
+            System.Version dataBaseVersion = (await TenantInstance<NvrDatabaseManager>.Instance.GetSystemInfo()).DBVersion;
             // Versions must match exactly; any difference, older or newer, aborts the load.
             if (externalDbData.DbVersion != dataBaseVersion)
             {

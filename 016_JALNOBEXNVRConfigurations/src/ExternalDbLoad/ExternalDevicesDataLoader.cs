@@ -13,9 +13,12 @@ using JALNOBEX.NVR.Types;
 using JALNOBEX.NVR.Types.MoveDevice;
 using JALNOBEX.Recording.Manager;
 using JALNOBEX.Scheduling.Manager;
+using Mapper = JALNOBEX.NVR.DAL.Configuration.Mapper;
 
 namespace JALNOBEX.NVR.Configurations.ExternalDbLoad
 {
+    using Recording = JALNOBEX.NVR.Types.MoveDevice.Recording;
+
     public class ExternalDevicesDataLoader
     {
         private static readonly ILogger Log = TenantLocator.ResolveLog("NVR.Configuration");

@@ -24,7 +24,7 @@ namespace JALNOBEX.NVR.Configurations.ExternalDbLoad
 
         private class InternalNvrDbReader : NvrDevicesReaderBase
         {
-            private DAL.Common.DatabaseContext<NVRConfigurationEntities> context;
+            private JALNOBEX.DAL.Common.DatabaseContext<NVRConfigurationEntities> context;
 
             public InternalNvrDbReader(IEnumerable<System.Guid> devicesToRead) : base(devicesToRead)
             {

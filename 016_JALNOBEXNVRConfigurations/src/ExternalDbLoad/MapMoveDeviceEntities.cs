@@ -3,6 +3,8 @@ using System.Linq;
 
 namespace JALNOBEX.NVR.Configurations.ExternalDbLoad
 {
+    using Recording = JALNOBEX.NVR.Types.MoveDevice.Recording;
+
     /// <summary>
     /// Converts recordings, tracks and plans between the entity types and the move-device models
     /// field by field; any field added to one side must be added to both.

@@ -135,11 +135,11 @@ namespace JALNOBEX.NVR.Configurations.ExternalDbLoad
         {
             if (this.devicesToRead == null)
             {
-                return (await this.NvrDB.DeviceOptions.ToListAsync()).Select(AutoMapper.Mapper.Map<Types.DeviceOptions>);
+                return (await this.NvrDB.DeviceOptions.ToListAsync()).Select(Mapper.Map<Types.DeviceOptions>);
             }
             else
             {
-                return (await this.NvrDB.DeviceOptions.Where(x => this.devicesToRead.Contains(x.DeviceId)).ToListAsync()).Select(AutoMapper.Mapper.Map<Types.DeviceOptions>);
+                return (await this.NvrDB.DeviceOptions.Where(x => this.devicesToRead.Contains(x.DeviceId)).ToListAsync()).Select(Mapper.Map<Types.DeviceOptions>);
             }
         }
     }

@@ -75,7 +75,7 @@ namespace JALNOBEX.NVR.Configurations.Factory
             // ArgumentNullException if it is null.
             DevInfo.SystemId = new Guid(systemId);
             // Starts OFFLINE even though the device just answered.
-            DevInfo.Status = DeviceStates.OFFLINE;
+            DevInfo.Status = DeviceStates.Offline;
             DevInfo.EventMode = EventModes.HEARTBEAT;
             DevInfo.User = user;
             DevInfo.ProviderId = providerStrategyId;

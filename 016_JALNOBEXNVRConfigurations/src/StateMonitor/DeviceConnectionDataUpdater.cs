@@ -30,7 +30,7 @@ namespace JALNOBEX.NVR.Configurations.StateMonitor
                 if (devices.Any(x => x.Host == host && x.Port == port))
                 {
                     throw new OperationFaultException(
-                        $"ValidateDuplicateAddress failed. Device with host {host}:{port} already exist.", Common.Errors.ErrorCodes.DUPLICATE_SERVER_CONNECTION_PARAMETERS);
+                        $"ValidateDuplicateAddress failed. Device with host {host}:{port} already exist.", JALNOBEX.Common.Errors.ErrorCodes.DeviceAlreadyExists);
                 }
             }
             else
@@ -39,7 +39,7 @@ namespace JALNOBEX.NVR.Configurations.StateMonitor
                 if (devices.Any(x => x.Id != id && x.Host == host && x.Port == port))
                 { 
                     throw new OperationFaultException(
-                        $"ValidateDuplicateAddress failed. Device with host {host}:{port} already exist.", Common.Errors.ErrorCodes.DUPLICATE_SERVER_CONNECTION_PARAMETERS);
+                        $"ValidateDuplicateAddress failed. Device with host {host}:{port} already exist.", JALNOBEX.Common.Errors.ErrorCodes.DeviceAlreadyExists);
                 }
             }
 

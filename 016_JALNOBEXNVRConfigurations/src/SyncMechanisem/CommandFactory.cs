@@ -67,28 +67,28 @@ namespace JALNOBEX.NVR.Configurations.SyncMechanisem
         {
             var dbProfile = new DBProfile();
             var profilesIds = dbProfile.GetProfiles().Where(p => p.AudioEncoderConfiguration != null && p.AudioEncoderConfiguration.Id == operation.TargetId).Select(p => p.Id);
-            return new SetAudioEncoderCommand(deviecId, operation, deviceState) { log = GetLog(), NextCommand = profilesIds.Any() ? new ResetStreamsCommand(deviecId, profilesIds.ToArray(), MediaType.Audio) : null };
+            return new SetAudioEncoderCommand(deviecId, operation, deviceState) { log = GetLog(), NextCommand = profilesIds.Any() ? new ResetStreamsCommand(deviecId, profilesIds.ToArray(), MediaType.InAudio) : null };
         }
 
         public static ICommand SetAudioSourceConfiguration(Guid deviecId, OperationInfo operation, DeviceState deviceState)
         {
             var dbProfile = new DBProfile();
             var profilesIds = dbProfile.GetProfiles().Where(p => p.AudioSourceConfiguration != null && p.AudioSourceConfiguration.Id == operation.TargetId).Select(p => p.Id);
-            return new SetAudioSourceConfigCommand(deviecId, operation, deviceState) { log = GetLog(), NextCommand = profilesIds.Any() ? new ResetStreamsCommand(deviecId, profilesIds.ToArray(), MediaType.Audio) : null };
+            return new SetAudioSourceConfigCommand(deviecId, operation, deviceState) { log = GetLog(), NextCommand = profilesIds.Any() ? new ResetStreamsCommand(deviecId, profilesIds.ToArray(), MediaType.InAudio) : null };
         }
 
         public static ICommand SetVideoSourceConfiguration(Guid deviecId, OperationInfo operation, DeviceState deviceState)
         {
             var dbProfile = new DBProfile();
             var profilesIds = dbProfile.GetProfiles().Where(p => p.VideoSourceConfiguration != null && p.VideoSourceConfiguration.Id == operation.TargetId).Select(p => p.Id);
-            return new SetVideoSourceConfigCommand(deviecId, operation, deviceState) { NextCommand = new ResetStreamsCommand(deviecId, profilesIds.ToArray(), MediaType.Video), log = GetLog() };
+            return new SetVideoSourceConfigCommand(deviecId, operation, deviceState) { NextCommand = new ResetStreamsCommand(deviecId, profilesIds.ToArray(), MediaType.InVideo), log = GetLog() };
         }
 
         public static ICommand SetVideoEncoderConfiguration(Guid deviecId, OperationInfo operation, DeviceState deviceState)
         {
             var dbProfile = new DBProfile();
             var profilesIds = dbProfile.GetProfiles().Where(p => p.VideoEncoderConfiguration != null && p.VideoEncoderConfiguration.Id == operation.TargetId).Select(p => p.Id);
-            return new SetVideoEncoderConfigCommand(deviecId, operation, deviceState) { log = GetLog(), NextCommand = profilesIds.Any() ? new ResetStreamsCommand(deviecId, profilesIds.ToArray(), MediaType.Video) : null };
+            return new SetVideoEncoderConfigCommand(deviecId, operation, deviceState) { log = GetLog(), NextCommand = profilesIds.Any() ? new ResetStreamsCommand(deviecId, profilesIds.ToArray(), MediaType.InVideo) : null };
         }
 
         static ICommand createUriProfileUpdaterInDBCommand(Guid deviecId, OperationInfo operation, DeviceState deviceState)

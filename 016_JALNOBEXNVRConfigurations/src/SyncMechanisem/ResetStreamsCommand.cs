@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using JALNOBEX.Common;
 using JALNOBEX.Common.Types;
 using JALNOBEX.Gateway.NVR;
 using JALNOBEX.Gateway.NVR.Handlers;

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using JALNOBEX.NVR.DAL.Configuration;
 using JALNOBEX.NVR.Types;
 using JALNOBEX.Gateway.NVR.Handlers;
+using AudioEncoderConfiguration = JALNOBEX.NVR.Types.AudioEncoderConfiguration;
 
 namespace JALNOBEX.NVR.Configurations.SyncMechanisem
 {
@@ -14,7 +15,7 @@ namespace JALNOBEX.NVR.Configurations.SyncMechanisem
     {
 
 
-        public SetAudioEncoderCommand(Guid deviecId, OperationInfo operation, Common.Types.DeviceState deviceState)
+        public SetAudioEncoderCommand(Guid deviecId, OperationInfo operation, JALNOBEX.Common.Types.DeviceState deviceState)
             : base(deviecId, operation, "SetAudioEncoderCommand", deviceState)
         { }
 

@@ -95,7 +95,7 @@ namespace JALNOBEX.NVR.Configurations.SyncMechanisem
         protected void ExecuteSuccess()
         {
             log.Write(LogLevel.DEBUG, "{0} - Request to device completed successfully deviceId: {1}", RequestName, DeviceId);
-            deviceState.RemoveError(ErrorCodes.SET_CONFIGURATION_FAILED, Operation.TargetId);
+            deviceState.RemoveError(ErrorCodes.SyncDeviceFailed, Operation.TargetId);
         }
     }
 }

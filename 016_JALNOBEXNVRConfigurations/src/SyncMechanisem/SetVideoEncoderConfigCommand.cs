@@ -5,6 +5,8 @@ using JALNOBEX.Gateway.NVR.Handlers;
 using JALNOBEX.NVR.Types;
 using JALNOBEX.NVR.Common;
 using JALNOBEX.NVR.DAL.Configuration;
+using JALNOBEX.Common;
+using VideoEncoderConfiguration = JALNOBEX.NVR.Types.VideoEncoderConfiguration;
 
 namespace JALNOBEX.NVR.Configurations.SyncMechanisem
 {
@@ -14,7 +16,7 @@ namespace JALNOBEX.NVR.Configurations.SyncMechanisem
     /// </summary>
     class SetVideoEncoderConfigCommand : SetCommandBase
     {
-        public SetVideoEncoderConfigCommand(Guid deviecId, OperationInfo operation, Common.Types.DeviceState deviceState)
+        public SetVideoEncoderConfigCommand(Guid deviecId, OperationInfo operation, JALNOBEX.Common.Types.DeviceState deviceState)
             : base(deviecId, operation, "SetVideoEncoderConfigCommand", deviceState)
         { }
 

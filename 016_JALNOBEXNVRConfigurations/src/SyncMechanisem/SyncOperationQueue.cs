@@ -189,12 +189,12 @@ namespace JALNOBEX.NVR.Configurations.SyncMechanisem
 
         void SetDeviceUnsync(OperationInfo operation)
         {
-            devState.SetError(ErrorCodes.DeviceContentMismatch, operation.TargetId);
+            devState.SetError(ErrorCodes.DeviceDatabaseMismatch, operation.TargetId);
         }
 
         public void RemoveMismatchError(Guid targetId)
         {
-            devState.RemoveError(ErrorCodes.DeviceContentMismatch, targetId);
+            devState.RemoveError(ErrorCodes.DeviceDatabaseMismatch, targetId);
         }
     }
 }

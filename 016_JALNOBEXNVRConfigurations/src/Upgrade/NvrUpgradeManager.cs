@@ -11,6 +11,7 @@ using JALNOBEX.Common.Trace;
 using JALNOBEX.Setup.Package;
 using JALNOBEX.Common.Types;
 using JALNOBEX.NVR.Common;
+using SystemInfo = JALNOBEX.Application.SystemInfo;
 
 namespace JALNOBEX.NVR.Configurations.Upgrade
 {
@@ -166,7 +167,7 @@ namespace JALNOBEX.NVR.Configurations.Upgrade
                     try
                     {
                         var oldVersion = upgradeXml.VersionBeforeUpgrade.Fix();
-                        var currentVersion = InstalledVersions.VMS == null ? new Version("0.0.0.0") : InstalledVersions.VMS.Fix();
+                        var currentVersion = InstalledVersions.VMS == null ? new System.Version("0.0.0.0") : InstalledVersions.VMS.Fix();
                         if (currentVersion > oldVersion)
                         {
                             logger.Info($"NVR was successfully upgraded from version {oldVersion} to {currentVersion}.");

@@ -1,5 +1,5 @@
 using System;
-using JALNOBEX.Common.Extensions;
+using JALNOBEX.Common.Extentions;
 using JALNOBEX.Common.Types;
 using JALNOBEX.NVR.Types;
 

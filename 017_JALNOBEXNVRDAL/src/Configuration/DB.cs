@@ -67,13 +67,13 @@ namespace JALNOBEX.NVR.DAL.Configuration
             Mapper.CreateMap<string, Guid>().ConvertUsing(s => string.IsNullOrEmpty(s) ? Guid.Empty : Guid.Parse(s));
             Mapper.CreateMap<string, Guid?>().ConvertUsing(s => string.IsNullOrEmpty(s) ? (Guid?)null : Guid.Parse(s));
 
-            Mapper.CreateMap<int, long>().ConvertUsing(Convert.ToInt64);
+            Mapper.CreateMap<int, long>().ConvertUsing(i => Convert.ToInt64(i));
             // Convert.ToInt32 throws OverflowException for values outside the int range, such as
             // 3000000000, rather than truncating.
-            Mapper.CreateMap<long, int>().ConvertUsing(Convert.ToInt32);
+            Mapper.CreateMap<long, int>().ConvertUsing(l => Convert.ToInt32(l));
 
-            Mapper.CreateMap<float, double>().ConvertUsing(Convert.ToDouble);
-            Mapper.CreateMap<double, float>().ConvertUsing(Convert.ToSingle);
+            Mapper.CreateMap<float, double>().ConvertUsing(f => Convert.ToDouble(f));
+            Mapper.CreateMap<double, float>().ConvertUsing(d => Convert.ToSingle(d));
         }
 
         private static void ExecuteAllMappings()

@@ -3,7 +3,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using JALNOBEX.NVR.Types;
-using JALNOBEX.NVR.Types.DeviceComponents;
 using JALNOBEX.DAL.Common;
 
 namespace JALNOBEX.NVR.DAL.Configuration

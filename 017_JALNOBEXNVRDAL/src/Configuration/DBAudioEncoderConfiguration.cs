@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using JALNOBEX.Common.Types;
 using JALNOBEX.NVR.Types;
-using JALNOBEX.NVR.Types.DeviceComponents;
 using JALNOBEX.DAL.Common;
 using System.Net;
 using System.Threading.Tasks;

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using AutoMapper;
-using JALNOBEX.Common.Config.Options;
+using JALNOBEX.Common.Types.Options;
 using JALNOBEX.Common.Events;
 using JALNOBEX.Common.Serialization;
 using JALNOBEX.NVR.DAL.Configuration;
-using JALNOBEX.NVR.DAL.DBModel;
 using JALNOBEX.NVR.Types;
 using JALNOBEX.NVR.Types.Options;
-using JALNOBEX.RuleManagementService.Types;
 
 
 namespace JALNOBEX.NVR.DAL.Configuration
@@ -73,7 +71,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
         /// </summary>
         static DBDeviceOptions()
         {
-            Mapper.CreateMap<JALNOBEX.NVR.Types.DeviceOptions, DeviceOptions>().ForMember(dest => dest.Device, (IMemberConfigurationExpression<JALNOBEX.NVR.Types.DeviceOptions> opt) => opt.Ignore());
+            Mapper.CreateMap<JALNOBEX.NVR.Types.DeviceOptions, DeviceOptions>().ForMember(dest => dest.Device, opt => opt.Ignore());
             Mapper.CreateMap<DeviceOptions, JALNOBEX.NVR.Types.DeviceOptions>();
         }
         /// <summary>

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using AutoMapper;
-using JALNOBEX.NVR.DAL.DBModel;
 using JALNOBEX.NVR.Types;
-using JALNOBEX.NVR.Types.Configuration;
 
 namespace JALNOBEX.NVR.DAL.Configuration
 {
@@ -26,12 +24,12 @@ namespace JALNOBEX.NVR.DAL.Configuration
             Mapper.CreateMap<Types.DigitalIO, DigitalIO>().ForMember(dest => dest.Type, 
                 opt => opt.MapFrom(src => (long)src.Type));
 
-            Mapper.CreateMap<DBModel.DigitalIO, JALNOBEX.NVR.Types.DigitalIO>().ForMember(dest => dest.Type, 
+            Mapper.CreateMap<DigitalIO, JALNOBEX.NVR.Types.DigitalIO>().ForMember(dest => dest.Type, 
                 opt => opt.MapFrom(src => (Types.DigitalIOType)src.Type));
 
-            Mapper.CreateMap<DBModel.DigitalIO, Types.DigitalInput>().ForMember(dest => dest.Type,
+            Mapper.CreateMap<DigitalIO, Types.DigitalInput>().ForMember(dest => dest.Type,
                  opt => opt.MapFrom(src => (Types.DigitalIOType)src.Type));
-            Mapper.CreateMap<DBModel.DigitalIO, Types.Relay>().ForMember(dest => dest.Type,
+            Mapper.CreateMap<DigitalIO, Types.Relay>().ForMember(dest => dest.Type,
                 opt => opt.MapFrom(src => (Types.DigitalIOType)src.Type));
         }
 
@@ -49,14 +47,14 @@ namespace JALNOBEX.NVR.DAL.Configuration
                 {                    
                     var deviceProId = deviceOId.ToString();
                     relays = from io in db.DigitalIO
-                             where io.DeviceId == deviceProId && io.Type == (long)DigitalIOType.relay
+                             where io.DeviceId == deviceProId && io.Type == (long)DigitalIOType.Relay
                              orderby io.Token
                              select io;
                 }
                 else
                 {
                     relays = from io in db.DigitalIO
-                             where io.Type == (long)DigitalIOType.relay
+                             where io.Type == (long)DigitalIOType.Relay
                              select io;
                 }
                 var outs = new List<JALNOBEX.NVR.Types.Relay>();              
@@ -78,7 +76,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
                 var db = ctx.Entities;
                 var propId = relayId.ToString();
                 var outs = from io in db.DigitalIO
-                        where io.Type == (long)DigitalIOType.relay && io.Id == propId
+                        where io.Type == (long)DigitalIOType.Relay && io.Id == propId
                         select io;
                 if (!outs.Any())
                     return null;
@@ -98,14 +96,14 @@ namespace JALNOBEX.NVR.DAL.Configuration
                 {
                     var deviceProId = deviceOId.ToString();
                     digitalInputs = from io in db.DigitalIO
-                             where io.DeviceId == deviceProId && io.Type == (long)DigitalIOType.digitalInput
+                             where io.DeviceId == deviceProId && io.Type == (long)DigitalIOType.DigitalInput
                              orderby io.Token
                              select io;
                 }
                 else
                 {
                     digitalInputs = from io in db.DigitalIO
-                             where io.Type == (long)DigitalIOType.digitalInput
+                             where io.Type == (long)DigitalIOType.DigitalInput
                              select io;
                 }
                 // Returns null rather than an empty array when no inputs match, unlike

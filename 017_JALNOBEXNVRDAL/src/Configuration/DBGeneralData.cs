@@ -4,9 +4,9 @@ namespace JALNOBEX.NVR.DAL.Configuration
     using System.Linq;
     using System.Threading.Tasks;
     using System.Xml;
-    using Common.Serialization;
-    using Common.Types.GeneralData;
-    using DAL.Common;
+    using JALNOBEX.Common.Serialization;
+    using JALNOBEX.Common.Types.GeneralData;
+    using JALNOBEX.DAL.Common;
 
     /// <summary>
     /// DB routines for GeneralData

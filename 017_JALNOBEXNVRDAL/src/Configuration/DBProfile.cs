@@ -14,7 +14,7 @@ using JALNOBEX.NVR.Types;
 namespace JALNOBEX.NVR.DAL.Configuration
 {
     using System.Data.Entity;
-    using Common.Net;
+    using JALNOBEX.Common.Net;
 
     public class DBProfile : DB, IDBBaseDeviceComponent<Types.Profile>
     {
@@ -47,7 +47,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
         }
         private static void CreateMapping()
         {
-            AutoMapper.Mapper.CreateMap<Types.Profile, Profile>()
+            Mapper.CreateMap<Types.Profile, Profile>()
                 .ForMember(dest => dest.UdpUri, opt => opt.MapFrom(src => src.Uris.udpUri))
                 .ForMember(dest => dest.RtspUri, opt => opt.MapFrom(src => src.Uris.rtspUri))
                 .ForMember(dest => dest.HttpUri, opt => opt.MapFrom(src => src.Uris.httpUri ?? src.Uris.httpsUri))
@@ -68,7 +68,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
                 .ForMember(dest => dest.AudioOutputConfiguration, opt => opt.Ignore())
                 .ForMember(dest => dest.AudioSourceConfiguration, opt => opt.Ignore());
 
-            AutoMapper.Mapper.CreateMap<Profile, Types.Profile>()
+            Mapper.CreateMap<Profile, Types.Profile>()
                 .ForMember(dest => dest.VideoEncoderConfiguration, opt => opt.MapFrom(src => src.VideoEncoderConfiguration))
                 .ForMember(dest => dest.VideoSourceConfiguration, opt => opt.MapFrom(src => src.VideoSourceConfiguration))
                 .ForMember(dest => dest.AudioDecoderConfiguration, opt => opt.MapFrom(src => src.AudioDecoderConfiguration))
@@ -91,6 +91,8 @@ namespace JALNOBEX.NVR.DAL.Configuration
         }
 
         public DBProfile() {}
+
+        Guid? IDBBaseDeviceComponent<Types.Profile>.SetDeviceComponent(Types.Profile profile, Guid deviceId, bool isSynced) { profile.DeviceId = deviceId; return SetProfile(profile, isSynced); }
 
         public string SetReceiver(Receiver receiver)
         {
@@ -151,7 +153,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
                 Token = token,
                 Uris = uris,
                 mediaType = mediaType,
-                Mode = Types.Receiver.ReceiverMode.OnlineConnection,
+                Mode = Types.Receiver.ReceiverMode.AutoConnect,
                 user = user,
                 bitRateSample = bitRateSample,
                 transportInfo = TransportInfo.Initialize(new TransportInfo
@@ -178,7 +180,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
                 {
                     Uris = profile.Uris,
                     Token = profile.Token,
-                    Mode = Types.Receiver.ReceiverMode.RecordStream
+                    Mode = Types.Receiver.ReceiverMode.AlwaysConnect
                 });
             }
             return receivers;
@@ -196,7 +198,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
                     // The device id is written onto the caller's profile before mapping, so the
                     // row carries it.
                     profile.DeviceId = deviceId;
-                    var dbProfile = AutoMapper.Mapper.Map<Profile>(profile);
+                    var dbProfile = Mapper.Map<Profile>(profile);
                     SetId(dbProfile, profile);
                     // Profiles created here come from the device itself, so they start out marked
                     // as synced.
@@ -356,7 +358,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
                 Profile dbProfile = null;
                 try
                 {
-                    dbProfile = AutoMapper.Mapper.Map<Profile>(profile);
+                    dbProfile = Mapper.Map<Profile>(profile);
                     // SetId settles the row's id before the save, so the returned id and the cache
                     // entry refer to the same row.
                     SetId(dbProfile, profile);
@@ -640,7 +642,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
         /// </summary>
         internal Types.Profile ToCommon(Profile dbProfile)
         {
-            return AutoMapper.Mapper.Map<Types.Profile>(dbProfile);
+            return Mapper.Map<Types.Profile>(dbProfile);
         }
 
         /// <summary>
@@ -820,7 +822,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
                 entities.updateNsave("Profile", dbProfile);
                 // The cache is updated from this single row with no related configurations loaded,
                 // so links that need them are missing from the cached copy.
-                this.profileCache.SetProfile(AutoMapper.Mapper.Map<Types.Profile>(dbProfile), false);
+                this.profileCache.SetProfile(Mapper.Map<Types.Profile>(dbProfile), false);
             }
         }
 
@@ -844,7 +846,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
                 dbProfile.Token = profile.Token;
                 dbProfile.SyncState = isSynced;
                 entities.updateNsave("Profile", dbProfile);
-                this.profileCache.SetProfile(AutoMapper.Mapper.Map<Types.Profile>(dbProfile), false);
+                this.profileCache.SetProfile(Mapper.Map<Types.Profile>(dbProfile), false);
             }
         }
 

@@ -5,24 +5,21 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using AutoMapper;
-using JALNOBEX.Application.Application;
 using JALNOBEX.Common.Errors;
-using JALNOBEX.Common.Extensions;
-using JALNOBEX.Common.GeneralTools;
+using JALNOBEX.Common.Extentions;
 using JALNOBEX.Common.Types;
 using JALNOBEX.Common.Utilities;
 using JALNOBEX.DAL.Common;
 using JALNOBEX.NVR.Types;
 using JALNOBEX.NVR.Types.MoveDevice;
-using JALNOBEX.TypeConvertors;
-using Recording = JALNOBEX.NVR.DAL.Configuration.API.Recording;
-using Track = JALNOBEX.NVR.DAL.Configuration.API.Track;
+using Recording = JALNOBEX.NVR.DAL.Configuration.Recording;
+using Track = JALNOBEX.NVR.DAL.Configuration.Track;
 
 #endregion
 
 namespace JALNOBEX.NVR.DAL.Configuration
 {
-    public class DBRecording : DataBase.DB
+    public class DBRecording : DB
     {
 
         /// <summary>
@@ -38,7 +35,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
         /// <param name="recordingId"></param>
         /// <param name="profile"></param>
         /// <param name="state"></param>
-        private void CreateTracks(string recordingId, Profile profile, OperationState state)
+        private void CreateTracks(string recordingId, Types.Profile profile, OperationState state)
         {
             // Opening a context here lets the nested CreateTrack calls share one context scope for
             // all the tracks of the profile.
@@ -46,11 +43,11 @@ namespace JALNOBEX.NVR.DAL.Configuration
             {
                 if (profile.VideoEncoderConfiguration != null)
                 {
-                    CreateTrack(recordingId, MediaType.Video, state);
+                    CreateTrack(recordingId, MediaType.VIDEO, state);
                 }
                 if (profile.AudioEncoderConfiguration != null)
                 {
-                    CreateTrack(recordingId, MediaType.Audio, state);
+                    CreateTrack(recordingId, MediaType.AUDIO, state);
                 }
                 // An audio decoder configuration yields a Metadata track, not an Audio one.
                 if (profile.AudioDecoderConfiguration != null)
@@ -198,7 +195,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
                                              Id = Guid.NewGuid().ToString(),
                                              SourceId = source.Id.ToString(),
                                              DeviceId = source.DeviceId.ToString(),
-                                             SourceType = (long)SourceType.Video,
+                                             SourceType = (long)JALNOBEX.Common.SourceType.VideoSource,
                                              Enabled = false,
                                              MaxRetention = "PT0S"
                                          };
@@ -206,7 +203,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
                     // The track is written through CreateTrack's own context; it joins the
                     // caller's transaction only when NvrDatabaseContext.Get nests, which is why
                     // this method must run inside one.
-                    CreateTrack(rec.Id, MediaType.Video, OperationState.Normal);
+                    CreateTrack(rec.Id, MediaType.VIDEO, OperationState.Normal);
                     return Guid.Parse(rec.Id);
                 }
 
@@ -215,16 +212,16 @@ namespace JALNOBEX.NVR.DAL.Configuration
                     Id = Guid.NewGuid().ToString(),
                     SourceId = source.Id.ToString(),
                     DeviceId = source.DeviceId.ToString(),
-                    SourceType = (long)SourceType.Audio,
+                    SourceType = (long)JALNOBEX.Common.SourceType.AudioSource,
                     Enabled = false,
                     MaxRetention = "PT0S"
                 };
                 db.updateNsave("Recording", rec1, out added);
-                CreateTrack(rec1.Id, MediaType.Audio, OperationState.Normal);
+                CreateTrack(rec1.Id, MediaType.AUDIO, OperationState.Normal);
                 return Guid.Parse(rec1.Id);
             }
         }
-        private Guid UpdateRecording(Profile profile, RecordingJob rec, bool active, OperationState state)
+        private Guid UpdateRecording(Types.Profile profile, RecordingJob rec, bool active, OperationState state)
         {
             const bool createTrack = true;
             // MaxRetention is turned from a TimeSpan into an ISO 8601 duration string by the
@@ -393,7 +390,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
 
                 // Only video and audio recordings are returned; other source types for the same
                 // source are left out.
-                var recordings = db.Recording.Where(rec => rec.SourceId == sourceIdStr && (rec.SourceType == (long)SourceType.Video || rec.SourceType == (long) SourceType.Audio));
+                var recordings = db.Recording.Where(rec => rec.SourceId == sourceIdStr && (rec.SourceType == (long)JALNOBEX.Common.SourceType.VideoSource || rec.SourceType == (long) JALNOBEX.Common.SourceType.AudioSource));
                 return recordings.Select(Mapper.Map<RecordingJob>)?.ToArray();
             }
         }
@@ -756,23 +753,23 @@ namespace JALNOBEX.NVR.DAL.Configuration
         public Task SetMaxRetention(TimeSpan value)
         {
             DBGeneralData generalDataReader = new DBGeneralData();
-            return generalDataReader.SetTimeSpan(GeneralData.GeneralDataType.MaxRecordingRetention, value);
+            return generalDataReader.SetTimeSpan(JALNOBEX.Common.Types.GeneralData.GeneralDataType.MaxRetention, value);
         }
         public Task<TimeSpan?> GetMaxRetention()
         {
             DBGeneralData generalDataReader = new DBGeneralData();
-            return generalDataReader.GetTimeSpan(GeneralData.GeneralDataType.MaxRecordingRetention);
+            return generalDataReader.GetTimeSpan(JALNOBEX.Common.Types.GeneralData.GeneralDataType.MaxRetention);
         }
         private static void CreateMapping()
         {
             // Recording retention is kept as an ISO 8601 duration string, for example "PT0S" for
             // zero.
-            Mapper.CreateMap<API.Recording, RecordingJob>()
+            Mapper.CreateMap<Recording, RecordingJob>()
                    .ForMember(
                         dest => dest.MaxRetention,
                         opt => opt.MapFrom(src => TimeSpanConvertor.ParseIso(src.MaxRetention)));
 
-            Mapper.CreateMap<RecordingJob, API.Recording>()
+            Mapper.CreateMap<RecordingJob, Recording>()
                     .ForMember(
                 dest => dest.MaxRetention,
                 opt => opt.MapFrom(src => TimeSpanConvertor.ToISOTimeFormat(src.MaxRetention)));
@@ -782,7 +779,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
             Mapper.CreateMap<TimeSpan, long>().ConvertUsing(src => (long)src.TotalSeconds);
             Mapper.CreateMap<long, TimeSpan>().ConvertUsing(src => TimeSpan.FromSeconds(src));
 
-            Mapper.CreateMap<Types.Track, API.Track>()
+            Mapper.CreateMap<Types.Track, Track>()
                 .ForMember(
             dest => dest.State,
             opt => opt.MapFrom(src => (long)src.State)).
@@ -791,7 +788,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
                 opt => opt.MapFrom(src => (long)src.MediaType));
             
 
-            Mapper.CreateMap<API.Track, Types.Track>()
+            Mapper.CreateMap<Track, Types.Track>()
                    .ForMember(
                    dest => dest.State,
                    opt => opt.MapFrom(src => (OperationState)src.State)).

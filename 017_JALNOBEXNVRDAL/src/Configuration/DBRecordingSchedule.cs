@@ -259,12 +259,12 @@ namespace JALNOBEX.NVR.DAL.Configuration
                 // is reported as audio.
                 var result = ((DbQuery<AudioSource>)(db.AudioSource)).AsNoTracking().FirstOrDefault(aud => aud.Id == sourceId);
                 if (result != null) //audio
-                    return SourceType.AudioSource_30;
+                    return SourceType.AudioSource;
 
                 var vidResult = ((DbQuery<VideoSource>)(db.VideoSource)).AsNoTracking().FirstOrDefault(vid => vid.Id == sourceId);
                
                 if (vidResult != null) //Video
-                    return SourceType.VideoSource_31;
+                    return SourceType.VideoSource;
                 // An id found in neither table is an error, not a default type.
                 throw new Exception(string.Format("Source {0} was not found",source));
             }

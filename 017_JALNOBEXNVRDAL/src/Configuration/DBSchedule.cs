@@ -103,7 +103,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
                 Enabled = schduleEntity.Enable,
                 Description = schduleEntity.Description,
                 Type = (ScheduleType)schduleEntity.Type,
-                Periods = schduleEntity.Periods.DataContractDeserialize<Period[]>()
+                Periods = SerializationHelper.DataContractDeserialize<Period[]>(schduleEntity.Periods)
             };
         }
         public async Task ClearSchedules()
@@ -134,7 +134,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
             scheduleEntity.Enable = schedule.Enabled;
             scheduleEntity.Description = schedule.Description;
             scheduleEntity.Type = (long)schedule.Type;
-            scheduleEntity.Periods = schedule.Periods.DataContractSerialize();
+            scheduleEntity.Periods = SerializationHelper.DataContractSerialize(schedule.Periods);
             return scheduleEntity;
         }
         #endregion

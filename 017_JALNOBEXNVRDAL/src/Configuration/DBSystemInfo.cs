@@ -27,17 +27,17 @@ namespace JALNOBEX.NVR.DAL.Configuration
         {
             // Versions are kept as text in the database and as Version objects in the model, so
             // each direction converts them.
-            Mapper.CreateMap<Types.SystemInfo, SystemInfo>()
+            Mapper.CreateMap<JALNOBEX.Application.SystemInfo, SystemInfo>()
                 .ForMember(dest => dest.Version, opt => opt.MapFrom(src => src.DBVersion.ToString()))
                 .ForMember(dest => dest.SystemVersion, opt => opt.MapFrom(src => src.SystemVersion.ToString()));
-            Mapper.CreateMap<SystemInfo, Types.SystemInfo>()
+            Mapper.CreateMap<SystemInfo, JALNOBEX.Application.SystemInfo>()
                 .ForMember(dest => dest.DBVersion, opt => opt.MapFrom(src => new Version(src.Version)))
                 .ForMember(dest => dest.SystemVersion, opt => opt.MapFrom(src => new Version(src.SystemVersion)));
         }
 
-        public async Task<JALNOBEX.NVR.Types.SystemInfo> GetSystemInfo()
+        public async Task<JALNOBEX.Application.SystemInfo> GetSystemInfo()
         {
-            Types.SystemInfo res = null;
+            JALNOBEX.Application.SystemInfo res = null;
             using (var context = NvrDatabaseContext.Get())
             {
                 var nfo = await context.Entities.SystemInfo.FirstOrDefaultAsync();
@@ -45,7 +45,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
                 // result.
                 if (nfo == null)
                     throw new KeyNotFoundException("SystemInfo record missing");
-                res = Mapper.Map<Types.SystemInfo>(nfo);
+                res = Mapper.Map<JALNOBEX.Application.SystemInfo>(nfo);
             }
             // The unique id comes from the system info file, not from the database, so it is set
             // after mapping.
@@ -65,12 +65,12 @@ namespace JALNOBEX.NVR.DAL.Configuration
             // The gateway flag is checked before redundancy; without the redundancy file the
             // server is a standard server.
             if (isGateway)
-                return DiscoveryDeviceType.ValneBexNETClientGateway_2000;
+                return DiscoveryDeviceType.ValnebexNetGateway;
             
             if (isRedundant)
-                return DiscoveryDeviceType.ValneBexNETServerRelundancy_3000;
+                return DiscoveryDeviceType.RNVR;
             
-            return DiscoveryDeviceType.ValneBexNETServer_1000;
+            return DiscoveryDeviceType.NVR;
         }
     }
 }

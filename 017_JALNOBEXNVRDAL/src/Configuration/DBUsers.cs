@@ -7,6 +7,8 @@ using JALNOBEX.NVR.DAL.Configuration.Cahching;
 
 namespace JALNOBEX.NVR.DAL.Configuration
 {
+    using Common = JALNOBEX.Common;
+
     public class DBUsers : DB
     {
         static DBUsers()

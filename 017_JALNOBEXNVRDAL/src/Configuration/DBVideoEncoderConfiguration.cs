@@ -8,6 +8,8 @@ using JALNOBEX.NVR.Types;
 
 namespace JALNOBEX.NVR.DAL.Configuration
 {
+    using Common = JALNOBEX.Common;
+
     public class DBVideoEncoderConfiguration : DB, IDBBaseDeviceComponent<Types.VideoEncoderConfiguration>
     {
         static DBVideoEncoderConfiguration()

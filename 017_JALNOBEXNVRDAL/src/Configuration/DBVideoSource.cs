@@ -6,6 +6,8 @@ using JALNOBEX.DAL.Common;
 
 namespace JALNOBEX.NVR.DAL.Configuration
 {
+	using Common = JALNOBEX.Common;
+
 	public class DBVideoSource : DB, IDBBaseDeviceComponent<Types.VideoSource>
 	{
 		static DBVideoSource()

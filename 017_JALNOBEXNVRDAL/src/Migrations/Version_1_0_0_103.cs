@@ -16,7 +16,7 @@ namespace JALNOBEX.NVR.DAL.Migrations
         public override void MigrateUp(MigrationHelper helper)
         {
             // Every device is reset to BasicMode, whatever its previous mode.
-            string script = $"update device set EventMode = {(int)Device.EventModes.BasicMode}";
+            string script = $"update device set EventMode = {(int)JALNOBEX.Common.Types.EventModes.BaseNotification}";
             helper.ExecuteNonQuery(script);
         }
 

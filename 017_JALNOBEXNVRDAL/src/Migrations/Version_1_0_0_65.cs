@@ -3,10 +3,8 @@ using FluentMigrator;
 using FluentMigrator.Builders;
 using JALNOBEX.DAL.Common;
 using JALNOBEX.DAL.Common.Migration;
-using JALNOBEX.NVR.DAL.Configurations;
-using JALNOBEX.DAL.Common.Table;
+using JALNOBEX.NVR.DAL.Configuration;
 using JALNOBEX.NVR.Types;
-using JALNOBEX.NVR.Types.Recording;
 using FM = FluentMigrator;
 
 namespace JALNOBEX.NVR.DAL.Migrations

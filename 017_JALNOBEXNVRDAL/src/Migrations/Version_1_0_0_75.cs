@@ -2,9 +2,8 @@ using System;
 using FluentMigrator;
 using JALNOBEX.DAL.Common;
 using JALNOBEX.DAL.Common.Migration;
-using JALNOBEX.NVR.DAL.Configurations;
+using JALNOBEX.NVR.DAL.Configuration;
 using JALNOBEX.NVR.Types;
-using JALNOBEX.NVR.Types.Recording;
 
 namespace JALNOBEX.NVR.DAL.Migrations
 {

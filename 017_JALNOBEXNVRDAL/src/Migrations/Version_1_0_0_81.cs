@@ -7,8 +7,8 @@ using JALNOBEX.NVR.DAL.Configuration;
 using System.Xml.XPath;
 using JALNOBEX.Common.Serialization;
 using JALNOBEX.Common.Types;
-using JALNOBEX.Common.Serialization.Xml.Resolvers;
-using Device = JALNOBEX.NVR.Types.Device;
+using Version = System.Version;
+using Device = JALNOBEX.NVR.DAL.Configuration.Device;
 
 namespace JALNOBEX.NVR.DAL.Migrations
 {

@@ -7,7 +7,7 @@ using JALNOBEX.NVR.DAL.Configuration;
 using System.Xml.Linq;
 using System.Xml.XPath;
 using JALNOBEX.Common.Serialization;
-using Device = JALNOBEX.NVR.Types.Device;
+using Device = JALNOBEX.NVR.DAL.Configuration.Device;
 
 namespace JALNOBEX.NVR.DAL.Migrations
 {

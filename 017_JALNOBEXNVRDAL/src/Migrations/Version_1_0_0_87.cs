@@ -6,6 +6,7 @@ using JALNOBEX.Common;
 using JALNOBEX.Common.Net;
 using JALNOBEX.Common.Serialization;
 using JALNOBEX.Common.Types;
+using Version = System.Version;
 
 namespace JALNOBEX.NVR.DAL.Migrations
 {

@@ -9,6 +9,7 @@ using JALNOBEX.Common;
 using JALNOBEX.Common.Serialization;
 using System.Data;
 using JALNOBEX.Common.Types;
+using Version = System.Version;
 using JALNOBEX.DAL.Common;
 
 namespace JALNOBEX.NVR.DAL.Migrations
@@ -52,12 +53,12 @@ namespace JALNOBEX.NVR.DAL.Migrations
             // Runs once per existing Device row after the new column is added.
             void rowAction(DataRow rowData)
             {
-                DeviceProperties properties = DeviceProperties.None;
+                DeviceProperties properties = default(DeviceProperties);
 
                 string deviceId = rowData["Id"].ToString();
                 if (pixelSearchDevices.Contains(deviceId))
                 {
-                    properties |= DeviceProperties.PixelSearch;
+                    properties |= DeviceProperties.PixelSearchData;
                 }
 
                 // Rows without flags are left at the column default of 0, which saves needless

@@ -4,7 +4,7 @@ using JALNOBEX.DAL.Common.Migration;
 using JALNOBEX.NVR.DAL;
 using JALNOBEX.DAL.Common;
 using JALNOBEX.NVR.DAL.Configuration;
-using Device = JALNOBEX.NVR.Types.Device;
+using Device = JALNOBEX.NVR.DAL.Configuration.Device;
 
 namespace JALNOBEX.NVR.DAL.Migrations
 {
@@ -19,10 +19,10 @@ namespace JALNOBEX.NVR.DAL.Migrations
         {
             // Existing rows receive v1_0 through the per-row callback, while rows added later get
             // the v2_0 default.
-            helper.AddNewColumn("Device", $"[PreferredServiceVersion] integer NOT NULL DEFAULT {(long)Types.ServicesVersion.v2_0}", row =>
+            helper.AddNewColumn("Device", $"[PreferredServiceVersion] integer NOT NULL DEFAULT {(long)JALNOBEX.Common.Types.ServiceVersion.Media2}", row =>
             {
                 // Single quotes in the id are doubled so the literal stays valid SQL.
-                helper.ExecuteNonQuery($"UPDATE [Device] set [PreferredServiceVersion] = {(long)Types.ServicesVersion.v1_0} where [Id] = '{row["id"].ToString().Replace("'", "''")}'");
+                helper.ExecuteNonQuery($"UPDATE [Device] set [PreferredServiceVersion] = {(long)JALNOBEX.Common.Types.ServiceVersion.Media1} where [Id] = '{row["id"].ToString().Replace("'", "''")}'");
             });
         }
 

@@ -8,6 +8,7 @@ namespace JALNOBEX.Onvif.Contract.Events
   using System.Xml.Serialization;
   using JALNOBEX.Onvif.Contract.Events.docs.oasisopen.org.wsrf.r2;
   using JALNOBEX.Onvif.Contract.Events.docs.oasisopen.org.wsn.b2;
+  using JALNOBEX.Onvif.Contract.Types;
 
   // http://www.onvif.org/ver10/events/wsdl/EventPortType
   // http://docs.oasis-open.org/wsn/bw-2/NotificationProducer

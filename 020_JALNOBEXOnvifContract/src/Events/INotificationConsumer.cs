@@ -6,6 +6,7 @@ namespace JALNOBEX.Onvif.Contract.Events
   using System.ServiceModel;
   using System.Xml.Schema;
   using System.Xml.Serialization;
+  using JALNOBEX.Onvif.Contract.Types;
 
   [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
   [ServiceContract(Namespace="http://docs.oasis-open.org/wsn/bw-2", ConfigurationName="INotificationConsumer")]

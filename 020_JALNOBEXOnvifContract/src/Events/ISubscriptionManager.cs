@@ -5,6 +5,7 @@ using System.ServiceModel;
 using System.Xml.Serialization;
 using JALNOBEX.Onvif.Contract.Events.docs.oasisopen.org.wsrf.r2;
 using JALNOBEX.Onvif.Contract.Events.docs.oasisopen.org.wsn.b2;
+using JALNOBEX.Onvif.Contract.Types;
 
 
 namespace JALNOBEX.Onvif.Contract.Events

@@ -6,6 +6,9 @@ using JALNOBEX.Common.Types;
 using JALNOBEX.Common.Types.Options;
 using JALNOBEX.NVR.Types;
 using JALNOBEX.Onvif.Contract.Types;
+using Profile = JALNOBEX.NVR.Types.Profile;
+using VideoEncoderConfiguration = JALNOBEX.NVR.Types.VideoEncoderConfiguration;
+using AudioEncoderConfiguration = JALNOBEX.NVR.Types.AudioEncoderConfiguration;
 
 namespace JALNOBEX.Onvif.Contract.Media {
     /// <summary>

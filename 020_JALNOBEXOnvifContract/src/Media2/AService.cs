@@ -325,19 +325,19 @@ namespace JALNOBEX.Onvif.Contract.Media2
         {
             switch (encoding)
             {
-                case StreamEncoderSettings.Encondings.MPEG4:
+                case (int)JALNOBEX.Common.Types.VideoEncodingType.MPEG4:
                     return MPEG4;
-                case StreamEncoderSettings.Encondings.H264:
+                case (int)JALNOBEX.Common.Types.VideoEncodingType.H264:
                     return H264;
-                case StreamEncoderSettings.Encondings.H265:
+                case (int)JALNOBEX.Common.Types.VideoEncodingType.H265:
                     return H265;
-                case StreamEncoderSettings.Encondings.JPEG:
+                case (int)JALNOBEX.Common.Types.VideoEncodingType.JPEG:
                     return JPEG;
-                case StreamEncoderSettings.Encondings.PCMU:
+                case (int)JALNOBEX.Common.Types.AudioEncodingType.PCMU:
                     return PCMU;
-                case StreamEncoderSettings.Encondings.G726:
+                case (int)JALNOBEX.Common.Types.AudioEncodingType.G726:
                     return G726;
-                case StreamEncoderSettings.Encondings.AAC:
+                case (int)JALNOBEX.Common.Types.AudioEncodingType.AAC:
                     return AAC;
                 default:
                     throw new Exception($"invalid Encoding, Convert enum {encoding} not found");
@@ -352,28 +352,28 @@ namespace JALNOBEX.Onvif.Contract.Media2
         public static int ToCommon(string encoding)
         {
             if (encoding.Equals(H265, StringComparison.InvariantCultureIgnoreCase))
-                return StreamEncoderSettings.Encondings.H265;
+                return (int)JALNOBEX.Common.Types.VideoEncodingType.H265;
 
             if (encoding.Equals(H264, StringComparison.InvariantCultureIgnoreCase))
-                return StreamEncoderSettings.Encondings.H264;
+                return (int)JALNOBEX.Common.Types.VideoEncodingType.H264;
 
             if (encoding.Equals(MPEG4, StringComparison.InvariantCultureIgnoreCase))
-                return StreamEncoderSettings.Encondings.MPEG4;
+                return (int)JALNOBEX.Common.Types.VideoEncodingType.MPEG4;
 
             if (encoding.Equals(JPEG, StringComparison.InvariantCultureIgnoreCase))
-                return StreamEncoderSettings.Encondings.JPEG;
+                return (int)JALNOBEX.Common.Types.VideoEncodingType.JPEG;
 
             // Two wire names share one internal code, so converting "G711" back gives "PCMU" (see
             // the note on G711).
             if (encoding.Equals(PCMU, StringComparison.InvariantCultureIgnoreCase) ||
                 encoding.Equals(G711, StringComparison.InvariantCultureIgnoreCase))
-                return StreamEncoderSettings.Encondings.PCMU;
+                return (int)JALNOBEX.Common.Types.AudioEncodingType.PCMU;
 
             if (encoding.Equals(G726, StringComparison.InvariantCultureIgnoreCase))
-                return StreamEncoderSettings.Encondings.G726;
+                return (int)JALNOBEX.Common.Types.AudioEncodingType.G726;
 
             if (encoding.Equals(AAC, StringComparison.InvariantCultureIgnoreCase))
-                return StreamEncoderSettings.Encondings.AAC;
+                return (int)JALNOBEX.Common.Types.AudioEncodingType.AAC;
 
             throw new Exception($"invalid Encoding, Convert {encoding} not found");
         }
@@ -406,19 +406,19 @@ namespace JALNOBEX.Onvif.Contract.Media2
         {
             switch (profile)
             {
-                case VideoEncoding.Profiles.Baseline:
+                case (int)JALNOBEX.Common.Types.EncodingProfiles.Baseline:
                     return Baseline;
-                case VideoEncoding.Profiles.Extended:
+                case (int)JALNOBEX.Common.Types.EncodingProfiles.Extended:
                     return Extended;
-                case VideoEncoding.Profiles.Main10:
+                case (int)JALNOBEX.Common.Types.EncodingProfiles.Main10:
                     return Main10;
-                case VideoEncoding.Profiles.High:
+                case (int)JALNOBEX.Common.Types.EncodingProfiles.High:
                     return High;
-                case VideoEncoding.Profiles.Main:
+                case (int)JALNOBEX.Common.Types.EncodingProfiles.Main:
                     return Main;
-                case VideoEncoding.Profiles.AdvancedSimple:
+                case (int)JALNOBEX.Common.Types.EncodingProfiles.AdvancedSimple:
                     return AdvancedSimple;					
-                case VideoEncoding.Profiles.Simple:
+                case (int)JALNOBEX.Common.Types.EncodingProfiles.Simple:
                     return Simple;
                 default:
                     throw new Exception($"invalid Encoding-Profile, Convert enum {profile} not found");
@@ -432,28 +432,28 @@ namespace JALNOBEX.Onvif.Contract.Media2
         public static int ToCommon(string profile)
         {
             if (string.IsNullOrEmpty(profile))
-                return VideoEncoding.Profiles.None;
+                return (int)JALNOBEX.Common.Types.EncodingProfiles.None;
 
             if (profile.Equals(Baseline, StringComparison.InvariantCultureIgnoreCase))
-                return VideoEncoding.Profiles.Baseline;
+                return (int)JALNOBEX.Common.Types.EncodingProfiles.Baseline;
 
             if (profile.Equals(Extended, StringComparison.InvariantCultureIgnoreCase))
-                return VideoEncoding.Profiles.Extended;
+                return (int)JALNOBEX.Common.Types.EncodingProfiles.Extended;
 
             if (profile.Equals(High, StringComparison.InvariantCultureIgnoreCase))
-                return VideoEncoding.Profiles.High;
+                return (int)JALNOBEX.Common.Types.EncodingProfiles.High;
 
             if (profile.Equals(Main, StringComparison.InvariantCultureIgnoreCase))
-                return VideoEncoding.Profiles.Main;
+                return (int)JALNOBEX.Common.Types.EncodingProfiles.Main;
 
             if (profile.Equals(Main10, StringComparison.InvariantCultureIgnoreCase))
-                return VideoEncoding.Profiles.Main10;            
+                return (int)JALNOBEX.Common.Types.EncodingProfiles.Main10;            
 
             if (profile.Equals(AdvancedSimple, StringComparison.InvariantCultureIgnoreCase))
-                return VideoEncoding.Profiles.AdvancedSimple;
+                return (int)JALNOBEX.Common.Types.EncodingProfiles.AdvancedSimple;
 
             if (profile.Equals(Simple, StringComparison.InvariantCultureIgnoreCase))
-                return VideoEncoding.Profiles.Simple;
+                return (int)JALNOBEX.Common.Types.EncodingProfiles.Simple;
 
 			// This throws ArgumentException with the parameter name, while StreamEncoding.ToCommon
 			// throws a plain Exception. Callers that catch by exception type must handle the two

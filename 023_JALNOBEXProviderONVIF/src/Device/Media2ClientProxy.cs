@@ -12,19 +12,19 @@ using JALNOBEX.Log;
 
 using JALNOBEX.NVR.Types;
 
-using IOValue = JALNOBEX.Common.Types.IOValue;
 using VideoSourceConfiguration = JALNOBEX.Common.Types.VideoSourceConfiguration;
 using VideoSourceConfigurationOptions = JALNOBEX.Common.Types.VideoSourceConfigurationOptions;
 using JALNOBEX.NVR.Types.Extensions.Onvif;
 
-using Onvif = JALNOBEX.Onvif.Contract.Types;
 using Onvif2 = JALNOBEX.Onvif.Contract.Media2;
-using Common = JALNOBEX.Common.Types;
 using JALNOBEX.Common.Types.Options;
 using JALNOBEX.Common.Utilities;
 
 namespace JALNOBEX.Provider.ONVIF.Device
 {
+    using Onvif = JALNOBEX.Onvif.Contract.Types;
+    using Common = JALNOBEX.Common.Types;
+
     /// <summary>
     /// Wraps the second-generation media service of a device. Every call goes through
     /// DispatchMedia2, and each method maps the wire types to the common types used by the rest of

@@ -14,6 +14,7 @@ namespace JALNOBEX.Provider.ONVIF.Device
     using JALNOBEX.NVR.Types.Extensions.Onvif;
     using JALNOBEX.Onvif.Contract.Media;
     using JALNOBEX.Onvif.Contract.Types;
+using MediaCapabilities = JALNOBEX.NVR.Types.MediaCapabilities;
     using JALNOBEX.Utilities;
 
     using AudioEncoderConfigurationOptionsExtension = JALNOBEX.NVR.Types.Extensions.Onvif.AudioEncoderConfigurationOptionsExtension;

@@ -10,33 +10,11 @@ using JALNOBEX.WCF.Common;
 
 namespace JALNOBEX.Provider.ONVIF.Event
 {
-    abstract class EventClientBase : ISubscriptionClient
+    abstract partial class EventClientBase : ISubscriptionClient
     {
-
-        protected int dispose;
         private int inSubscribe;
         private const int RECONNECT_DELAY_IN_SECONDS = 5;
-        protected ConnectionData connectionData;
-        private OriginType originType;
-        protected Guid targetId;
         private bool? currState;
-        protected readonly HistoryDump historyDump = new HistoryDump(10);
-        protected EventParser eventParser;
-        protected IEventPublisher eventPublisher;
-        protected DeviceWCFClient wcfClient;
-        public ILogger log { get; set; }
-
-        protected DateTime LastSubscribeTime;
-
-        public EventClientBase(DeviceWCFClient wcfClient, ConnectionData connectionData, EventParser eventParser, IEventPublisher eventPublisher, OriginType originType, Guid targetId)
-        {
-            this.wcfClient = wcfClient;
-            this.eventPublisher = eventPublisher;
-            this.originType = originType;
-            this.targetId = targetId;
-            this.connectionData = connectionData;
-            this.eventParser = eventParser;
-        }
 
         public void Subscribe()
         {
@@ -75,7 +53,7 @@ namespace JALNOBEX.Provider.ONVIF.Event
                         // Plain subscribe-connection failures are expected while a device is
                         // offline, so they log at Debug to keep retries from flooding the error
                         // log.
-                        log.Write(operationEx.ErrorCode == (int)ErrorCode.ConnectionFailedToSubscribe ? LogLevel.Debug : LogLevel.Error, operationEx.Message);
+                        log.Write(operationEx.ErrorCode == JALNOBEX.Common.Errors.ErrorCodes.DeviceNotResponding ? LogLevel.Debug : LogLevel.Error, operationEx.Message);
                     }
                     // Every failed attempt, thrown or returning false, waits 5 seconds (5 * 1000
                     // ms) before retrying; the loop stops only on success or Close.
@@ -87,24 +65,6 @@ namespace JALNOBEX.Provider.ONVIF.Event
                 Interlocked.Exchange(ref inSubscribe, 0);
             });
         }
-
-        public abstract bool Succeed
-        {
-            get;
-            protected set;
-        }
-
-        public abstract bool EventWasRecived
-        {
-            get;
-            protected set;
-        }
-
-        protected abstract Task<bool> SubscribeInternal();
-
-        protected abstract Task UnSubscribeInternal();
-
-        protected abstract Task RenewSubscriptionInternal();
 
         private async Task UnSubscribe()
         {
@@ -183,7 +143,5 @@ namespace JALNOBEX.Provider.ONVIF.Event
 
             await UnSubscribe();
         }
-
-        public abstract object DumpStatus();
     }
 }

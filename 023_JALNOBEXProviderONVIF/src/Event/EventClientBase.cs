@@ -1,3 +1,4 @@
+using JALNOBEX.Common;
 using JALNOBEX.Common.Events;
 using JALNOBEX.Configurations;
 using System;
@@ -15,7 +16,7 @@ namespace JALNOBEX.Provider.ONVIF.Event
 	/// Shared lifecycle for event clients: subscribe, renew, one-time close and resubscribe, with
 	/// per-client state history for status dumps.
 	/// </summary>
-	public abstract class EventClientBase
+	public abstract partial class EventClientBase
 	{
 	    protected readonly DeviceWCFClient wcfClient;
 	    protected ConnectionData connectionData;
@@ -61,72 +62,9 @@ namespace JALNOBEX.Provider.ONVIF.Event
 
 		public DateTime LastSubscribeTime { get; protected set; }
 
-		/// <summary>
-		/// Errors are rethrown wrapped with the client and host name, unlike Resubscribe, which
-		/// only logs them.
-		/// </summary>
-		public async Task<bool> Subscribe()
-		{
-			try
-			{
-				return await SubscribeInternal();
-			}
-			catch (Exception ex)
-			{
-				throw ExceptionFactory.Create(ex, $"{this} Subscribe", connectionData.EndPoint.Host);
-			}
-		}
-		
-		public async Task Close()
-		{
-            log.Info($"{this} Close Event Client connectionData:{connectionData.EndPoint.Host} now:{DateTime.Now}");
-            if (0 != Interlocked.CompareExchange(ref dispose, 1, 0))
-            {
-                log.Warn($"{this} Close - Host {connectionData.EndPoint.Host} allrady disposed");
-                return;
-            }
-            try
-            {
-                await UnSubscribeInternal();
-
-            }
-            catch (Exception ex)
-            {
-                // A faulted channel is logged as a warning and skips the final log line.
-                if (ex is CommunicationObjectFaultedException)
-                {
-                    log.Warn($"{this} Close, Error to {connectionData.EndPoint.Host} exception:{ex.Message}");
-                    return;
-                }
-
-                log.Error($"{this} Close, Faild {connectionData.EndPoint.Host} exception:{ex.Message}");
-            }
-            log.Info($"{this} Close stop listen {connectionData.EndPoint.Host} now:{DateTime.UtcNow}");
-        }
-		public virtual async Task RenewSubscription()
-		{
-            await ExceptionHandler.Handle(RenewSubscriptionInternal, $"EventClientBase {connectionData.EndPoint.Host}", log);
-		}
 	    protected abstract Task<bool> SubscribeInternal();
 	    protected abstract Task RenewSubscriptionInternal();
 	    protected abstract Task UnSubscribeInternal();
         public abstract object DumpStatus();
-
-        /// <summary>
-        /// Used after a pull loop failure; it calls SubscribeInternal directly, so a failure is
-        /// logged and not retried here.
-        /// </summary>
-        public async Task Resubscribe()
-        {
-            try
-            {
-                await SubscribeInternal();
-                log.Info($"{this} Resubscribe host:{connectionData.EndPoint} Success");
-            }
-            catch (Exception ex)
-            {
-                log.Error($"{this} Resubscribe host:{connectionData.EndPoint} faild ex:{ex.Message}");
-            }
-        }
 	}
 }

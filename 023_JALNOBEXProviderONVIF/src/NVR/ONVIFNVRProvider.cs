@@ -11,7 +11,6 @@ using JALNOBEX.Common.Types.Discovery;
 using JALNOBEX.Common.Types.Options;
 using JALNOBEX.Configurations;
 using JALNOBEX.Gateway.Providers.Contract;
-using JALNOBEX.Gateway.Providers.Contract.NVR;
 using JALNOBEX.Gateway.Providers.Extensions;
 using JALNOBEX.Log;
 using JALNOBEX.NVR.Types;
@@ -24,7 +23,6 @@ using JALNOBEX.Onvif.Contract.PTZ;
 using JALNOBEX.Onvif.Contract.Recording;
 using JALNOBEX.Onvif.Contract.Schedule;
 using JALNOBEX.Onvif.Contract.Search;
-using JALNOBEX.Onvif.WCF.Client;
 using JALNOBEX.Scheduling;
 using CommonError = JALNOBEX.Common.Errors.Error;
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using JALNOBEX.Common;
-using JALNOBEX.Common.Extensions;
+using JALNOBEX.Common.Extentions;
 using JALNOBEX.Common.Types;
 using JALNOBEX.Log;
 using JALNOBEX.NVR.Types;
@@ -228,7 +228,7 @@ namespace JALNOBEX.Recording.Common.Repository
 		public void PersistTimeSegments(IEnumerable<TimeSegment> segments, bool startNewSegment)
 		{
 			// Runs on a pool thread; errors are logged but not reported back to the caller.
-			BasicThreadPool.LongRuningThreadPool.QueueUserWorkItem(o =>
+			JALNOBEX.Common.BasicThreadPool.LongRuningThreadPool.QueueUserWorkItem(o =>
 			{
 				try
 				{

@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using JALNOBEX.Common;
-using JALNOBEX.Common.Extensions;
+using JALNOBEX.Common.Extentions;
 using JALNOBEX.Common.Files;
 using JALNOBEX.Common.Types;
 using JALNOBEX.Log;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
-using JALNOBEX.Common.Extensions;
+using JALNOBEX.Common.Extentions;
 using JALNOBEX.Recording.Common;
 using JALNOBEX.Recording.Common.Files;
 using JALNOBEX.Recording.Common.Repository;

@@ -24,7 +24,7 @@ using System.IO;
 using JALNOBEX.Recording.Common.TimeSegments.Search;
 using JALNOBEX.Recording.Common.TimeSegments;
 using JALNOBEX.Common;
-using JALNOBEX.Common.Extensions;
+using JALNOBEX.Common.Extentions;
 using System.Collections;
 using JALNOBEX.Common.Types;
 using JALNOBEX.Recording.Common.Files;

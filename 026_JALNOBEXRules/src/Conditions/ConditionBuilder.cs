@@ -71,8 +71,8 @@ namespace JALNOBEX.Rules.Conditions
         {
             return Create( ConditionScope.SingleEvent ).And( new Func<ConditionBuilder, Condition>[]
             {
-                b => b.Equal( "SourceType", SourceType.RecordingSchedule.ToString() ),
-                b => b.Equal( "EventType", EventType.ScheduleStart.ToString() ),
+                b => b.Equal( "SourceType", SourceType.Schedule.ToString() ),
+                b => b.Equal( "EventType", EventType.Schedule.ToString() ),
                 b => b.Equal( "EventState", EventState.Active.ToString() ),
                 b => {
                     return GetOrSingle( schedules, b );

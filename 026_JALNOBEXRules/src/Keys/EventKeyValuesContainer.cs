@@ -26,7 +26,7 @@ namespace JALNOBEX.Rules.Keys
         /// <summary>
         /// True only for a recording schedule start; EventState is not checked here.
         /// </summary>
-        public bool IsSchedule { get { return EventType == JALNOBEX.Common.Events.EventType.ScheduleStart && SourceType == Common.SourceType.RecordingSchedule; } }
+        public bool IsSchedule { get { return EventType == JALNOBEX.Common.Events.EventType.Schedule && SourceType == Common.SourceType.Schedule; } }
 
         public void Update(Condition condition)
         {

@@ -16,7 +16,7 @@ namespace JALNOBEX.SyncManager.TechnicalTable
 
         public TechnicalTableReader()
         {
-            FilePath = TenantInstance<FileIO.MapPath>.Instance.Get("TechnicalTable\\VendorsTechnicalTable.xml");
+            FilePath = TenantInstance<Common.FileIO.MapPath>.Instance.Get("TechnicalTable\\VendorsTechnicalTable.xml");
             if (!File.Exists(FilePath))
             {
                 throw new FileNotFoundException(FilePath);

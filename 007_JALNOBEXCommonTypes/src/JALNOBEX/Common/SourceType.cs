@@ -30,6 +30,10 @@ namespace JALNOBEX.Common
 
         AudioSourceConfiguration = 34L,
         VideoSourceConfiguration = 35L,
+        /// <summary>
+        /// Any media source, audio or video.
+        /// </summary>
+        Source = 36L,
         Profile = 40L,
         PTZ = 50L,
         DigitalInput = 60L,
@@ -91,6 +95,20 @@ namespace JALNOBEX.Common
         Bulk = 2700L,
 
         // Common External Event Listener type
-        ExternalEventListener = 2800L
+        ExternalEventListener = 2800L,
+
+        // Names the event topic tables use for the source of an event, each the same value as
+        // the type it names; All matches any source.
+        All = -1L,
+        NVR01 = NVR,
+        Hardware01 = Device,
+        AudioChannel01 = AudioSource,
+        VideoChannel01 = VideoSource,
+        VideoChannel05 = VideoSourceConfiguration,
+        VideoProfile01 = Profile,
+        IO01 = DigitalInput,
+        IO02 = RelayOutput,
+        Storage01 = Storage,
+        NetworkInterface1 = System
     }
 }

@@ -208,7 +208,7 @@ namespace JALNOBEX.Provider.MultipartStream
             quantizationBuffer[2] = (byte)(length >> 8);
             quantizationBuffer[3] = (byte)length;
             Buffer.BlockCopy(quantizationTables.ToArray(), 0, quantizationBuffer, 4, quantizationTables.Count);
-            frame.AppandHeaderBuffer(FrameHeaderType.QUANTITATION_TABLE, quantizationBuffer, 0, quantizationTables.Count + 4);
+            frame.AppandHeaderBuffer(FrameHeaderType.QTABLE, quantizationBuffer, 0, quantizationTables.Count + 4);
         }
 
         private void AddRestartHeader(ref Frame frame)
@@ -217,7 +217,7 @@ namespace JALNOBEX.Provider.MultipartStream
             restartBuffer[1] = (byte)(RestartInterval);
             restartBuffer[1] = (byte)(RestartInterval & 0xFF);
             restartBuffer[2] = (byte)(restartBuffer[3] = 0xFF);
-            frame.AppandHeaderBuffer(FrameHeaderType.RESTART_INTERVAL_MARKER, restartBuffer, 0, restartBuffer.Length);
+            frame.AppandHeaderBuffer(FrameHeaderType.RESTART, restartBuffer, 0, restartBuffer.Length);
         }
 
         private void AddJpegHeader(ref Frame frame)
@@ -227,7 +227,7 @@ namespace JALNOBEX.Provider.MultipartStream
             jpegBuffer[5] = (byte)Q;
             jpegBuffer[6] = (byte)(Width / 8);
             jpegBuffer[7] = (byte)(Height / 8);
-            frame.AppandHeaderBuffer(FrameHeaderType.REGULAR_SLICE_HEADER, jpegBuffer, 0, jpegBuffer.Length);
+            frame.AppandHeaderBuffer(FrameHeaderType.JPEGHD, jpegBuffer, 0, jpegBuffer.Length);
         }
 
         private void ReadMarker(MarkerType markerType, byte[] data)

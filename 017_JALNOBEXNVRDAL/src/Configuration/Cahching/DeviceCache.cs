@@ -6,7 +6,7 @@ using JALNOBEX.Common.Errors;
 using JALNOBEX.Common.Locks;
 using JALNOBEX.Common.Types;
 using JALNOBEX.DAL.Common;
-using JALNOBEX.NVR.Types.Configuration;
+using JALNOBEX.NVR.Types;
 
 namespace JALNOBEX.NVR.DAL.Configuration.Cahching
 {
@@ -33,7 +33,7 @@ namespace JALNOBEX.NVR.DAL.Configuration.Cahching
             // Mapping replaces the whole holder, so any created data set earlier is overwritten by
             // the database value.
             var item = new DeviceHolder {createdData = dev.CreateData};
-            item.deviceInfo = AutoMapper.Mapper.Map<DeviceInfo>(dev);
+            item.deviceInfo = Mapper.Map<DeviceInfo>(dev);
             // Keyed by the mapped id, so a later row with the same id replaces the earlier one.
             devicesDictionary[item.deviceInfo.Id] = item;
         }

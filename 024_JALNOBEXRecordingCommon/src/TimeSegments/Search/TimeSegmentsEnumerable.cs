@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using JALNOBEX.Common.Extensions;
+using JALNOBEX.Common.Extentions;
 using JALNOBEX.Recording.Common.Files;
 
 namespace JALNOBEX.Recording.Common.TimeSegments.Search

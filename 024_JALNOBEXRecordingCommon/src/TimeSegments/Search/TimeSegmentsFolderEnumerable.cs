@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using JALNOBEX.Common.Extensions;
+using JALNOBEX.Common.Extentions;
 
 namespace JALNOBEX.Recording.Common.TimeSegments.Search
 {

@@ -1,0 +1,11 @@
+namespace JALNOBEX.Common.Serialization
+{
+    /// <summary>
+    /// Whether SerializationHelper.ToXml writes indented XML.
+    /// </summary>
+    public enum XmlIndent
+    {
+        No,
+        Yes
+    }
+}

@@ -1,0 +1,10 @@
+namespace JALNOBEX.NVR.Configurations.ExternalDbLoad
+{
+    /// <summary>
+    /// Gives a reader over one configuration database (a file or the local database).
+    /// </summary>
+    public interface INvrDbReaderFactory
+    {
+        INvrDbReader GetNvrDevicesReader();
+    }
+}
