@@ -332,7 +332,7 @@ namespace JALNOBEX.Provider.ONVIF
         {
             get { return startFragment; }
         }
-        private bool? IsLastPacketInFrame
+        private bool IsLastPacketInFrame
         {
             get { return endFragment; }
         }

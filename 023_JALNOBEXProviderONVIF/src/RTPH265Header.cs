@@ -254,7 +254,7 @@ namespace JALNOBEX.Provider.ONVIF
         private bool IsInvalidPacket => false;
 
         private bool IsFirstPacketInFrame => startFragment;
-        private bool? IsLastPacketInFrame => endFragment;
+        private bool IsLastPacketInFrame => endFragment;
 
         private int Load(byte[] packet, int packetSize, int offset, out int mediaOffset)
         {

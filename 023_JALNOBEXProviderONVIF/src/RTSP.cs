@@ -436,18 +436,20 @@ namespace JALNOBEX.Provider.ONVIF
                 if (media == "video")
                 {
                     mediaInfo.encoding = (int)VideoEncoding(encodingName);
+                    // Parameter sets are kept without their NAL header (1 byte in H.264, 2 in
+                    // H.265), as the RTP payload parsers keep the ones sent in band.
                     if (parameters.TryGetValue("sprop-parameter-sets", out string sets))
                     {
                         var units = sets.Split(',');
-                        mediaInfo.SPS = units.Length > 0 ? FromBase64(units[0]) : null;
-                        mediaInfo.PPS = units.Length > 1 ? FromBase64(units[1]) : null;
+                        mediaInfo.SPS = units.Length > 0 ? NalPayload(units[0], 1) : null;
+                        mediaInfo.PPS = units.Length > 1 ? NalPayload(units[1], 1) : null;
                     }
                     if (parameters.TryGetValue("sprop-vps", out string vps))
-                        mediaInfo.VPS = FromBase64(vps);
+                        mediaInfo.VPS = NalPayload(vps, 2);
                     if (parameters.TryGetValue("sprop-sps", out string sps))
-                        mediaInfo.SPS = FromBase64(sps);
+                        mediaInfo.SPS = NalPayload(sps, 2);
                     if (parameters.TryGetValue("sprop-pps", out string pps))
-                        mediaInfo.PPS = FromBase64(pps);
+                        mediaInfo.PPS = NalPayload(pps, 2);
                     if (parameters.TryGetValue("config", out string config))
                         mediaInfo.VOL = FromHex(config);
                     if (info.videoMediaInfo == null)
@@ -519,16 +521,22 @@ namespace JALNOBEX.Provider.ONVIF
             return (AudioEncodingType)(-1);
         }
 
-        private static byte[] FromBase64(string text)
+        /// <summary>
+        /// The base64 NAL unit of an fmtp parameter without its header bytes; null when it is not
+        /// base64 or has nothing after the header.
+        /// </summary>
+        private static byte[] NalPayload(string text, int headerSize)
         {
+            byte[] unit;
             try
             {
-                return Convert.FromBase64String(text.Trim());
+                unit = Convert.FromBase64String(text.Trim());
             }
             catch (FormatException)
             {
                 return null;
             }
+            return unit.Length > headerSize ? unit.Skip(headerSize).ToArray() : null;
         }
 
         private static byte[] FromHex(string text)

@@ -54,7 +54,7 @@ namespace JALNOBEX.Recording.Manager
                 return false;
 
             // The reference is taken before the enqueue. It is released only in ReleaseFrame.
-            frame.AddReferance();
+            frame.AddReference();
 
             framesQ.Enqueue(frame);
 

@@ -74,7 +74,7 @@ namespace JALNOBEX.Recording.Manager
                 return false;
             }
 
-            frame.AddReferance();
+            frame.AddReference();
             // A non-key frame takes the current key frame's end time, which is the time of the
             // previous frame. Example: key at 0, frames at 40 and 80 give the frame at 80 an end
             // time of 40.

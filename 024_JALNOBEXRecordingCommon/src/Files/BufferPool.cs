@@ -1,7 +1,6 @@
 using System;
 using JALNOBEX.Common;
 using JALNOBEX.Common.Collections;
-using JALNOBEX.Common.Helpers;
 using JALNOBEX.Common.PerformanceCounters;
 
 namespace JALNOBEX.Recording.Common.Files

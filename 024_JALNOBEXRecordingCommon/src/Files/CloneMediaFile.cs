@@ -1,8 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using JALNOBEX.Common;
-using JALNOBEX.Common.Helpers;
 using JALNOBEX.Log;
 using JALNOBEX.NVR;
 using JALNOBEX.NVR.Types;
@@ -111,6 +112,14 @@ namespace JALNOBEX.Recording.Common.Files
             
             fileSysStrategy?.Close();
             return CloseRes.Success;
+        }
+
+        /// <summary>
+        /// The segments the origin file has written so far.
+        /// </summary>
+        public List<TimeSegment> ReadTimeSegments()
+        {
+            return originFile.TimeSegments?.ToList() ?? new List<TimeSegment>();
         }
 
         public FileHeader GetFileHeader()

@@ -36,7 +36,7 @@ namespace JALNOBEX.Recording.Common.Files
 
         public void AddReference()
         {
-            IntPtrBuffer?.AddReferance();
+            IntPtrBuffer?.AddReference();
         }
 
         public void Release()

@@ -34,6 +34,11 @@ namespace JALNOBEX.Recording.Common.Files
         public const long BytesInGiga = 1073741824L;
         public const long BytesInMega = 1048576L;
 
+        /// <summary>
+        /// Space a volume leaves free on its drive when it grows.
+        /// </summary>
+        public const long FreeSpaceToLeave = BytesInGiga;
+
         #endregion
 
         #region Constructors
@@ -116,7 +121,7 @@ namespace JALNOBEX.Recording.Common.Files
         /// <param name="fileName">Full name of the file.</param>
         /// <param name="newFileName">The new file name.</param>
         /// <exception cref="System.IO.IOException">Failure while renaming the file.</exception>
-        public static void RenameFile(string fileName, string newFileName)
+        public static void RenameFile(this string fileName, string newFileName)
         {
 
             // A missing source file is ignored without error; the target directory is created
@@ -140,7 +145,7 @@ namespace JALNOBEX.Recording.Common.Files
             }
         }
 
-        public static string GetFileExtesion(string fileName)
+        public static string GetFileExtesion(this string fileName)
         {
             return GetFileExtesion(fileName, false);
         }
@@ -165,17 +170,17 @@ namespace JALNOBEX.Recording.Common.Files
             }
         }
 
-        internal static string GetDirectoryName(string fileName)
+        internal static string GetDirectoryName(this string fileName)
         {
             return Path.GetDirectoryName(fileName);
         }
 
-        internal static string GetFileName(string fileName)
+        internal static string GetFileName(this string fileName)
         {
             return Path.GetFileNameWithoutExtension(fileName);
         }
 
-        internal static void DeleteFile(string path, string fileName)
+        internal static void DeleteFile(this string path, string fileName)
         {
             // fileName is a search pattern, so wildcards can delete several files.
             foreach (var f  in Directory.EnumerateFiles(path, fileName))

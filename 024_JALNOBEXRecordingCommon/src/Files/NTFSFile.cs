@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using JALNOBEX.Common.Win32;
 using JALNOBEX.Log;
 using JALNOBEX.NVR;
-using JALNOBEX.NVR.Ex;
 
 namespace JALNOBEX.Recording.Common.Files
 {

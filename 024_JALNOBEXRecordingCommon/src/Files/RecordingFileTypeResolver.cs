@@ -155,9 +155,9 @@ namespace JALNOBEX.Recording.Common.Files
         {
             switch (mediaType)
             {
-                case MediaType.Video:
+                case MediaType.InVideo:
                     return VideoRecordingFile.TimeSegmentExtension;
-                case MediaType.Audio:
+                case MediaType.InAudio:
                     return AudioRecordingFile.TimeSegmentExtension;
             }
 
@@ -170,10 +170,10 @@ namespace JALNOBEX.Recording.Common.Files
         {
             switch (mediaType)
             {
-                case MediaType.Video:
+                case MediaType.InVideo:
                     return VideoRecordingFile.MediaExtension;
 
-                case MediaType.Audio:
+                case MediaType.InAudio:
                     return AudioRecordingFile.MediaExtension;
             }
 
@@ -189,14 +189,14 @@ namespace JALNOBEX.Recording.Common.Files
                 || (fileType.EndsWith(VideoRecordingFile.DescriptorExtension))
                 || (fileType.EndsWith(VideoRecordingFile.TimeSegmentExtension)))
             {
-                return MediaType.Video;
+                return MediaType.InVideo;
             }
 
             if ((fileType.EndsWith(AudioRecordingFile.MediaExtension))
                 || (fileType.EndsWith(AudioRecordingFile.DescriptorExtension))
                 || (fileType.EndsWith(AudioRecordingFile.TimeSegmentExtension)))
             {
-                return MediaType.Audio;
+                return MediaType.InAudio;
             }
 
             return MediaType.Unknown;

@@ -356,7 +356,7 @@ namespace JALNOBEX.Recording.Common.Files
 				log.Write(LogLevel.Error, "BaseDynamicNameFile {fileDescriptor.TrackId} - reused file without media file name");
 			}
 
-			NTFSFile.CreateFile(descriptor.DisctiptionFileName);
+			NTFSFile.CreateFile(descriptor.DisctiptionFileName, 0);
 
 			// Only a reused file has an existing media file to rename to the new path.
 			if (!string.IsNullOrEmpty(fileMediaName))

@@ -76,7 +76,7 @@ namespace JALNOBEX.Recording.Common.Files
             }
 
             int calcOutFileSize = 0;
-            if (!fileSysStrategy.Open(MediaFileName, ref calcOutFileSize, 0))
+            if (!fileSysStrategy.Open(MediaFileName, ref calcOutFileSize, 0, false))
             {
                 log.Write(LogLevel.ERROR, "ScutteredReadableMediaFile: Open readableFile failed {0}", MediaFileName);
                 return false;

@@ -554,7 +554,7 @@ namespace JALNOBEX.Recording.Common.Repository
             }
             catch (Exception)
             {
-                return null;
+                return default;
             }
         }
 

@@ -1,7 +1,6 @@
 using JALNOBEX.Common.Types;
 using JALNOBEX.Log;
 using JALNOBEX.NVR.Types;
-using JALNOBEX.NVR.Types.Shared;
 using JALNOBEX.Recording.Common.Volumes;
 using JALNOBEX.Recording.Common.TimeSegments;
 using System.Threading;

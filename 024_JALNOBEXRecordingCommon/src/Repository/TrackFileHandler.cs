@@ -251,7 +251,7 @@ namespace JALNOBEX.Recording.Common.Repository
 		public IEnumerable<TimeSegment> GetTimeSegmentsOldFiles (DateTime minTime, DateTime maxTime)
 		{
 			string searchPattern = "*.ts?";
-			var ff = new TrackPathFileEnumerator(trackPath, searchPattern);
+			var ff = new TrackPathFileEnumerator(trackPath, searchPattern, null);
 			// Positions on the first segment file whose end is at or after minTime.
 			var ret = ff.SearchTimeOrAfter(minTime, f =>
 			{

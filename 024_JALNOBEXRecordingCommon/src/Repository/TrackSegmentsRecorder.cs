@@ -5,14 +5,13 @@ using System.Linq;
 using System.Threading;
 using JALNOBEX.Common;
 using JALNOBEX.Common.Extentions;
-using JALNOBEX.Common.Files;
 using JALNOBEX.Common.Types;
 using JALNOBEX.Log;
 using JALNOBEX.Recording.Common.Files;
-using JALNOBEX.Recording.Common.Repository.FileInfos;
 using JALNOBEX.Recording.Common.TimeSegments;
 using JALNOBEX.Recording.Common.TimeSegments.Search;
 using JALNOBEX.Recording.Common.Volumes;
+using FileInfo = System.IO.FileInfo;
 
 namespace JALNOBEX.Recording.Common.Repository
 {

@@ -13,6 +13,8 @@ using JALNOBEX.NVR.Common;
 using JALNOBEX.NVR.Types;
 using JALNOBEX.Recording.Common.Repository;
 using JALNOBEX.Recording.Common.TimeSegments;
+using DriveInfo = System.IO.DriveInfo;
+using DirectoryInfo = System.IO.DirectoryInfo;
 
 namespace JALNOBEX.Recording.Common.Volumes
 {
@@ -76,10 +78,10 @@ namespace JALNOBEX.Recording.Common.Volumes
 			// The configured minimum is in whole gigabytes and one gigabyte is taken off it. For
 			// example, the default 50 becomes 49 GB in bytes, and a setting of 1 or less becomes
 			// 0, so no free-space check applies.
-			minFreeSize = Configurations.Configuration.Get("Configuration/NVR/Storage/MinFreeSize", 50)* Convert.ToInt64(FilesUtils.OneGig);
-			if (minFreeSize > FilesUtils.OneGig)
+			minFreeSize = Configurations.Configuration.Get("Configuration/NVR/Storage/MinFreeSize", 50)* Convert.ToInt64(FilesUtils.BytesInGiga);
+			if (minFreeSize > FilesUtils.BytesInGiga)
             {
-                minFreeSize -= FilesUtils.OneGig;
+                minFreeSize -= FilesUtils.BytesInGiga;
             }
 			else
             {
@@ -444,9 +446,9 @@ namespace JALNOBEX.Recording.Common.Volumes
 			// Without an existing reserve file the old size counts as 0, so the whole new size is
 			// treated as growth and reserved.
 			long oldGbSize = existsFile ? this.volumeInfo.sizelimit : 0;
-			long newSize = newGbSize * FilesUtils.OneGig;
+			long newSize = newGbSize * FilesUtils.BytesInGiga;
 			long currentSize = newSize;
-            long oldFileSize = oldGbSize * FilesUtils.OneGig;
+            long oldFileSize = oldGbSize * FilesUtils.BytesInGiga;
 			// Growth is capped by the drive's free space minus FreeSpaceToLeave. For example, with
 			// an old size of 100 GB, a new size of 200 GB and 60 GB usable, currentSize becomes
 			// 160 GB. A result below FreeSpaceToLeave throws.
@@ -491,8 +493,8 @@ namespace JALNOBEX.Recording.Common.Volumes
 			// from that figure. In the shrink example this gives 20 + (80 − 100) = 0.
 			if (currentSize != newSize)
 			{
-				newGbSize = currentSize / FilesUtils.OneGig;
-				currentSize = newGbSize * FilesUtils.OneGig;
+				newGbSize = currentSize / FilesUtils.BytesInGiga;
+				currentSize = newGbSize * FilesUtils.BytesInGiga;
 				reserveValue = diffToRelease + (currentSize - oldFileSize);
 			}
 			

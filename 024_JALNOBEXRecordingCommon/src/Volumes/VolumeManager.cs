@@ -11,9 +11,6 @@ using System.Runtime.ConstrainedExecution;
 using System.Threading.Tasks;
 using System.Transactions;
 using System.Xml.Serialization;
-using JALNOBEX.Business.Common;
-using JALNOBEX.Business.Types;
-using JALNOBEX.Business.Types.Attributes;
 using JALNOBEX.Configurations;
 using JALNOBEX.Log;
 using JALNOBEX.NVR.Common;
@@ -28,6 +25,7 @@ using JALNOBEX.Common.Extentions;
 using System.Collections;
 using JALNOBEX.Common.Types;
 using JALNOBEX.Recording.Common.Files;
+using DriveInfo = System.IO.DriveInfo;
 
 namespace JALNOBEX.Recording.Common.Volumes
 {
@@ -517,7 +515,7 @@ namespace JALNOBEX.Recording.Common.Volumes
 
                     // A drive in the database whose description file cannot be read is reported as
                     // Missing.
-                    var status = isDbVolume && !isXmlVol ? RecordingStorageStatus.Missing : RecordingStorageStatus.Normal;
+                    var status = isDbVolume && !isXmlVol ? RecordingStorageStatus.MissingStorageData : RecordingStorageStatus.Ok;
 
                     // OS reserve is 5 GB per drive. Any drive whose name contains "c" gets 64 GB
                     // instead.
@@ -588,7 +586,7 @@ namespace JALNOBEX.Recording.Common.Volumes
                         VolumeId = volume.VolumeId,
                         Type = DriveType.Unknown,
                         AllocatedSize = 0,
-                        Status = RecordingStorageStatus.Offline,
+                        Status = RecordingStorageStatus.MissingVolume,
                         Allocated = true,
                         Root = volume.VolumeRoot,
                         TotalSize = 0,
