@@ -37,7 +37,7 @@ namespace JALNOBEX.Tests.NvrTypes
 
         public void Dispose()
         {
-            engine.ShutDown(Common.ShutdownToken.ShutdownType.Stop);
+            engine.ShutDown(JALNOBEX.Common.ShutdownToken.ShutdownType.Stop);
         }
 
         private Schedule Add(bool enabled, params Period[] periods)
