@@ -12,6 +12,11 @@ namespace JALNOBEX.Common.Types
         None = 0,
         Continues = 1,
         Event = 2,
-        Boost = 3
+        Boost = 3,
+        /// <summary>
+        /// Modes the recording task knows that no recording settings select yet.
+        /// </summary>
+        PreAlarmSaving = 4,
+        EventSaving = 5
     }
 }

@@ -60,7 +60,7 @@ namespace JALNOBEX.Recording.Manager
 
         const long TimeGoBackThreashold = 6000; // Ignore up to 6 sec time jump,
 
-        FrameType lastFrameType = FrameType.UNKNOWN;
+        FrameType lastFrameType = default(FrameType);
         int lastFileHour = NullHour;
         DateTime lastFrameTime = DateTime.MinValue;
         DateTime lastFrameContiguesTime = DateTime.MinValue;
@@ -196,15 +196,15 @@ namespace JALNOBEX.Recording.Manager
                 try
                 {                  
                     log.Write(LogLevel.Debug, $"{nameof(BaseRecordingStrategy)} {fileToClose?.FileGuid} TrackId:{trackId} {nameof(RunCloseFiles)} - close file {fileToClose?.MediaFileName} ");
-                    var closeRes = CloseRes.CloseBusy;
+                    var closeRes = CloseRes.Busy;
                     // Close is polled once per second for as long as it reports CloseBusy; there
                     // is no retry limit, so a file that stays busy holds up every later close.
-                    while ((closeRes = fileToClose.Close()) == CloseRes.CloseBusy)
+                    while ((closeRes = fileToClose.Close()) == CloseRes.Busy)
                     {
                         log.Warn($"{nameof(BaseRecordingStrategy)} {fileToClose?.FileGuid} TrackId:{trackId} {nameof(RunCloseFiles)} - close file {fileToClose?.MediaFileName} is busy");
                         await Task.Delay(1000);
                     }
-                    if (closeRes == CloseRes.Error)
+                    if (closeRes == CloseRes.Failed)
                     {
                         log.Error($"{nameof(BaseRecordingStrategy)} {fileToClose?.FileGuid} TrackId:{trackId} {nameof(RunCloseFiles)} - close file {fileToClose?.MediaFileName} failed");
                     }
@@ -223,7 +223,7 @@ namespace JALNOBEX.Recording.Manager
                     // descriptor is always pushed back, marked Error when FinalizeFile returned
                     // false or threw.
                     if(flushQ.TryDequeue(out fileToClose))
-                        fileAllocator.PushBackFile(fileToClose.Descriptor, finalizeOk ? FileUpdateState.Success : FileUpdateState.Error);
+                        fileAllocator.PushBackFile(fileToClose.Descriptor, finalizeOk ? FileUpdateState.IsClose : FileUpdateState.IsFault);
                     else
                         log.Warn($"Flush queue is empty after closing the file");
                 }
@@ -285,7 +285,7 @@ namespace JALNOBEX.Recording.Manager
        
         public void OnFrame(Frame frame)
         {
-            if (frame.Type.HasFlag(FrameType.KEYFRAME))
+            if (frame.Type.HasFlag(FrameType.I))
             {
                 log.Verbose($"{nameof(BaseRecordingStrategy)} onFrame. First frame of TrackId:{trackId}");
             }
@@ -407,7 +407,7 @@ namespace JALNOBEX.Recording.Manager
                         {
                             // When the previous frame was a timeline key frame, the new file is
                             // requested as a pre-event file.
-                            file = this.AllocateNextFile(lastFrameType.HasFlag(FrameType.TIMELINE_KEYFRAME));
+                            file = this.AllocateNextFile(lastFrameType.HasFlag(FrameType.FirstFrame));
                             if (file == null)
                             {
                                 await HandleFileAllocationFault();
@@ -626,7 +626,7 @@ namespace JALNOBEX.Recording.Manager
             {
                 // BufferFull is treated like Success: the frame counts as written and is released
                 // from the queue.
-                case WriteRes.BufferFull:
+                case WriteRes.WrittenBuffer:
                 case WriteRes.Success:
                     if (lastFileHour == NullHour)
                         lastFileHour = frame.Time.Hour;
@@ -639,41 +639,41 @@ namespace JALNOBEX.Recording.Manager
                     bitRateStatistics.SetBits(frame.Time, frame.Size * 8);
                     framesQ.ReleaseFrame();
                     {
-                        var srcType = (trackInfo.MediaType == MediaType.Video) ? SourceType.VideoTrack : SourceType.AudioTrack;
+                        var srcType = (trackInfo.MediaType == MediaType.InVideo) ? SourceType.VideoTrack : SourceType.AudioTrack;
                         // For a new track the first written frame publishes Add. Otherwise the
                         // first written frame publishes Update, and it does so once for the life
                         // of this strategy.
                         if (notifyNewTrack)
                         {
                             notifyNewTrack = false;
-                            publisher?.NotifyRecordingTrack(srcType, trackInfo.SourceId, JALNOBEX.Common.Events.EventOperation.Add);
+                            publisher?.NotifyRecordingTrack(srcType, trackInfo.SourceId, JALNOBEX.Common.Events.EventOperation.New);
                         }
                         else if (firstFrame.IsFirstTime())
                         {
-                            publisher?.NotifyRecordingTrack(srcType, trackInfo.SourceId, JALNOBEX.Common.Events.EventOperation.Update);
+                            publisher?.NotifyRecordingTrack(srcType, trackInfo.SourceId, JALNOBEX.Common.Events.EventOperation.Changed);
                         }
                     }
                     break;
 
 
-                case WriteRes.BusyWriting:
+                case WriteRes.Busy:
                     verboseTrackBusyLog.Write(LogLevel.Warn, $"{nameof(JALNOBEX.Recording.Manager.BaseRecordingStrategy)}-{nameof(JALNOBEX.Recording.Manager.BaseRecordingStrategy.TryAppendFrame)} {file?.FileGuid} TrackId:{trackId} - file is busy");
                     // The frame is not released, so the loop retries it after this short wait.
                     await Task.Delay(30);
                     return false;
 
-                case WriteRes.MissingReference:
+                case WriteRes.Full:
                     // The frame is not released, and true is returned; the file is then closed and
                     // the frame is written into a fresh file.
                     file.FileStatus = FileStatusType.NotWritten_Closing;
                     break;
 
-                case WriteRes.Error:
-                case WriteRes.NoBuffer:
+                case WriteRes.IOError:
+                case WriteRes.OpenIOError:
                     throw new IOException($"{nameof(JALNOBEX.Recording.Manager.BaseRecordingStrategy)}-{nameof(JALNOBEX.Recording.Manager.BaseRecordingStrategy.TryAppendFrame)} {file?.FileGuid} TrackId:{trackId} - Error write buffer");
-                case WriteRes.WriteError:
+                case WriteRes.Failed:
                     throw new Exception($"{nameof(JALNOBEX.Recording.Manager.BaseRecordingStrategy)}-{nameof(JALNOBEX.Recording.Manager.BaseRecordingStrategy.TryAppendFrame)} {file?.FileGuid} TrackId:{trackId} - WriteFrameToFile, Error write to file");
-                case WriteRes.FrameTooLarge:
+                case WriteRes.BufferError:
                     throw new RecordingBufferException(frame.Size, FilesUtils.BufferSize);
             }
             return true;

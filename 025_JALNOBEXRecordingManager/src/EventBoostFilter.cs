@@ -26,7 +26,7 @@ namespace JALNOBEX.Recording.Manager
             this.evantProfileId = evantProfileId;
             this.nonEvantProfileId = nonEvantProfileId;
             this.mediaListener = mediaListener;
-            lastFrameType = FrameType.NONE;
+            lastFrameType = default(FrameType);
         }
 
         public override void Process(Frame frame)

@@ -14,7 +14,7 @@ namespace JALNOBEX.Recording.Manager
         /// POST_MOTION.
         /// </summary>
         TimeSpan PostAlarm; //Helo to dertimine if the event preionds counsider to be a new one
-        FrameType frameEventType = FrameType.POST_MOTION_STOP;
+        FrameType frameEventType = FrameType.Nonevent;
 
         readonly TimeSpan _minEventDuration = TimeSpan.FromSeconds(5);  //Minimum event duration before finishing recording
         private DateTime startEventTime = DateTime.MinValue;
@@ -26,7 +26,7 @@ namespace JALNOBEX.Recording.Manager
         public EventListenerFilter(TimeSpan postAlarm, bool eventState)
         {
             log = TenantLocator.ResolveLog("NVR.Services.Recording");
-            frameEventType = eventState ? FrameType.START_MOTION : FrameType.POST_MOTION_STOP;
+            frameEventType = eventState ? FrameType.Event : FrameType.Nonevent;
 
             PostAlarm = postAlarm;
         }
@@ -39,12 +39,12 @@ namespace JALNOBEX.Recording.Manager
         {
             // && binds tighter than ||, so under START_MOTION the post-alarm test is skipped and
             // only ShouldFinishRecording decides.
-            if (frameEventType.HasFlag(FrameType.START_MOTION) || frameEventType.HasFlag(FrameType.POST_MOTION)
+            if (frameEventType.HasFlag(FrameType.Event) || frameEventType.HasFlag(FrameType.Postevent)
                 && frame.Time - endEventTime > PostAlarm)
             {
                 if (ShouldFinishRecording(frame.Time))
                 {
-                    frameEventType = FrameType.POST_MOTION_STOP;
+                    frameEventType = FrameType.Nonevent;
                 }
             }
 
@@ -76,7 +76,7 @@ namespace JALNOBEX.Recording.Manager
         public void onStartEvent()
         {
             startEventTime = DateTime.UtcNow;
-            frameEventType = FrameType.START_MOTION;
+            frameEventType = FrameType.Event;
         }
         public void onEndEvent()
         {   
@@ -85,7 +85,7 @@ namespace JALNOBEX.Recording.Manager
             // has run out.
             if (PostAlarm.TotalSeconds > 0)
             {
-                frameEventType = FrameType.POST_MOTION;
+                frameEventType = FrameType.Postevent;
             }
         }   
     }

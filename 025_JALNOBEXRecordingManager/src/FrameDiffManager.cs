@@ -14,8 +14,8 @@ namespace JALNOBEX.Recording.Manager
             // this one holds POST_MOTION_STOP. The first frame never counts, and the type is
             // stored on every call.
             var res = lastFrameType != null
-                        && (lastFrameType.Value.HasFlag(FrameType.START_MOTION) || lastFrameType.Value.HasFlag(FrameType.POST_MOTION))
-                        && frame.Type.HasFlag(FrameType.POST_MOTION_STOP);
+                        && (lastFrameType.Value.HasFlag(FrameType.Event) || lastFrameType.Value.HasFlag(FrameType.Postevent))
+                        && frame.Type.HasFlag(FrameType.Nonevent);
 
             lastFrameType = frame.Type;
             return res;

@@ -294,7 +294,7 @@ namespace JALNOBEX.Recording.Manager
                     if (isFirstFrame)
                     {
                         isFirstFrame = false;
-                        frame.Type |= FrameType.FIRST;
+                        frame.Type |= FrameType.FirstFrame;
                     }
 
                     frame.EncodingType = encodingType;

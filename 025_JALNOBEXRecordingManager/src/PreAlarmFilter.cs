@@ -158,9 +158,9 @@ namespace JALNOBEX.Recording.Manager
                     frame.ContiguesTime = Contigues.Set(frame.Time);//Set again to mark the begining of a segment
                 }
 
-                motionStatistics.SetActive(frame.Time, frame.Type.HasFlag(FrameType.START_MOTION));
+                motionStatistics.SetActive(frame.Time, frame.Type.HasFlag(FrameType.Event));
 
-                if (frame.Type.HasFlag(FrameType.START_MOTION) || frame.Type.HasFlag(FrameType.POST_MOTION))
+                if (frame.Type.HasFlag(FrameType.Event) || frame.Type.HasFlag(FrameType.Postevent))
                 {
                     ProvideFlushingMode();
 

@@ -281,7 +281,7 @@ namespace JALNOBEX.Recording.Manager
 
         public Task SetEstimatedRetention(TimeSpan estimatedRetention)
         {
-            return new DBGeneralData().SetTimeSpan(GeneralData.GeneralDataType.EstimatedRetention, estimatedRetention);
+            return new DBGeneralData().SetTimeSpan(JALNOBEX.Common.Types.GeneralData.GeneralDataType.EstimatedRetention, estimatedRetention);
         }
 
         /// <summary>
@@ -289,7 +289,7 @@ namespace JALNOBEX.Recording.Manager
         /// </summary>
         public async Task<TimeSpan> GetEstimatedRetention()
         {
-            TimeSpan? retention = await new DBGeneralData().GetTimeSpan(GeneralData.GeneralDataType.EstimatedRetention);
+            TimeSpan? retention = await new DBGeneralData().GetTimeSpan(JALNOBEX.Common.Types.GeneralData.GeneralDataType.EstimatedRetention);
             return retention.HasValue ? retention.Value : TimeSpan.FromSeconds(1);
         }
 

@@ -25,7 +25,7 @@ namespace JALNOBEX.Recording.Manager
         {
             switch (systemEvent.EventType)
             {
-                case EventType.DEVICE_STATE_CHANGE:
+                case EventType.DeviceStatus:
                     OnDeviceState(systemEvent.SourceId, systemEvent.EventState);
                     break;
             }
@@ -61,7 +61,7 @@ namespace JALNOBEX.Recording.Manager
                 var recordings = dBRecording.GetAllRecordingByDevice(deviceId);
                 foreach (var recording in recordings)
                 {
-                    if (state.HasFlag(DeviceStates.ONLINE))
+                    if (state.HasFlag(DeviceStates.Online))
                     {
                         log.Info(string.Format("RecordingDeviceStateMonitor - OnDeviceState, recordingId:{0} deviceId:{1}, state:{2}", recording.Id, deviceId, state));
                         ResumeRecording(recording.Id, SuspendReason.OFFLINE);

@@ -21,7 +21,7 @@ namespace JALNOBEX.Recording.Manager
 
         /// <summary>
         /// Publishes whether a recording is active. A media type other than video or audio maps to
-        /// SourceType.NONE.
+        /// SourceType.Unknown.
         /// </summary>
         public void NotifyRecordingState(MediaType recordingMediaType, string recordingSourceUuid,
             DateTime changeTime, bool recordingState)
@@ -30,28 +30,28 @@ namespace JALNOBEX.Recording.Manager
             switch (recordingMediaType)
             {
                 case MediaType.VIDEO:
-                    sourceType = SourceType.RECORDING_VIDEO;
+                    sourceType = SourceType.VideoTrack;
                     break;
                 case MediaType.AUDIO:
-                    sourceType = SourceType.RECORDING_AUDIO;
+                    sourceType = SourceType.AudioTrack;
                     break;
                 default:
-                    sourceType = SourceType.NONE;
+                    sourceType = SourceType.Unknown;
                     break;
             }
 
             SystemEvent systemEvent = new SystemEvent
             {
-                Operation = EventOperation.CREATE,
-                EventType = EventType.RECORDING_ACTIVE,
+                Operation = EventOperation.New,
+                EventType = EventType.Recording,
                 Time = changeTime,
-                EventMode = EventMode.STATE,
+                EventMode = EventMode.ONOFF,
                 SourceType = sourceType,
                 SourceId = new Guid(recordingSourceUuid),
                 KeepLastState = recordingState,
-                EventState = recordingState ? EventState.ACTIVE : EventState.INACTIVE,
-                Scope = EventScope.LOCAL,
-                OriginType = OriginType.OriginRecordingManager
+                EventState = recordingState ? EventState.Active : EventState.Inactive,
+                Scope = EventScope.System,
+                OriginType = OriginType.NVR
             };
             notificationPublisher.SubmitItem(systemEvent);
         }
@@ -67,28 +67,28 @@ namespace JALNOBEX.Recording.Manager
             switch (recordingMediaType)
             {
                 case MediaType.VIDEO:
-                    sourceType = SourceType.RECORDING_VIDEO;
+                    sourceType = SourceType.VideoTrack;
                     break;
                 case MediaType.AUDIO:
-                    sourceType = SourceType.RECORDING_AUDIO;
+                    sourceType = SourceType.AudioTrack;
                     break;
                 default:
-                    sourceType = SourceType.NONE;
+                    sourceType = SourceType.Unknown;
                     break;
             }
 
             SystemEvent systemEvent = new SystemEvent
             {
-                Operation = EventOperation.CREATE,
-                EventType = EventType.RECORDING_INTERVAL_ACTIVE,
+                Operation = EventOperation.New,
+                EventType = EventType.RecordingInterval,
                 Time = changeTime,
-                EventMode = EventMode.STATE,
+                EventMode = EventMode.ONOFF,
                 SourceType = sourceType,
                 SourceId = new Guid(recordingSourceUuid),
                 KeepLastState = recordingIntervalState,
-                EventState = recordingIntervalState ? EventState.ACTIVE : EventState.INACTIVE,
-                Scope = EventScope.LOCAL,
-                OriginType = OriginType.OriginRecordingManager
+                EventState = recordingIntervalState ? EventState.Active : EventState.Inactive,
+                Scope = EventScope.System,
+                OriginType = OriginType.NVR
             };
 
             notificationPublisher.SubmitItem(systemEvent);
@@ -104,27 +104,27 @@ namespace JALNOBEX.Recording.Manager
             switch (mediaType)
             {
                 case MediaType.VIDEO:
-                    sourceType = SourceType.RECORDING_VIDEO;
+                    sourceType = SourceType.VideoTrack;
                     break;
                 case MediaType.AUDIO:
-                    sourceType = SourceType.RECORDING_AUDIO;
+                    sourceType = SourceType.AudioTrack;
                     break;
                 default:
-                    sourceType = SourceType.NONE;
+                    sourceType = SourceType.Unknown;
                     break;
             }
 
             SystemEvent systemEvent = new SystemEvent
             {
-                Operation = EventOperation.CREATE,
-                EventType = EventType.RECORDING_FAILURE,
+                Operation = EventOperation.New,
+                EventType = EventType.RecordingStreamFailure,
                 KeepLastState = failureStatus,
                 SourceType = sourceType,
                 SourceId = sourceId,
-                Scope = EventScope.LOCAL,
-                EventMode = EventMode.STATE,
-                EventState = failureStatus ? EventState.ACTIVE : EventState.INACTIVE,
-                OriginType = OriginType.OriginRecordingManager
+                Scope = EventScope.System,
+                EventMode = EventMode.ONOFF,
+                EventState = failureStatus ? EventState.Active : EventState.Inactive,
+                OriginType = OriginType.NVR
             };
 
             notificationPublisher.SubmitItem(systemEvent);
@@ -139,8 +139,8 @@ namespace JALNOBEX.Recording.Manager
         {
             notificationPublisher.SubmitItem(new SystemEvent
             {
-                EventType = EventType.RECORDING_TRACK, SourceType = sourceType, Operation = type, SourceId = sourceId,
-                EventState = EventState.ACTIVE, EventMode = EventMode.EVENT, Scope = EventScope.LOCAL
+                EventType = EventType.RecordingTrack, SourceType = sourceType, Operation = type, SourceId = sourceId,
+                EventState = EventState.Active, EventMode = EventMode.PULSE, Scope = EventScope.System
             });
         }
     }

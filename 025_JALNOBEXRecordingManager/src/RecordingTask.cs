@@ -207,14 +207,14 @@ namespace JALNOBEX.Recording.Manager
                 // Initiate file builder
                 switch (MediaType)
                 {
-                    case MediaType.Video:
+                    case MediaType.InVideo:
                         fileAllocator = new VideoFileAllocator(volumeManager, trackData.trackInfo, perfCounterNvr);
                         break;
-                    case MediaType.Audio:
-                    case MediaType.TalkBack:
+                    case MediaType.InAudio:
+                    case MediaType.OutAudio:
                         fileAllocator = new AudioFileAllocator(volumeManager, trackData.trackInfo, perfCounterNvr);
                         break;
-                    case MediaType.Data:
+                    case MediaType.Metadata:
                     default:
                         fileAllocator = new VideoFileAllocator(volumeManager, trackData.trackInfo, perfCounterNvr);
                         break;
@@ -246,12 +246,12 @@ namespace JALNOBEX.Recording.Manager
                 // or the termination attaches after it.
                 switch (recordingMode)
                 {
-                    case RecordingMode.Permanent:
+                    case RecordingMode.Continues:
                     {
                         break;
                     }
 
-                    case RecordingMode.MotionSaving:
+                    case RecordingMode.Event:
                     {
                         ActivityAgrigator aAgrigator = StatisticsManager.GetMotionSampler(trackData.trackInfo.SourceId);
                         // At least 450 frames are queued; successorQueueSize is still zero outside
@@ -270,10 +270,10 @@ namespace JALNOBEX.Recording.Manager
                         break;
                     }
 
-                    case RecordingMode.EventBoost:
+                    case RecordingMode.Boost:
                     {
                         // Boost needs a second profile to switch to and works on video only.
-                        if (BoostProfileId == null || MediaType != MediaType.Video)
+                        if (BoostProfileId == null || MediaType != MediaType.InVideo)
                         {
                             throw new Exception($"{nameof(RecordingTask)}.ctor - Boost arguments invalid");
                         }
@@ -339,7 +339,7 @@ namespace JALNOBEX.Recording.Manager
             DBProfile dbProfile = new DBProfile();
             
             // Extract track
-            var track = dbRecording.GetTrackByRecording(recordingId)?.FirstOrDefault(t => t.State == OperationState.Active);
+            var track = dbRecording.GetTrackByRecording(recordingId)?.FirstOrDefault(t => t.State == JALNOBEX.NVR.Types.OperationState.ACTIVE);
             if (track == null)
             {
                 throw new NullReferenceException($"{nameof(RecordingTask)} - BuildTrackData, Error track from DB is not active , recordingId:{recordingId}");
@@ -366,13 +366,13 @@ namespace JALNOBEX.Recording.Manager
 
             // If the matching encoder configuration is missing, encoding, sample rate and bit rate
             // stay zero until a stream description sets them.
-            if (track.MediaType == MediaType.Audio && profile.AudioEncoderConfiguration != null)
+            if (track.MediaType == MediaType.InAudio && profile.AudioEncoderConfiguration != null)
             {
                 mediaEncoding = (long)profile.AudioEncoderConfiguration.AudioEncoding;
                 sampleRate = (uint)profile.AudioEncoderConfiguration.SampleRate;
                 bitRate = (uint)profile.AudioEncoderConfiguration.BitRate;
             }
-            else if (track.MediaType == MediaType.Video && profile.VideoEncoderConfiguration != null)
+            else if (track.MediaType == MediaType.InVideo && profile.VideoEncoderConfiguration != null)
             {
                 mediaEncoding = (int)profile.VideoEncoderConfiguration.VideoEncoding;
                 // Video uses a 90000 Hz clock.
@@ -437,7 +437,7 @@ namespace JALNOBEX.Recording.Manager
             uint? bitRate = null;
             long? recordType = null;
 
-            if (describeData == null || describeData.DataType != StreamDescribeData.DescribeType.DESCRIBE)
+            if (describeData == null || describeData.DataType != StreamDescribeData.DescribeType.RTSP_SDP)
             {
                 return;
             }
@@ -449,7 +449,7 @@ namespace JALNOBEX.Recording.Manager
                 // section along with its attributes.
                 var array = Regex.Split(describeData.Data, "(?=^m=)", RegexOptions.Multiline);
                 // TalkBack and Data tracks are matched against the video sections.
-                String mediaType = trackData?.mediaType == MediaType.Audio ? "audio" : "video";
+                String mediaType = trackData?.mediaType == MediaType.InAudio ? "audio" : "video";
 
                 foreach (var media in array)
                 {
@@ -466,7 +466,7 @@ namespace JALNOBEX.Recording.Manager
                         if (media_rtpmap == null)
                         {
                             var media_PT = media_m?.Groups["PT"];
-                            if (trackData?.mediaType == MediaType.Video)
+                            if (trackData?.mediaType == MediaType.InVideo)
                             {
                                 if (media_PT?.Value == "26")  // MJPEG
                                 {
@@ -500,7 +500,7 @@ namespace JALNOBEX.Recording.Manager
                             throw new NullReferenceException("RecordingTask - OnStreamDescribe, Error discEncoding is null");
                         }
 
-                        if (trackData.mediaType == MediaType.Video)
+                        if (trackData.mediaType == MediaType.InVideo)
                         {
                             if (discEncoding.Contains("H264"))
                             {
@@ -547,7 +547,7 @@ namespace JALNOBEX.Recording.Manager
                             sampleRate = tmp;
                         }
 
-                        if (trackData.mediaType == MediaType.Audio)
+                        if (trackData.mediaType == MediaType.InAudio)
                         {
                             // Bit rate comes from an "AS:" value in the section, for audio only.
                             if (uint.TryParse(ExtractMatch(media, "AS:s*(?<BR>[^/\\r\\s;]+)")?.Groups["BR"]?.Value, out uint tmp2))
@@ -586,7 +586,7 @@ namespace JALNOBEX.Recording.Manager
                 }
 
                 // check for video track info compare
-                if (trackData.mediaType == MediaType.Video)
+                if (trackData.mediaType == MediaType.InVideo)
                 {
                     sameDescribe = sameDescribe || (trackData.trackInfo.RtspRTPMAP != hRtpMap ||
                                                     !(trackData.trackInfo.MediaEncoding.Equals(recordType)) ||
@@ -769,7 +769,7 @@ namespace JALNOBEX.Recording.Manager
         {
             switch (mediaType)
             {
-                case MediaType.Video:
+                case MediaType.InVideo:
                 {
                     if (profile.VideoSourceConfiguration != null)
                     {
@@ -781,7 +781,7 @@ namespace JALNOBEX.Recording.Manager
                     }
                 }
 
-                case MediaType.Audio:
+                case MediaType.InAudio:
                 {
                     if (profile.AudioSourceConfiguration != null)
                     {
@@ -791,7 +791,7 @@ namespace JALNOBEX.Recording.Manager
                         $"{nameof(RecordingTask)} - GetEncodingType, Error profile.AudioEncoderConfiguration == null");
 
                 }
-                case MediaType.TalkBack:
+                case MediaType.OutAudio:
                 {
                     if (profile.AudioOutputConfiguration != null)
                     {

@@ -38,7 +38,7 @@ namespace JALNOBEX.Recording.Manager
         private bool IsTimeJummedBack()
         {
             var db = new DBGeneralData();
-            DateTime? dt = db.GetDateTime(GeneralDataType.LAST_UP_TIME).Result;
+            DateTime? dt = db.GetDateTime(GeneralDataType.LastKnownUpTime).Result;
             // With no stored value, now is used, so a first start never reports a jump.
             if (!dt.HasValue)
                 dt = DateTime.UtcNow;
@@ -56,7 +56,7 @@ namespace JALNOBEX.Recording.Manager
         {
             lastUpTime = DateTime.UtcNow;
             var db = new DBGeneralData();
-            db.SetDateTime(GeneralDataType.LAST_UP_TIME, lastUpTime).Wait();
+            db.SetDateTime(GeneralDataType.LastKnownUpTime, lastUpTime).Wait();
             // Re-armed only after the write finishes, giving 30 seconds between the end of one
             // write and the next.
             activityTimer.Change(30000, Timeout.Infinite);

@@ -14,6 +14,14 @@ namespace JALNOBEX.Recording.Common.Files
         Closing = 0x8,
         Closed = 0x10,
         Full = 0x20,
-        Aborted = 0x40
+        Aborted = 0x40,
+        /// <summary>
+        /// To be closed: the last frame did not go into this file (it goes into a new one).
+        /// </summary>
+        NotWritten_Closing = 0x80,
+        /// <summary>
+        /// To be closed after a failed append, a time jump or an hour change.
+        /// </summary>
+        AppendError_Closing = 0x100
     }
 }
