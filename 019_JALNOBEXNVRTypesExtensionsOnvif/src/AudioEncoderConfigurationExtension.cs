@@ -35,7 +35,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                 outconf.token = setIdAsToken ? conf.Id.ToString() : conf.Token;
                 outconf.Bitrate = conf.BitRate;
                 outconf.SampleRate = conf.SampleRate;
-                // Throws ArgumentException for an encoding other than G711, PCM, G726 or AAC.
+                // Throws ArgumentException for an encoding other than PCMU, PCMA, G726 or AAC.
                 outconf.Encoding = conf.AudioEncoding.ToOnvif();
                 outconf.UseCount = 1; // This is mostly useless data; Always set to sinlge reference.
 
@@ -64,7 +64,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
             config.token = setIdAsToken ? conf.Id.ToString() : conf.Token;
             config.Bitrate = conf.BitRate;
             config.SampleRate = conf.SampleRate;
-            // This path uses string encoding names, so PCM and G711 stay distinct here, unlike in
+            // This path uses string encoding names, so PCMA and PCMU stay distinct here, unlike in
             // the enum-based ToOnvif.
             config.Encoding = conf.AudioEncoding.ToOnvif2();
             config.UseCount = 1; // This is mostly useless data; Always set to sinlge reference.
@@ -95,10 +95,10 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
         {
             switch (val)
             {
-                // PCM has no enum value of its own, so it maps to G711; converting back with
-                // ToCommon gives G711, not PCM.
-                case JALNOBEX.Common.Types.AudioEncodingType.G711:
-                case JALNOBEX.Common.Types.AudioEncodingType.PCM:
+                // PCMA has no enum value of its own, so it maps to G711; converting back with
+                // ToCommon gives PCMU, not PCMA.
+                case JALNOBEX.Common.Types.AudioEncodingType.PCMU:
+                case JALNOBEX.Common.Types.AudioEncodingType.PCMA:
                     return JALNOBEX.Onvif.Contract.Types.AudioEncoding.G711;
                 case JALNOBEX.Common.Types.AudioEncodingType.G726:
                     return JALNOBEX.Onvif.Contract.Types.AudioEncoding.G726;
@@ -110,7 +110,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
         }
 
         /// <summary>
-        /// Maps to encoding names. For example, PCM gives "PCMA", G711 gives "PCMU", and G726 gives
+        /// Maps to encoding names. For example, PCMA gives "PCMA", PCMU gives "PCMU", and G726 gives
         /// "G726-16". EncodingToCommon maps each of these back to the original value.
         /// </summary>
         public static string ToOnvif2(
@@ -118,9 +118,9 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
         {
             switch (val)
             {
-                case JALNOBEX.Common.Types.AudioEncodingType.PCM:
+                case JALNOBEX.Common.Types.AudioEncodingType.PCMA:
                     return "PCMA";
-                case JALNOBEX.Common.Types.AudioEncodingType.G711:
+                case JALNOBEX.Common.Types.AudioEncodingType.PCMU:
                     return "PCMU";
                 case JALNOBEX.Common.Types.AudioEncodingType.G726:
                     return "G726-16";
@@ -218,7 +218,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
             switch (val)
             {
                 case JALNOBEX.Onvif.Contract.Types.AudioEncoding.G711:
-                    return JALNOBEX.Common.Types.AudioEncodingType.G711;
+                    return JALNOBEX.Common.Types.AudioEncodingType.PCMU;
                 case JALNOBEX.Onvif.Contract.Types.AudioEncoding.G726:
                     return JALNOBEX.Common.Types.AudioEncodingType.G726;
                 case JALNOBEX.Onvif.Contract.Types.AudioEncoding.AAC:
@@ -230,7 +230,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
 
         /// <summary>
         /// Matching is a case-insensitive substring test, and the order of the checks matters.
-        /// "PCMU" and any name containing "711" give G711, so "PCMA" is checked only after that. A
+        /// "PCMU" and any name containing "711" give PCMU, so "PCMA" is checked only after that. A
         /// name such as "G726-32" gives G726, and "mpeg4-generic" gives AAC. A null val throws
         /// NullReferenceException.
         /// </summary>
@@ -242,11 +242,11 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
 
             if (encodingType.Contains("711") || encodingType.Contains("PCMU"))
             {
-                return JALNOBEX.Common.Types.AudioEncodingType.G711;
+                return JALNOBEX.Common.Types.AudioEncodingType.PCMU;
             }
             else if (encodingType.Contains("PCMA"))
             {
-                return Common.Types.AudioEncodingType.PCM;
+                return Common.Types.AudioEncodingType.PCMA;
             }
             else if (encodingType.Contains("726"))
             {

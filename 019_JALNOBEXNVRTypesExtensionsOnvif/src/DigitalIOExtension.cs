@@ -23,7 +23,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                     Type = DigitalIOType.DigitalInput,
                     IdleState =
                         input.IdleStateSpecified
-                            ? (input.IdleState == DigitalIdleState.closed ? IOIdleState.Low : IOIdleState.High)
+                            ? (input.IdleState == DigitalIdleState.closed ? IOIdleState.Closed : IOIdleState.Open)
                             : IOIdleState.None
                 };
             return result;
@@ -57,9 +57,9 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
         {
             switch (inputIdleState)
             {
-                case IOIdleState.High:
+                case IOIdleState.Open:
                     return DigitalIdleState.open;
-                case IOIdleState.Low:
+                case IOIdleState.Closed:
                     return DigitalIdleState.closed;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(inputIdleState), inputIdleState, null);
@@ -83,17 +83,17 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
             {
                 // A delay that fails to parse falls back to zero instead of throwing.
                 result.Settings.Delay = TimeSpanConvertor.TryISOToTimeSpan(relay.Properties.DelayTime, TimeSpan.FromSeconds(0.0));
-                // Closed maps to Low and open maps to High. ToOnvif reverses this exactly.
-                result.Settings.IdleState = relay.Properties.IdleState == RelayIdleState.closed ? IOIdleState.Low : IOIdleState.High;
+                // closed maps to Closed and open maps to Open. ToOnvif reverses this exactly.
+                result.Settings.IdleState = relay.Properties.IdleState == RelayIdleState.closed ? IOIdleState.Closed : IOIdleState.Open;
                 // Any mode other than Monostable is treated as Bistable.
                 result.Settings.Mode = relay.Properties.Mode == RelayMode.Monostable ? DigitalIOMode.Monostable : DigitalIOMode.Bistable;
             }
             else
             {
-                // When no properties are present, the defaults are zero delay, High (open) and
+                // When no properties are present, the defaults are zero delay, Open and
                 // Bistable.
                 result.Settings.Delay = TimeSpan.FromSeconds(0.0);
-                result.Settings.IdleState = IOIdleState.High;
+                result.Settings.IdleState = IOIdleState.Open;
                 result.Settings.Mode = DigitalIOMode.Bistable;
             }
 
@@ -116,7 +116,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                     Properties = new RelayOutputSettings()
                     {
                         DelayTime = TimeSpanConvertor.ToISOTimeFormat(relay.Settings.Delay),
-                        IdleState = relay.Settings.IdleState == IOIdleState.High ? RelayIdleState.open : RelayIdleState.closed,
+                        IdleState = relay.Settings.IdleState == IOIdleState.Open ? RelayIdleState.open : RelayIdleState.closed,
                         Mode = relay.Settings.Mode == DigitalIOMode.Monostable ? RelayMode.Monostable : RelayMode.Bistable,
                     },
 
@@ -140,7 +140,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                     Properties = new RelayOutputSettings()
                     {
                         DelayTime = TimeSpanConvertor.ToISOTimeFormat(relay.Settings.Delay),
-                        IdleState = relay.Settings.IdleState == IOIdleState.High ? RelayIdleState.open : RelayIdleState.closed,
+                        IdleState = relay.Settings.IdleState == IOIdleState.Open ? RelayIdleState.open : RelayIdleState.closed,
                         Mode = relay.Settings.Mode == DigitalIOMode.Monostable ? RelayMode.Monostable : RelayMode.Bistable,
                     },
 

@@ -36,8 +36,8 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                 result.DelayTimes = string.Join(" ", strs);
             }
 
-            // Modes is not null-checked here, so a null Modes throws. Any mode other than OneOff
-            // or Impulse throws ArgumentOutOfRangeException.
+            // Modes is not null-checked here, so a null Modes throws. Any mode other than Bistable
+            // or Monostable throws ArgumentOutOfRangeException.
             result.Mode = options.Modes.Select(ConvertRealyModeToOnvif).ToArray();
 
             return result;
@@ -47,10 +47,10 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
         {
             switch (digitalIoMode)
             {
-                case DigitalIOMode.OneOff:
+                case DigitalIOMode.Bistable:
                     return RelayMode.Bistable;
 
-                case DigitalIOMode.Impulse:
+                case DigitalIOMode.Monostable:
                     return RelayMode.Monostable;
 
                 default:
@@ -144,7 +144,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
         }
 
         /// <summary>
-        /// Bistable maps to OneOff and Monostable maps to Impulse, the reverse of
+        /// Bistable maps to Bistable and Monostable maps to Monostable, the reverse of
         /// ConvertRealyModeToOnvif.
         /// </summary>
         private static DigitalIOMode ConvertRealyModeToCommon(RelayMode relayMode)
@@ -152,9 +152,9 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
             switch (relayMode)
             {
                 case RelayMode.Bistable:
-                    return DigitalIOMode.OneOff;
+                    return DigitalIOMode.Bistable;
                 case RelayMode.Monostable:
-                    return DigitalIOMode.Impulse;
+                    return DigitalIOMode.Monostable;
                 default:
                     throw new ArgumentOutOfRangeException("relayMode");
             }
@@ -164,9 +164,9 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
         {
             switch (relayMode)
             {
-                case DigitalIOMode.OneOff:
+                case DigitalIOMode.Bistable:
                     return RelayMode.Bistable;
-                case DigitalIOMode.Impulse:
+                case DigitalIOMode.Monostable:
                     return RelayMode.Monostable;
                 default:
                     throw new ArgumentOutOfRangeException("relayMode");

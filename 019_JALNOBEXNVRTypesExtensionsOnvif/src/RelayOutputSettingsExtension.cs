@@ -21,19 +21,19 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
             // An unparsable or missing DelayTime becomes zero instead of throwing.
             var tsDelay = TimeSpanConvertor.TryISOToTimeSpan(settings.DelayTime, System.TimeSpan.FromSeconds(0));
 
-            // Any IdleState other than open maps to Close, and any Mode other than Monostable maps
-            // to OneOff, so unknown values never throw here.
+            // Any IdleState other than open maps to Closed, and any Mode other than Monostable maps
+            // to Bistable, so unknown values never throw here.
             return new IOSettings()
                        {
                            Delay = tsDelay,
                            IdleState =
                                settings.IdleState == RelayIdleState.open
                                    ? IOIdleState.Open
-                                   : IOIdleState.Close,
+                                   : IOIdleState.Closed,
                            Mode =
                                settings.Mode == RelayMode.Monostable
-                                   ? DigitalIOMode.Impulse
-                                   : DigitalIOMode.OneOff
+                                   ? DigitalIOMode.Monostable
+                                   : DigitalIOMode.Bistable
                        };
         }
     }

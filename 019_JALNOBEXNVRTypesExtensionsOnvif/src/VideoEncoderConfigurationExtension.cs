@@ -140,7 +140,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
         {
             var mpg4conf = new Mpeg4Configuration() { GovLength = conf.GopSize };
             // Any profile other than Advanced Simple, including 0, is sent as Simple Profile.
-            if (conf.CompressionProfile == (int)EncodingProfiles.MPEG4AdvanceSimpleProfile)
+            if (conf.CompressionProfile == (int)EncodingProfiles.AdvancedSimple)
             {
                 mpg4conf.Mpeg4Profile = Mpeg4Profile.ASP;
             }
@@ -159,19 +159,19 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
             // default value.
             switch ((EncodingProfiles)conf.CompressionProfile)
             {
-                case EncodingProfiles.H264BaseProfile:
+                case EncodingProfiles.Baseline:
                     mpg4conf.H264Profile = H264Profile.Baseline;
                     break;
 
-                case EncodingProfiles.H264HighProfile:
+                case EncodingProfiles.High:
                     mpg4conf.H264Profile = H264Profile.High;
                     break;
 
-                case EncodingProfiles.H264MainProfile:
+                case EncodingProfiles.Main:
                     mpg4conf.H264Profile = H264Profile.Main;
                     break;
 
-                case EncodingProfiles.H264ExtendedProfile:
+                case EncodingProfiles.Extended:
                     mpg4conf.H264Profile = H264Profile.Extended;
                     break;
             }
@@ -214,16 +214,16 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                     switch (Configuration.H264.H264Profile)
                     {
                         case H264Profile.Baseline:
-                            retConfig.CompressionProfile = (int)EncodingProfiles.H264BaseProfile;
+                            retConfig.CompressionProfile = (int)EncodingProfiles.Baseline;
                             break;
                         case H264Profile.High:
-                            retConfig.CompressionProfile = (int)EncodingProfiles.H264HighProfile;
+                            retConfig.CompressionProfile = (int)EncodingProfiles.High;
                             break;
                         case H264Profile.Main:
-                            retConfig.CompressionProfile = (int)EncodingProfiles.H264MainProfile;
+                            retConfig.CompressionProfile = (int)EncodingProfiles.Main;
                             break;
                         case H264Profile.Extended:
-                            retConfig.CompressionProfile = (int)EncodingProfiles.H264ExtendedProfile;
+                            retConfig.CompressionProfile = (int)EncodingProfiles.Extended;
                             break;
                     }
                     retConfig.GopSize = Configuration.H264.GovLength;
@@ -236,10 +236,10 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                     switch (Configuration.MPEG4.Mpeg4Profile)
                     {
                         case Mpeg4Profile.SP:
-                            retConfig.CompressionProfile = (int)EncodingProfiles.MPEG4SimpleProfile;
+                            retConfig.CompressionProfile = (int)EncodingProfiles.Simple;
                             break;
                         case Mpeg4Profile.ASP:
-                            retConfig.CompressionProfile = (int)EncodingProfiles.MPEG4AdvanceSimpleProfile;
+                            retConfig.CompressionProfile = (int)EncodingProfiles.AdvancedSimple;
                             break;
                     }
                     retConfig.GopSize = Configuration.MPEG4.GovLength;

@@ -60,7 +60,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                 // encoding replaces the first.
                 switch (enc.Encoding)
                 {
-                    case VideoEncodingType.Jpeg:
+                    case VideoEncodingType.JPEG:
                         retVal.JPEG = enc.FillJpegOptions(new JpegOptions());
                         if(enc.BitrateRange != null)
                         {
@@ -71,7 +71,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                             };
                         }
                         break;
-                    case VideoEncodingType.Mpeg4:
+                    case VideoEncodingType.MPEG4:
                         retVal.MPEG4 = enc.FillMp4Options(new Mpeg4Options());
                         if (enc.BitrateRange != null)
                         {
@@ -191,10 +191,10 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                 {
                     switch (p)
                     {
-                        case EncodingProfiles.MP4_ASP:
+                        case EncodingProfiles.AdvancedSimple:
                             profiles.Add(Mpeg4Profile.ASP);
                             break;
-                        case EncodingProfiles.MP4_SP:
+                        case EncodingProfiles.Simple:
                             profiles.Add(Mpeg4Profile.SP);
                             break;
                         default:
@@ -257,16 +257,16 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                 {
                     switch (p)
                     {
-                        case EncodingProfiles.H264_Baseline:
+                        case EncodingProfiles.Baseline:
                             profiles.Add(H264Profile.Baseline);
                             break;
-                        case EncodingProfiles.H264_Main:
+                        case EncodingProfiles.Main:
                             profiles.Add(H264Profile.Main);
                             break;
-                        case EncodingProfiles.H264_Extended:
+                        case EncodingProfiles.Extended:
                             profiles.Add(H264Profile.Extended);
                             break;
-                        case EncodingProfiles.H264_HighProfile:
+                        case EncodingProfiles.High:
                             profiles.Add(H264Profile.High);
                             break;
                         default:
@@ -455,7 +455,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                 {
                     if (enOptions.Encoding == VideoEncodingType.H264 || enOptions.Encoding == VideoEncodingType.H265)
                     {
-                        videoProfiles.Add(EncodingProfiles.H264_Main);
+                        videoProfiles.Add(EncodingProfiles.Main);
                     }
                 }
 
@@ -494,7 +494,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
 
                 EncodingOptions ret = new EncodingOptions
                 {
-                    Encoding = VideoEncodingType.Jpeg,
+                    Encoding = VideoEncodingType.JPEG,
                     QualityRange = qualityRange,
                     FrameRates = jpgOptions.FrameRateRange == null ? null : Enumerable.Range(jpgOptions.FrameRateRange.Min, System.Math.Max(0, jpgOptions.FrameRateRange.Max - jpgOptions.FrameRateRange.Min + 1)).Select(i => (float)i).Reverse().ToArray(),
                     ResolutionsAvailable = reses.ToArray()
@@ -536,10 +536,10 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                         switch (p)
                         {
                             case Mpeg4Profile.SP:
-                                profiles.Add(EncodingProfiles.MP4_SP);
+                                profiles.Add(EncodingProfiles.Simple);
                                 break;
                             case Mpeg4Profile.ASP:
-                                profiles.Add(EncodingProfiles.MP4_ASP);
+                                profiles.Add(EncodingProfiles.AdvancedSimple);
                                 break;
                             default:
                                 continue;
@@ -548,7 +548,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                 }
                 EncodingOptions ret = new EncodingOptions
                 {
-                    Encoding = VideoEncodingType.Mpeg4,
+                    Encoding = VideoEncodingType.MPEG4,
                     FrameRates = mp4Options.FrameRateRange == null ? null : Enumerable.Range(mp4Options.FrameRateRange.Min, System.Math.Max(0, mp4Options.FrameRateRange.Max - mp4Options.FrameRateRange.Min + 1)).Select(i => (float)i).Reverse().ToArray(),
                     ResolutionsAvailable = reses.ToArray(),
                     GovLengthRange = mp4Options.GovLengthRange == null ? null : new JALNOBEX.Common.Types.IntRange
@@ -596,16 +596,16 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                         switch (p)
                         {
                             case JALNOBEX.Onvif.Contract.Types.H264Profile.Baseline:
-                                profiles.Add(EncodingProfiles.H264_Baseline);
+                                profiles.Add(EncodingProfiles.Baseline);
                                 break;
                             case JALNOBEX.Onvif.Contract.Types.H264Profile.Main:
-                                profiles.Add(EncodingProfiles.H264_Main);
+                                profiles.Add(EncodingProfiles.Main);
                                 break;
                             case JALNOBEX.Onvif.Contract.Types.H264Profile.Extended:
-                                profiles.Add(EncodingProfiles.H264_Extended);
+                                profiles.Add(EncodingProfiles.Extended);
                                 break;
                             case JALNOBEX.Onvif.Contract.Types.H264Profile.High:
-                                profiles.Add(EncodingProfiles.H264_HighProfile);
+                                profiles.Add(EncodingProfiles.High);
                                 break;
                             default:
                                 continue;

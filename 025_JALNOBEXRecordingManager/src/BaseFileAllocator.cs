@@ -2,14 +2,12 @@ namespace JALNOBEX.Recording.Manager
 {
     using Common;
     using Common.Files;
-    using Common.Metadata;
     using Common.Repository;
     using Common.TimeSegments;
     using Common.Volumes;
     using FileAllocator.Allocation;
     using Log;
     using NVR.Types;
-    using NVR.VideoTools;
     using System;
     using System.Collections.Concurrent;
     using System.IO;

@@ -9,6 +9,7 @@ namespace JALNOBEX.Recording.Manager
     using JALNOBEX.NVR.Common;
     using JALNOBEX.NVR.DAL.Configuration;
     using JALNOBEX.NVR.Types;
+    using Profile = JALNOBEX.NVR.Types.Profile;
 
     /// <summary>
     /// Class implements a media stream.

@@ -11,22 +11,20 @@ using JALNOBEX.Common;
 using JALNOBEX.Rules;
 using System.Linq;
 using JALNOBEX.Recording.Manager.RecordingMonitors;
-using JALNOBEX.Recording.Manager.ConditionEvents;
 using System.Collections.Concurrent;
 using JALNOBEX.Utilities;
 using JALNOBEX.Common.Collections;
 using JALNOBEX.Recording.Common.Files;
 using JALNOBEX.Recording.Common.TimeSegments;
 using JALNOBEX.NVR.Common;
+using Rule = JALNOBEX.Rules.Rule;
+using RecordingPlan = JALNOBEX.NVR.Types.RecordingPlan;
 using JALNOBEX.NVR.Rules.Common.Actions;
 using JALNOBEX.Rules.Conditions;
-using JALNOBEX.NVR.Rules.Common.Conditions;
 using JALNOBEX.Common.PerformanceCounters;
 using JALNOBEX.Common.Types;
-using JALNOBEX.NVR.Common.Interfaces;
 using JALNOBEX.Common.Extentions;
 using JALNOBEX.Common.Trace;
-using JALNOBEX.NVR.Common.NotificationHandlers;
 
 namespace JALNOBEX.Recording.Manager
 {
@@ -179,7 +177,7 @@ namespace JALNOBEX.Recording.Manager
             this.notificationPublisher = new NotificationPublisher();
 
             // Missing-settings notifications are skipped on ENVR servers.
-            if (DBSystemInfo.GetServerType() != ServerType.ENVR)
+            if (DBSystemInfo.GetServerType() != JALNOBEX.Common.Types.Discovery.DiscoveryDeviceType.ValnebexNetGateway)
                 await NotifyRecordingSettings();
 
             this.actionFactory = actionFactory;
@@ -534,7 +532,7 @@ namespace JALNOBEX.Recording.Manager
         {
             log.Write(LogLevel.DBG, "Getting recording schedule rules for recording with id = '{0}'...", recordingId);
             var ruleManager = TenantLocator.Resolve<RuleManager>();
-            var rules = ruleManager.GetRules(true, recordingId, RuleGroupType.Recording);
+            var rules = ruleManager.GetRules(true, recordingId, RuleGroupType.RecordingSetRule);
             log.Write(LogLevel.DBG, "Getting set recording schedule rules for recording with id = '{0}'. Got {1} rules.", recordingId, rules.Length);
             foreach(var rule in rules)
             {
@@ -563,10 +561,10 @@ namespace JALNOBEX.Recording.Manager
                 Name = string.Format("Recording schedule rule for {0}", rec.Id),
                 Internal = true,
                 GroupId = recordingSchedule.RecordingId,
-                GroupType = RuleGroupType.Recording,
+                GroupType = RuleGroupType.RecordingSetRule,
                 OnActions = new RuleAction[] { actionFactory.CreateRecordingAction(recordingSchedule.RecordingId, true), },
                 OffActions = new RuleAction[] { actionFactory.CreateRecordingAction(recordingSchedule.RecordingId, false) },
-                Condition = conditions.Count == 1 ? conditions.First() : ConditionBuilder.Create(ConditionScope.Rule).Or(conditions.ToArray())
+                Condition = conditions.Count == 1 ? conditions.First() : ConditionBuilder.Create(ConditionScope.MultipleEvents).Or(conditions.ToArray())
             };
 
             await ruleManager.AddRule(rule);

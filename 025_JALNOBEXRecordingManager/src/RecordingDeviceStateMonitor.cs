@@ -26,7 +26,7 @@ namespace JALNOBEX.Recording.Manager
             switch (systemEvent.EventType)
             {
                 case EventType.DeviceStatus:
-                    OnDeviceState(systemEvent.SourceId, systemEvent.EventState);
+                    OnDeviceState(systemEvent.SourceId, (DeviceStates)systemEvent.EventState);
                     break;
             }
         }

@@ -9,7 +9,6 @@ using JALNOBEX.Log;
 using JALNOBEX.NVR;
 using JALNOBEX.NVR.Common;
 using JALNOBEX.NVR.DAL;
-using JALNOBEX.NVR.Rules.Common;
 using JALNOBEX.NVR.Types;
 using JALNOBEX.Recording.Common;
 using JALNOBEX.Recording.Common.Files;
