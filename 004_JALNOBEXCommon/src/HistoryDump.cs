@@ -32,7 +32,7 @@ namespace JALNOBEX.Common
         /// <summary>
         /// The entries, oldest first, each with its time.
         /// </summary>
-        public object Dump()
+        public object[] Dump()
         {
             lock (locker)
             {

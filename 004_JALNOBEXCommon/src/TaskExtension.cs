@@ -38,6 +38,15 @@ namespace JALNOBEX
         }
 
         /// <summary>
+        /// Blocks until the task ends and gives its result, or rethrows its own exception, not an
+        /// AggregateException.
+        /// </summary>
+        public static T ResultUnwrapped<T>(this Task<T> task)
+        {
+            return task.GetAwaiter().GetResult();
+        }
+
+        /// <summary>
         /// The task itself, unless it has not ended within the given milliseconds: then a
         /// TimeoutException with the message.
         /// </summary>

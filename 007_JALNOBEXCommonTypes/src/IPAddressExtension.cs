@@ -366,7 +366,7 @@ namespace JALNOBEX.Common.Types
             return IPVersion.Unknown;
         }
 
-        public static string RemoveUrlIpv6ScopeId(string urlOrHost)
+        public static string RemoveUrlIpv6ScopeId(this string urlOrHost)
         {
             return Regex.Replace(urlOrHost, "(?<=\\[.*)%.*(?=])", String.Empty, RegexOptions.IgnoreCase);
         }

@@ -10,6 +10,8 @@ namespace JALNOBEX.NVR.Types
     {
         NEW = 0,
         FAULT = 16,
-        TEMP = 32
+        TEMP = 32,
+        // A file found again from its temporary path, to be made a regular file.
+        ReadyForConvert = 64
     }
 }

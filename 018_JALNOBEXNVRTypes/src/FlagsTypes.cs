@@ -14,6 +14,11 @@ namespace JALNOBEX.NVR.Types
         SegmentFragment = 2,
         IsFirstInTimeLine = 4,
         IsLastInTimeLine = 8,
+        // Motion in the file's first frame, motion in a later frame, and a time jump that
+        // closed the file.
+        Motion = 16,
+        ContinuumMotion = 32,
+        TimeJump = 64,
     }
 
     /// <summary>

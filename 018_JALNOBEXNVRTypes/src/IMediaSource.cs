@@ -1,20 +1,12 @@
-using System;
+using JALNOBEX.Common.Types;
 
 namespace JALNOBEX.NVR.Types
 {
     /// <summary>
-    /// A media source of a device (video or audio) that a recording can be made for.
+    /// A media source of a device (video or audio) that a recording can be made for: its id, the
+    /// id of the device it belongs to, and its token.
     /// </summary>
-    public interface IMediaSource
+    public interface IMediaSource : IBaseCommonType
     {
-        /// <summary>
-        /// Source id.
-        /// </summary>
-        Guid Id { get; }
-
-        /// <summary>
-        /// Id of the device the source belongs to.
-        /// </summary>
-        Guid DeviceId { get; }
     }
 }

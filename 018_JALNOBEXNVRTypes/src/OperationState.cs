@@ -8,7 +8,11 @@ namespace JALNOBEX.NVR.Types
         UNUSED = 0,
         IDLE = 1,
         ACTIVE = 2,
-        ERROR = 3
+        ERROR = 3,
+        // A track: in use (the same value as ACTIVE, which recording looks for), or replaced and
+        // waiting to be removed.
+        Normal = ACTIVE,
+        Removing = 4
     }
 
     /// <summary>

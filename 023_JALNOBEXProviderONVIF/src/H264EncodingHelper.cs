@@ -22,11 +22,11 @@ namespace JALNOBEX.Provider.ONVIF
                 // Add SEI section to frame
                 if (H264Rtp.IsStartFU)
                 {
-                    frame.AppandHeaderPacket(FrameHeaderType.SEI_Satart, packet, H264Rtp.SEI);
+                    frame.AppandHeaderPacket(FrameHeaderType.SEI, packet, H264Rtp.SEI);
                 }
                 else
                 {
-                    frame.AppandHeaderPacket(FrameHeaderType.SEI_Section, packet, H264Rtp.SEI);
+                    frame.AppandHeaderPacket(FrameHeaderType.SEI_FU, packet, H264Rtp.SEI);
                 }
                 return true;
             }

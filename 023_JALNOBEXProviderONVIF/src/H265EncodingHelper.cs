@@ -20,11 +20,11 @@ namespace JALNOBEX.Provider.ONVIF
             {
                 if (H265Rtp.IsStartFU)
                 {
-                    frame.AppandHeaderPacket(FrameHeaderType.SEI_Satart, packet, H265Rtp.SEI.Value);
+                    frame.AppandHeaderPacket(FrameHeaderType.SEI, packet, H265Rtp.SEI.Value);
                 }
                 else
                 {
-                    frame.AppandHeaderPacket(FrameHeaderType.SEI_Section, packet, H265Rtp.SEI.Value);
+                    frame.AppandHeaderPacket(FrameHeaderType.SEI_FU, packet, H265Rtp.SEI.Value);
                 }
                 return true;
             }

@@ -23,15 +23,15 @@ namespace JALNOBEX.Provider.ONVIF
                 //  Append headers
                 if (mjpegRtp.jpegHeader.headerSize > 0)
                 {
-                    frame.AppandHeaderBuffer(FrameHeaderType.JPEGHeader, packet.Buffer, mjpegRtp.jpegHeader.headerOffset, mjpegRtp.jpegHeader.headerSize);
+                    frame.AppandHeaderBuffer(FrameHeaderType.JPEGHD, packet.Buffer, mjpegRtp.jpegHeader.headerOffset, mjpegRtp.jpegHeader.headerSize);
                 }
                 if (mjpegRtp.restartHeadr.headerSize > 0)
                 {
-                    frame.AppandHeaderBuffer(FrameHeaderType.RestartHeader, packet.Buffer, mjpegRtp.restartHeadr.headerOffset, mjpegRtp.restartHeadr.headerSize);
+                    frame.AppandHeaderBuffer(FrameHeaderType.RESTART, packet.Buffer, mjpegRtp.restartHeadr.headerOffset, mjpegRtp.restartHeadr.headerSize);
                 }
                 if (mjpegRtp.QtableHeader.headerSize > 0)
                 {
-                    frame.AppandHeaderBuffer(FrameHeaderType.QTableHeader, packet.Buffer, mjpegRtp.QtableHeader.headerOffset, mjpegRtp.QtableHeader.headerSize);
+                    frame.AppandHeaderBuffer(FrameHeaderType.QTABLE, packet.Buffer, mjpegRtp.QtableHeader.headerOffset, mjpegRtp.QtableHeader.headerSize);
                 }
             }
 

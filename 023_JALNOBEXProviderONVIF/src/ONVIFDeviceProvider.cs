@@ -99,7 +99,7 @@ namespace JALNOBEX.Provider.ONVIF
 			this.connectionData = connectionData;
 			if (Services == null)
 			{
-				throw new OperationFaultException("ONVIFDeviceProvider - Initialize, Capabilities is null", ErrorCodes.SYSTEM_ARG_IS_NULL);
+				throw new OperationFaultException("ONVIFDeviceProvider - Initialize, Capabilities is null", ErrorCodes.ArgumentNull);
 			}
 			// Profile T device aux commands take priority over PTZ aux commands. With neither, the
 			// proxy stays null and the aux methods throw.

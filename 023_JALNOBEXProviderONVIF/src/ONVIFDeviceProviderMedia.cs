@@ -429,14 +429,14 @@ namespace JALNOBEX.Provider.ONVIF
 		public Task SendAuxiliaryCommand(string profileToken, string command)
 		{
 			if(auxCommandProxy == null)
-				throw new OperationFaultException(string.Format("AuxCommand is not supported, Host {0}.", connectionData.EndPoint), ErrorCodes.OON_AUX_COMMAND_NO_DEVICE_SUPPORT);
+				throw new OperationFaultException(string.Format("AuxCommand is not supported, Host {0}.", connectionData.EndPoint), ErrorCodes.NotSupported);
 
 			return auxCommandProxy.SendAuxiliaryCommand(profileToken, command);
 		}
 		public Task<AuxCommandOptions> GetAuxiliaryCommands(string nodeToken)
 		{
 			if (auxCommandProxy == null)
-				throw new OperationFaultException(string.Format("AuxCommand is not supported, Host {0}.", connectionData.EndPoint), ErrorCodes.OON_AUX_COMMAND_NO_DEVICE_SUPPORT);
+				throw new OperationFaultException(string.Format("AuxCommand is not supported, Host {0}.", connectionData.EndPoint), ErrorCodes.NotSupported);
 			return auxCommandProxy.GetAuxiliaryCommands(nodeToken);
 		}
 

@@ -45,7 +45,7 @@ namespace JALNOBEX.SyncManager
             if (this.disposed == 1)
                 return;
 
-            this.timer = new Timer(_ => this.Check(false).Wait(), null, TimeSpan.Zero, CheckInterval);
+            this.timer = new Timer(_ => { var check = this.Check(false); }, null, TimeSpan.Zero, CheckInterval);
         }
 
         /// <summary>

@@ -20,5 +20,20 @@ namespace JALNOBEX.Common.Collections
 
             return source.AsParallel().AsOrdered().Select(converter).ToArray();
         }
+
+        /// <summary>
+        /// Puts the item in place of every element the match picks; a null array is left as is.
+        /// </summary>
+        public static void ReplaceItem<T>(this T[] array, T item, Func<T, bool> match)
+        {
+            if (array == null)
+                return;
+
+            for (var i = 0; i < array.Length; i++)
+            {
+                if (match(array[i]))
+                    array[i] = item;
+            }
+        }
     }
 }

@@ -90,7 +90,7 @@ namespace JALNOBEX.Common.Collections
     public class Pool<T> : IPoolReturn, IDisposable where T : PoolItemRefCount
     {
         private readonly Func<T> factory;
-        private readonly int capacity;
+        private int capacity;
         private readonly string ownerName;
         private readonly ConcurrentBag<T> free = new ConcurrentBag<T>();
         private readonly ILogger logger;
@@ -117,13 +117,22 @@ namespace JALNOBEX.Common.Collections
             get { return Volatile.Read(ref itemCount); }
         }
 
+        /// <summary>
+        /// How many items the pool may make; set below the number already made, it makes no more.
+        /// </summary>
+        public int Capacity
+        {
+            get { return Volatile.Read(ref capacity); }
+            protected set { Volatile.Write(ref capacity, value); }
+        }
+
         public virtual T Allocate()
         {
             T item;
             if (!free.TryTake(out item))
             {
                 var id = Interlocked.Increment(ref itemCount);
-                if (id > capacity)
+                if (id > Capacity)
                 {
                     Interlocked.Decrement(ref itemCount);
                     if (Interlocked.Exchange(ref exhaustedLogged, 1) == 0)

@@ -48,5 +48,29 @@ namespace JALNOBEX.Common.Extentions
                 return dateTime;
             return dateTime.AddTicks(-(dateTime.Ticks % timeSpan.Ticks));
         }
+
+        /// <summary>
+        /// The later of the two times.
+        /// </summary>
+        public static DateTime Max(this DateTime dateTime, DateTime other)
+        {
+            return dateTime >= other ? dateTime : other;
+        }
+
+        /// <summary>
+        /// The earlier of the two times.
+        /// </summary>
+        public static DateTime Min(this DateTime dateTime, DateTime other)
+        {
+            return dateTime <= other ? dateTime : other;
+        }
+
+        /// <summary>
+        /// True when the value occurs in the text, compared as the comparison says.
+        /// </summary>
+        public static bool Contains(this string text, string value, StringComparison comparison)
+        {
+            return text.IndexOf(value, comparison) >= 0;
+        }
     }
 }

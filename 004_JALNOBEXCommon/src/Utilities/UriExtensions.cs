@@ -21,7 +21,7 @@ namespace JALNOBEX.Common.Utilities
         /// <summary>
         /// The absolute address of the text, or null for null, empty or invalid text.
         /// </summary>
-        public static Uri Parse(string uri)
+        public static Uri Parse(this string uri)
         {
             Uri parsed;
             if (string.IsNullOrEmpty(uri) || !Uri.TryCreate(uri, UriKind.Absolute, out parsed))

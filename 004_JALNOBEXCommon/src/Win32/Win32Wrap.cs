@@ -32,7 +32,7 @@ namespace JALNOBEX.Common.Win32
         /// Opens a file with CreateFile; access is a FileAccess value and mode a FileMode (its
         /// numbers are those of the creation dispositions).
         /// </summary>
-        public static SafeFileHandle CreateFile(string fileName, int access, FileShare share, SECURITY_ATTRIBUTES securityAttributes, FileMode mode, int flagsAndAttributes, IntPtr templateFile)
+        public static SafeFileHandle CreateFile(string fileName, int access, FileShare share, SECURITY_ATTRIBUTES securityAttributes, FileMode mode, uint flagsAndAttributes, IntPtr templateFile)
         {
             var desiredAccess = 0;
             if ((access & (int)FileAccess.Read) != 0)
@@ -44,7 +44,7 @@ namespace JALNOBEX.Common.Win32
         }
 
         [DllImport("kernel32.dll", EntryPoint = "CreateFileW", CharSet = CharSet.Unicode, SetLastError = true)]
-        private static extern SafeFileHandle NativeCreateFile(string fileName, int desiredAccess, FileShare shareMode, SECURITY_ATTRIBUTES securityAttributes, FileMode creationDisposition, int flagsAndAttributes, IntPtr templateFile);
+        private static extern SafeFileHandle NativeCreateFile(string fileName, int desiredAccess, FileShare shareMode, SECURITY_ATTRIBUTES securityAttributes, FileMode creationDisposition, uint flagsAndAttributes, IntPtr templateFile);
 
         [DllImport("kernel32.dll", SetLastError = true)]
         public static extern bool FlushFileBuffers(SafeFileHandle handle);

@@ -28,7 +28,7 @@ namespace JALNOBEX.Gateway.Providers.Contract
 	using AudioSourceConfigurationOptions = JALNOBEX.NVR.Types.AudioSourceConfigurationOptions;
 	using AuxCommandOptions = JALNOBEX.NVR.Types.AuxCommandOptions;
 	using DigitalInput = JALNOBEX.NVR.Types.DigitalInput;
-	using DigitalOutput = JALNOBEX.NVR.Types.DigitalOutput;
+	using DigitalOutput = JALNOBEX.NVR.Types.Relay;
 	using EventProperties = JALNOBEX.NVR.Types.EventProperties;
 	using FocusMove = JALNOBEX.NVR.Types.FocusMove;
 	using MediaCapabilities = JALNOBEX.NVR.Types.MediaCapabilities;

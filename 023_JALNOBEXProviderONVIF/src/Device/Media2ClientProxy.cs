@@ -685,7 +685,7 @@ namespace JALNOBEX.Provider.ONVIF.Device
         {
             // The conversion happens before dispatch. Unlike the encoder setters, nothing is read
             // back from the device, so the whole object replaces what is there.
-            var conf = vsConf.ToOnvif();
+            var conf = vsConf.ToOnvif(false);
             return DispatchMedia2(async (Onvif2.Media2Client dispatcher) =>
             {
                 await dispatcher.SetVideoSourceConfiguration(conf);
@@ -701,7 +701,7 @@ namespace JALNOBEX.Provider.ONVIF.Device
         {
             // The conversion happens before dispatch and nothing is read back, so the whole object
             // replaces what is there.
-            var conf = asConf.ToOnvif();
+            var conf = asConf.ToOnvif(false);
             return DispatchMedia2(async (Onvif2.Media2Client dispatcher) =>
             {
                 await dispatcher.SetAudioSourceConfiguration(conf);

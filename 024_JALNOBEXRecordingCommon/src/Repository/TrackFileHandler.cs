@@ -131,7 +131,7 @@ namespace JALNOBEX.Recording.Common.Repository
 				.Reverse()
 				.Select(a => a.Value)
 				.SelectMany(dateInfo =>
-					Directory.GetDirectories(dateInfo.Path, "*")
+					Directory.GetDirectories(dateInfo.Path, "*").AsEnumerable()
 					.Reverse()
 					.Select(hourDir => new {dateInfo, hourDir})
 					)
@@ -140,7 +140,7 @@ namespace JALNOBEX.Recording.Common.Repository
 					a,
 					hourInfo = PathBuilder.ParseHourPath(a.hourDir, a.dateInfo),
 				})
-				.SelectMany(a => FilesUtils.GetFilesNames(a.hourInfo.Path).Reverse(), (a, fileName) =>
+				.SelectMany(a => FilesUtils.GetFilesNames(a.hourInfo.Path).AsEnumerable().Reverse(), (a, fileName) =>
 					PathBuilder.ParseFilePath(fileName, a.hourInfo))
 				.FirstOrDefault();
 		}

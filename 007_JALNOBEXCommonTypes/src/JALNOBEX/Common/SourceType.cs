@@ -41,6 +41,8 @@ namespace JALNOBEX.Common
 
         // Recording common types
         Storage = 80L,
+        VideoTrack = 81L,
+        AudioTrack = 82L,
 
         // Common automation types
         Schedule = 100L,
@@ -109,6 +111,8 @@ namespace JALNOBEX.Common
         IO01 = DigitalInput,
         IO02 = RelayOutput,
         Storage01 = Storage,
-        NetworkInterface1 = System
+        NetworkInterface1 = System,
+        // Audio topics of a device that names them by its video source tokens.
+        AudioSourceToken = 37L
     }
 }

@@ -56,7 +56,7 @@ namespace JALNOBEX.Provider.ONVIF.Stream.ControlStrategy
             {
                 // Only five replies are kept. A closed queue surfaces as
                 // RtspConnectionWasTerminateException.
-                return replyQ.GetAsync().TimeoutAfter(rcvTimeout, "RTSPReceive Time Out");
+                return replyQ.GetAsync().TimeoutAfter((int)rcvTimeout.TotalMilliseconds, "RTSPReceive Time Out");
             }
             catch (TimeoutException)
             {
