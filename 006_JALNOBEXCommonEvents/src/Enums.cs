@@ -158,6 +158,7 @@ namespace JALNOBEX.Common.Events
         BulkOperation = 2500,
 
         EventSubsciptionFailure = 3020,
+        EventSubscriptionCreated = 3021,
         NtpServiceFailure = 3025,
         SnmpServiceFailure = 3030,
 

@@ -211,7 +211,7 @@ namespace JALNOBEX.Common.Types
             }
         }
 
-        internal void UpdateCredentials(string userName, string pass)
+        public void UpdateCredentials(string userName, string pass)
         {
             // Nothing happens when both values are unchanged; changing only one still updates both
             // and raises the event.

@@ -31,7 +31,7 @@ namespace JALNOBEX.NVR.Common
             this.pubSub = TenantLocator.Resolve<SystemEventPubSub>();
             this.internalTypes = new HashSet<SourceType>
             {
-                SourceType.RuleRunner, SourceType.ProfileSP
+                SourceType.Rule, SourceType.Profile
             };
         }
 
@@ -50,15 +50,15 @@ namespace JALNOBEX.NVR.Common
         {
             SystemEvent systemEvent = new SystemEvent
             {
-                EventType = EventType.DeviceState,
+                EventType = EventType.DeviceStatus,
                 SourceType = SourceType.Device,
                 SourceId = deviceId,
-                Operation = EventOperation.None,
+                Operation = EventOperation.Changed,
                 EventState = state,
-                EventMode = EventMode.State,
+                EventMode = EventMode.ONOFF,
                 KeepLastState = true,
                 ExtraData = errorCodes != null ? errorCodes.ToExtraData() : null,
-                Scope = EventScope.DataModelOnly
+                Scope = EventScope.Private
             };
             this.pubSub.SubmitItem(systemEvent);
         }
@@ -72,12 +72,12 @@ namespace JALNOBEX.NVR.Common
             SystemEvent systemEvent = new SystemEvent
             {
                 EventType = EventType.Configuration,
-                SourceType = SourceType.VideoInput,
+                SourceType = SourceType.VideoSource,
                 SourceId = sourceId,
-                Operation = EventOperation.None,
-                EventMode = EventMode.None,
+                Operation = EventOperation.Changed,
+                EventMode = EventMode.PULSE,
                 EventState = EventState.On,
-                Scope = EventScope.HistoricOnly
+                Scope = EventScope.System
             };
             this.pubSub.SubmitItem(systemEvent);
         }
@@ -93,9 +93,9 @@ namespace JALNOBEX.NVR.Common
                 SourceId = id,
                 SourceType = sourceType,
                 EventType = EventType.Configuration,
-                EventMode = EventMode.State,
-                Operation = EventOperation.Create,
-                Scope = EventScope.Historic
+                EventMode = EventMode.ONOFF,
+                Operation = EventOperation.New,
+                Scope = EventScope.Public
             };
             this.pubSub.SubmitItem(systemEvent);
         }
@@ -111,16 +111,16 @@ namespace JALNOBEX.NVR.Common
                 SourceId = id,
                 SourceType = sourceType,
                 EventType = EventType.Configuration,
-                EventMode = EventMode.State,
-                Operation = EventOperation.Create,
-                Scope = internalTypes.Contains(sourceType) ? EventScope.Historic : EventScope.HistoricOnly,
+                EventMode = EventMode.ONOFF,
+                Operation = EventOperation.New,
+                Scope = internalTypes.Contains(sourceType) ? EventScope.Public : EventScope.System,
                 ExtraData = new[] { new KeyValue("Object", new JsonWrapper { Name = objectName, Data = sourceObject }.ToJson()) }
             };
             this.pubSub.SubmitItem(systemEvent);
         }
 
         /// <summary>
-        /// An update is sent as EventOperation.None with EventMode.State; no dedicated update
+        /// An update is sent as EventOperation.Changed with EventMode.ONOFF; no dedicated update
         /// operation is used.
         /// </summary>
         public void NotifyUpdate(Guid id, SourceType sourceType)
@@ -130,9 +130,9 @@ namespace JALNOBEX.NVR.Common
                 SourceId = id,
                 SourceType = sourceType,
                 EventType = EventType.Configuration,
-                EventMode = EventMode.State,
-                Operation = EventOperation.None,
-                Scope = internalTypes.Contains(sourceType) ? EventScope.Historic : EventScope.HistoricOnly
+                EventMode = EventMode.ONOFF,
+                Operation = EventOperation.Changed,
+                Scope = internalTypes.Contains(sourceType) ? EventScope.Public : EventScope.System
             };
             this.pubSub.SubmitItem(systemEvent);
         }
@@ -144,9 +144,9 @@ namespace JALNOBEX.NVR.Common
                 SourceId = id,
                 SourceType = sourceType,
                 EventType = EventType.Configuration,
-                EventMode = EventMode.State,
-                Operation = EventOperation.None,
-                Scope = internalTypes.Contains(sourceType) ? EventScope.Historic : EventScope.HistoricOnly,
+                EventMode = EventMode.ONOFF,
+                Operation = EventOperation.Changed,
+                Scope = internalTypes.Contains(sourceType) ? EventScope.Public : EventScope.System,
                 ExtraData = new[] { new KeyValue("Object", new JsonWrapper { Name = objectName, Data = sourceObject }.ToJson()) }
             };
             this.pubSub.SubmitItem(systemEvent);
@@ -162,10 +162,10 @@ namespace JALNOBEX.NVR.Common
                 SourceId = id,
                 SourceType = sourceType,
                 EventType = EventType.Configuration,
-                EventMode = EventMode.State,
-                Operation = EventOperation.Destroy,
+                EventMode = EventMode.ONOFF,
+                Operation = EventOperation.Deleted,
                 EventState = EventState.On,
-                Scope = EventScope.Historic
+                Scope = EventScope.Public
             };
             this.pubSub.SubmitItem(systemEvent);
         }
@@ -180,12 +180,12 @@ namespace JALNOBEX.NVR.Common
             SystemEvent systemEvent = new SystemEvent
             {
                 EventType = EventType.PTZ,
-                SourceType = SourceType.VideoInput,
+                SourceType = SourceType.VideoSource,
                 SourceId = sourceId,
-                Operation = isLock ? EventOperation.Lock : EventOperation.Destroy,
-                EventMode = EventMode.None, EventState = isLock ? EventState.On : EventState.Off, KeepLastState = true,
+                Operation = isLock ? EventOperation.Changed : EventOperation.Deleted,
+                EventMode = EventMode.PULSE, EventState = isLock ? EventState.On : EventState.Off, KeepLastState = true,
                 ExtraData = new[] { new KeyValue("Username", priority.UserName) },
-                Scope = EventScope.DataModelOnly
+                Scope = EventScope.Private
             };
             this.pubSub.SubmitItem(systemEvent);
         }
@@ -200,12 +200,12 @@ namespace JALNOBEX.NVR.Common
             // reported as DigitalOutput.
             SystemEvent systemEvent = new SystemEvent
             {
-                Operation = EventOperation.Destroy,
+                Operation = EventOperation.Deleted,
                 EventType = EventType.Configuration,
-                SourceType = io.Type == DigitalIOType.Input ? SourceType.DigitalInput : SourceType.DigitalOutput,
+                SourceType = io.Type == DigitalIOType.DigitalInput ? SourceType.DigitalInput : SourceType.RelayOutput,
                 SourceId = io.Id,
-                EventMode = EventMode.None, EventState = EventState.On,
-                Scope = EventScope.Historic
+                EventMode = EventMode.PULSE, EventState = EventState.On,
+                Scope = EventScope.Public
             };
             this.pubSub.SubmitItem(systemEvent);
         }
@@ -217,13 +217,13 @@ namespace JALNOBEX.NVR.Common
         {
             SystemEvent systemEvent = new SystemEvent
             {
-                EventType = EventType.SystemAlive,
-                SourceType = SourceType.ServerApplication,
+                EventType = EventType.KeepAlive,
+                SourceType = SourceType.NVR,
                 SourceId = TenantInstance<SystemInfoFile>.Instance.Get().SystemUniqueId,
-                Operation = EventOperation.None,
+                Operation = EventOperation.Changed,
                 EventState = EventState.Other,
-                Scope = EventScope.HistoricOnly,
-                EventMode = EventMode.State
+                Scope = EventScope.System,
+                EventMode = EventMode.ONOFF
             };
             this.pubSub.SubmitItem(systemEvent);
         }
@@ -247,14 +247,14 @@ namespace JALNOBEX.NVR.Common
         {
             SystemEvent systemEvent = new SystemEvent
             {
-                EventMode = EventMode.None,
-                EventType = EventType.Firmware,
-                SourceType = SourceType.ServerApplication,
+                EventMode = EventMode.PULSE,
+                EventType = EventType.Upgrade,
+                SourceType = SourceType.NVR,
                 SourceId = TenantInstance<SystemInfoFile>.Instance.Get().SystemUniqueId,
-                Operation = EventOperation.None,
+                Operation = EventOperation.Changed,
                 EventState = state,
                 ExtraData = error != null ? new ErrorCodes[] { error.Code }.ToExtraData() : null,
-                Scope = EventScope.DataModelOnly, KeepLastState = true,
+                Scope = EventScope.Private, KeepLastState = true,
             };
             this.pubSub.SubmitItem(systemEvent);
         }
@@ -272,13 +272,13 @@ namespace JALNOBEX.NVR.Common
             EventState state = status ? EventState.On : EventState.Off;
             SystemEvent systemEvent = new SystemEvent
             {
-                Operation = EventOperation.None,
-                EventType = EventType.StorageInit,
+                Operation = EventOperation.Changed,
+                EventType = EventType.StorageInitializing,
                 KeepLastState = state == EventState.On,
-                SourceType = SourceType.StorageVolume,
+                SourceType = SourceType.Storage,
                 SourceId = volumeId,
-                Scope = EventScope.DataModelOnly,
-                EventMode = EventMode.None,
+                Scope = EventScope.Private,
+                EventMode = EventMode.PULSE,
                 EventState = state,
                 ExtraData = new[] { new KeyValue("Volume", volumeRoot) }
             };
@@ -297,13 +297,13 @@ namespace JALNOBEX.NVR.Common
             // only while On.
             SystemEvent systemEvent = new SystemEvent
             {
-                Operation = EventOperation.None,
-                EventType = EventType.StorageFail,
+                Operation = EventOperation.Changed,
+                EventType = EventType.StorageFailure,
                 KeepLastState = state == EventState.On,
-                SourceType = SourceType.StorageVolume,
+                SourceType = SourceType.Storage,
                 SourceId = volumeId,
-                Scope = EventScope.DataModelOnly,
-                EventMode = EventMode.None,
+                Scope = EventScope.Private,
+                EventMode = EventMode.PULSE,
                 EventState = state,
                 ExtraData = new[] { new KeyValue("Volume", volumeRoot) }
             };
@@ -321,12 +321,12 @@ namespace JALNOBEX.NVR.Common
             SystemEvent systemEvent = new SystemEvent
             {
                 SourceId = id,
-                SourceType = SourceType.StorageVolume,
+                SourceType = SourceType.Storage,
                 EventType = EventType.Configuration,
-                EventMode = EventMode.State,
-                Operation = EventOperation.Destroy,
+                EventMode = EventMode.ONOFF,
+                Operation = EventOperation.Deleted,
                 EventState = EventState.On,
-                Scope = EventScope.DataModelOnly
+                Scope = EventScope.Private
             };
             this.pubSub.SubmitItem(systemEvent);
         }
@@ -341,15 +341,15 @@ namespace JALNOBEX.NVR.Common
             // ServiceProvider as the origin.
             SystemEvent systemEvent = new SystemEvent
             {
-                SourceType = SourceType.ServerApplication,
+                SourceType = SourceType.NVR,
                 SourceId = TenantInstance<SystemInfoFile>.Instance.Get().SystemUniqueId,
-                Operation = EventOperation.None,
-                EventType = EventType.Maintenance,
-                EventMode = EventMode.None,
+                Operation = EventOperation.Changed,
+                EventType = EventType.NoStorageSettings,
+                EventMode = EventMode.PULSE,
                 EventState = state,
-                Scope = EventScope.DataModelOnly,
+                Scope = EventScope.Private,
                 KeepLastState = state == EventState.On,
-                OriginType = OriginType.ServiceProvider
+                OriginType = OriginType.NVR
             };
             this.pubSub.SubmitItem(systemEvent);
         }
@@ -362,15 +362,15 @@ namespace JALNOBEX.NVR.Common
         {
             SystemEvent systemEvent = new SystemEvent
             {
-                SourceType = SourceType.ServerApplication,
+                SourceType = SourceType.NVR,
                 SourceId = TenantInstance<SystemInfoFile>.Instance.Get().SystemUniqueId,
-                Operation = EventOperation.None,
-                EventType = EventType.MaintenanceAllDrivesFailure,
-                EventMode = EventMode.None,
+                Operation = EventOperation.Changed,
+                EventType = EventType.AllStorageFailure,
+                EventMode = EventMode.PULSE,
                 EventState = state,
-                Scope = EventScope.DataModelOnly,
+                Scope = EventScope.Private,
                 KeepLastState = state == EventState.On,
-                OriginType = OriginType.ServiceProvider
+                OriginType = OriginType.NVR
             };
             this.pubSub.SubmitItem(systemEvent);
         }
@@ -384,13 +384,13 @@ namespace JALNOBEX.NVR.Common
             // Unlike the other maintenance notices, this one sets no OriginType.
             SystemEvent systemEvent = new SystemEvent
             {
-                SourceType = SourceType.ServerApplication,
+                SourceType = SourceType.NVR,
                 SourceId = TenantInstance<SystemInfoFile>.Instance.Get().SystemUniqueId,
-                Operation = EventOperation.None,
-                EventType = EventType.MaintenanceNoNtpServer,
-                EventMode = EventMode.None,
+                Operation = EventOperation.Changed,
+                EventType = EventType.NtpServiceFailure,
+                EventMode = EventMode.PULSE,
                 EventState = state,
-                Scope = EventScope.DataModelOnly,
+                Scope = EventScope.Private,
                 KeepLastState = state == EventState.On
             };
             this.pubSub.SubmitItem(systemEvent);
@@ -402,11 +402,11 @@ namespace JALNOBEX.NVR.Common
             SystemEvent systemEvent = new SystemEvent
             {
                 EventType = EventType.Configuration,
-                SourceType = SourceType.ServerApplication,
+                SourceType = SourceType.NVR,
                 SourceId = TenantInstance<SystemInfoFile>.Instance.Get().SystemUniqueId,
-                Operation = EventOperation.None,
+                Operation = EventOperation.Changed,
                 EventState = EventState.On,
-                EventMode = EventMode.State
+                EventMode = EventMode.ONOFF
             };
             this.pubSub.SubmitItem(systemEvent);
         }
@@ -420,9 +420,9 @@ namespace JALNOBEX.NVR.Common
                 EventType = EventType.Configuration,
                 SourceType = SourceType.Device,
                 SourceId = deviceId,
-                Operation = EventOperation.None,
+                Operation = EventOperation.Changed,
                 EventState = EventState.On,
-                EventMode = EventMode.State
+                EventMode = EventMode.ONOFF
             };
             this.pubSub.SubmitItem(systemEvent);
         }
@@ -431,14 +431,14 @@ namespace JALNOBEX.NVR.Common
         {
             SystemEvent systemEvent = new SystemEvent
             {
-                EventType = EventType.MaintenanceNoRecordingSettings,
+                EventType = EventType.NoRecordingSettings,
                 SourceType = sourceType,
                 SourceId = sourceId,
-                Operation = EventOperation.None,
+                Operation = EventOperation.Changed,
                 EventState = state,
-                EventMode = EventMode.None,
+                EventMode = EventMode.PULSE,
                 KeepLastState = state == EventState.On,
-                Scope = EventScope.DataModelOnly
+                Scope = EventScope.Private
             };
             this.pubSub.SubmitItem(systemEvent);
         }
@@ -449,11 +449,11 @@ namespace JALNOBEX.NVR.Common
             {
                 EventType = EventType.Configuration,
                 SourceType = SourceType.Device,
-                Operation = EventOperation.None,
+                Operation = EventOperation.Changed,
                 SourceId = deviceId,
                 EventState = EventState.On,
-                EventMode = EventMode.State,
-                Scope = EventScope.HistoricOnly
+                EventMode = EventMode.ONOFF,
+                Scope = EventScope.System
             };
             this.pubSub.SubmitItem(systemEvent);
         }
@@ -473,9 +473,9 @@ namespace JALNOBEX.NVR.Common
                 SourceId = id,
                 SourceType = sourceType,
                 EventType = EventType.Configuration,
-                EventMode = EventMode.State,
-                Operation = EventOperation.Create,
-                Scope = internalTypes.Contains(sourceType) ? EventScope.Historic : EventScope.HistoricOnly,
+                EventMode = EventMode.ONOFF,
+                Operation = EventOperation.New,
+                Scope = internalTypes.Contains(sourceType) ? EventScope.Public : EventScope.System,
                 ExtraData = new[] { new KeyValue("ErrorCode", ((Int32)errorCode).ToString(), errorCode.ToString()) }
             };
             this.pubSub.SubmitItem(systemEvent);
@@ -488,12 +488,12 @@ namespace JALNOBEX.NVR.Common
         {
             SystemEvent systemEvent = new SystemEvent
             {
-                SourceType = SourceType.ServerApplication,
+                SourceType = SourceType.NVR,
                 SourceId = TenantInstance<SystemInfoFile>.Instance.Get().SystemUniqueId,
-                EventType = EventType.ServerStopped,
-                EventMode = EventMode.State,
-                Operation = EventOperation.None,
-                Scope = EventScope.DataModelOnly,
+                EventType = EventType.Shutdown,
+                EventMode = EventMode.ONOFF,
+                Operation = EventOperation.Changed,
+                Scope = EventScope.Private,
                 EventState = EventState.On
             };
             this.pubSub.SubmitItem(systemEvent);
@@ -525,11 +525,11 @@ namespace JALNOBEX.NVR.Common
             this.pubSub.SubmitItem(new SystemEvent
             {
                 SourceId = rnvrId,
-                SourceType = SourceType.ServerApplication,
-                EventType = EventType.RNVRSwitch,
-                EventMode = EventMode.None,
-                Operation = EventOperation.None,
-                OriginType = OriginType.ServiceProvider,
+                SourceType = SourceType.NVR,
+                EventType = EventType.RedundantActive,
+                EventMode = EventMode.PULSE,
+                Operation = EventOperation.Changed,
+                OriginType = OriginType.NVR,
                 KeepLastState = true,
                 EventState = eventState,
                 ExtraData = extraData

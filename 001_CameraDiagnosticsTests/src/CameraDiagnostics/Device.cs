@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using JALNOBEX;
 using JALNOBEX.Common;
 using JALNOBEX.Common.Events;
 using JALNOBEX.Common.Types;
@@ -38,7 +39,7 @@ namespace CameraDiagnostics
         public bool AddAsProfiles { get; set; } = true;
         public Guid ProviderIdentifier { get; set; }
 
-        public ServiceVersion PreferedVersion { get; set; } = ServiceVersion.Version10;
+        public ServiceVersion PreferedVersion { get; set; } = ServiceVersion.Media1;
 
 		public DeviceHandler deviceHandler { get; private set; }
         public async Task Init()

@@ -25,7 +25,7 @@ namespace CameraDiagnostics
         {
             var currentPassword = device.connectionData.Password;
             var currentUser = device.connectionData.Username;
-            var newUser = new User() { Name = "JalnobexUserTest", Password = "1234", Level = UserLevel.Super };
+            var newUser = new User() { Name = "JalnobexUserTest", Password = "1234", Level = UserLevel.LocalSuperAdministrator };
             try
             {
                 await device.deviceHandler.DeviceProvider.CreateDeviceUser(newUser);

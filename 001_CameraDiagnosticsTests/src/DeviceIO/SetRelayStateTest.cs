@@ -36,17 +36,17 @@ namespace CameraDiagnostics.Tests.DeviceIO
                 if (relays == null || !relays.Any())
                     throw new Exception("Error device didn't return any relay");
                 // Set before the loop, so GetData reports High even when toggling fails partway.
-                State = DigitalIOState.High;
+                State = DigitalIOState.Active;
                 // All relays are toggled and each ends High whatever its earlier state; the first
                 // failure stops the loop.
                 foreach (var relay in relays)
                 {
                     // set low
-                    await device.deviceHandler.DeviceProvider.SetRelayOutputStateAsync(relay.Token, DigitalIOState.Low);
+                    await device.deviceHandler.DeviceProvider.SetRelayOutputStateAsync(relay.Token, DigitalIOState.InActive);
                     // delay
                     await Task.Delay(500);
                     // set high
-                    await device.deviceHandler.DeviceProvider.SetRelayOutputStateAsync(relay.Token, DigitalIOState.High);
+                    await device.deviceHandler.DeviceProvider.SetRelayOutputStateAsync(relay.Token, DigitalIOState.Active);
                 }
                 // Success means only that no call threw; the state is never read back.
                 Succeeded = true;

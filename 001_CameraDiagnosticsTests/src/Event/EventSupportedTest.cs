@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
+using JALNOBEX;
 using JALNOBEX.Common;
 using JALNOBEX.Common.Events;
 using JALNOBEX.Common.Types;
@@ -41,7 +42,7 @@ namespace CameraDiagnostics.Tests.Event
             try
             {
                 taskCompletionSource = new TaskCompletionSource<bool>();
-                device.RegisterToEvents(EventModes.Subscription);
+                device.RegisterToEvents(EventModes.Subscribe);
                 await taskCompletionSource.Task.TimeoutAfter(30000, "Wait for event");
                 Succeeded = true;
             }

@@ -44,7 +44,7 @@ namespace CameraDiagnostics.Tests.Imaging
 
                 // Only a mode set that includes the Auto flag passes this check; a device
                 // reporting no Auto flag fails here before any settings are read.
-                if (!focusMode.AutoFocusModes.Value.HasFlag(AutoFocusMode.Auto))
+                if (!focusMode.AutoFocusModes.Value.HasFlag(AutoFocusMode.AUTO))
                 {
                     throw new Exception($"Device is not supporting menual focus");
                 }
@@ -58,9 +58,9 @@ namespace CameraDiagnostics.Tests.Imaging
 
                 // The settings are written back only when the mode differs, so a camera already in
                 // Auto gets no SetImagingSettings call.
-                if (imagingSettings.Focus.AutoFocusMode != AutoFocusMode.Auto)
+                if (imagingSettings.Focus.AutoFocusMode != AutoFocusMode.AUTO)
                 {
-                    imagingSettings.Focus.AutoFocusMode = AutoFocusMode.Auto;
+                    imagingSettings.Focus.AutoFocusMode = AutoFocusMode.AUTO;
                     await device.deviceHandler.DeviceProvider.SetImagingSettings(source.Token, imagingSettings);
                 }
 

@@ -39,7 +39,7 @@ namespace CameraDiagnostics.Tests.Media
                 {
                     try
                     {
-                        profile = await device.deviceHandler.DeviceProvider.CreateProfile("AddConfigTest");
+                        profile = await device.deviceHandler.DeviceProvider.CreateProfile("AddConfigTest", null);
                         // Set only after creation succeeds, so the cleanup below never deletes a
                         // profile the device already had.
                         deleteProfile = true;

@@ -49,23 +49,23 @@ namespace CameraDiagnostics.Tests.Media
                 // Kept before the profile's configuration is overwritten so it can be restored
                 // after the check.
                 var oldResolution = profile.VideoEncoderConfiguration.VideoResolution;
-                var options = await device.deviceHandler.DeviceProvider.GetVideoEncoderConfigurationOptions(profile.VideoEncoderConfiguration.Token);
+                var options = await device.deviceHandler.DeviceProvider.GetVideoEncoderConfigurationOptions(profile.VideoEncoderConfiguration.Token, null);
                 VideoResolution[] resolutionsAvailable;
                 // Resolutions come only from the options entry matching the current encoding; any
                 // encoding other than these three throws and the test fails.
                 switch (profile.VideoEncoderConfiguration.VideoEncoding)
                 {
-                    case VideoEncodingType.jpeg:
+                    case VideoEncodingType.JPEG:
                         resolutionsAvailable = options.Options
-                            .FirstOrDefault(i => i.Encoding == VideoEncodingType.jpeg)?.ResolutionsAvailable;
+                            .FirstOrDefault(i => i.Encoding == VideoEncodingType.JPEG)?.ResolutionsAvailable;
                         break;
-                    case VideoEncodingType.h264:
+                    case VideoEncodingType.H264:
                         resolutionsAvailable = options.Options
-                            .FirstOrDefault(i => i.Encoding == VideoEncodingType.h264)?.ResolutionsAvailable;
+                            .FirstOrDefault(i => i.Encoding == VideoEncodingType.H264)?.ResolutionsAvailable;
                         break;
-                    case VideoEncodingType.h265:
+                    case VideoEncodingType.H265:
                         resolutionsAvailable = options.Options
-                            .FirstOrDefault(i => i.Encoding == VideoEncodingType.h265)?.ResolutionsAvailable;
+                            .FirstOrDefault(i => i.Encoding == VideoEncodingType.H265)?.ResolutionsAvailable;
                         break;
                     default:
                         throw new ArgumentOutOfRangeException();

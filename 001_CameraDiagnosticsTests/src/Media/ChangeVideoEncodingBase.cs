@@ -45,7 +45,7 @@ namespace CameraDiagnostics.Tests.Media
                     // profile.
                     var oldconfig = profile.VideoEncoderConfiguration;
                     var options =
-                        await device.deviceHandler.DeviceProvider.GetVideoEncoderConfigurationOptions(profile.VideoEncoderConfiguration.Token);
+                        await device.deviceHandler.DeviceProvider.GetVideoEncoderConfigurationOptions(profile.VideoEncoderConfiguration.Token, null);
 
                     // Added to the list before sending, so a failed set still appears in GetData.
                     var newconfig = GetNewConfig(profile, oldconfig, options);

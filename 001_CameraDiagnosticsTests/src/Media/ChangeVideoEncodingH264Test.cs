@@ -17,7 +17,7 @@ namespace CameraDiagnostics.Tests.Media
     class ChangeVideoEncodingH264Test : ChangeVideoEncodingBase
     {
         public override string Name => "Change AS Video Encoding To H264 - SetVideoEncoderConfiguration";
-        protected override VideoEncodingType Encoding => VideoEncodingType.h264;
+        protected override VideoEncodingType Encoding => VideoEncodingType.H264;
 
         protected override VideoEncoderConfiguration GetNewConfig(Profile profile, VideoEncoderConfiguration oldconfig,
             VideoEncoderConfigurationOptions options)

@@ -17,7 +17,7 @@ namespace CameraDiagnostics.Tests.Media
     class ChangeVideoEncodingH265Test : ChangeVideoEncodingBase
     {
         public override string Name => "Change AS Video Encoding To H265 - SetVideoEncoderConfiguration";
-        protected override VideoEncodingType Encoding => VideoEncodingType.h265;
+        protected override VideoEncodingType Encoding => VideoEncodingType.H265;
 
         protected override VideoEncoderConfiguration GetNewConfig(Profile profile, VideoEncoderConfiguration oldconfig,
             VideoEncoderConfigurationOptions options)

@@ -17,7 +17,7 @@ namespace CameraDiagnostics.Tests.Media
     class ChangeVideoEncodingJPEGTest : ChangeVideoEncodingBase
     {
         public override string Name => "Change AS Video Encoding To JPEG - SetVideoEncoderConfiguration";
-        protected override VideoEncodingType Encoding => VideoEncodingType.jpeg;
+        protected override VideoEncodingType Encoding => VideoEncodingType.JPEG;
 
         protected override VideoEncoderConfiguration GetNewConfig(Profile profile, VideoEncoderConfiguration oldconfig,
             VideoEncoderConfigurationOptions options)
@@ -38,7 +38,7 @@ namespace CameraDiagnostics.Tests.Media
                 Token = oldconfig.Token,
                 MulticastAddress = oldconfig.MulticastAddress,
                 MulticastPort = oldconfig.MulticastPort,
-                VideoEncoding = VideoEncodingType.jpeg,
+                VideoEncoding = VideoEncodingType.JPEG,
                 Quality = encodingOption.QualityRange?.Max ?? oldconfig.Quality,
                 Bitrate = encodingOption.BitrateRange?.Max ?? oldconfig.Bitrate,
                 FPS = (int)(encodingOption.FrameRates.Length == 0 ? 30 : encodingOption.FrameRates.Max()),

@@ -30,7 +30,7 @@ namespace CameraDiagnostics.Tests.Media
             try
             {
                 // If a later step throws, the created profile is not deleted.
-                Profile = await device.deviceHandler.DeviceProvider.CreateProfile("JalnobexCreateProfile");
+                Profile = await device.deviceHandler.DeviceProvider.CreateProfile("JalnobexCreateProfile", null);
                 if(Profile is null)
                     throw new Exception($"CreateProfile return null profile");
 

@@ -30,7 +30,7 @@ namespace CameraDiagnostics.Tests.Media
         {
             try
             {
-                var res = await device.deviceHandler.DeviceProvider.GetAudioEncoderConfigurationOptions();
+                var res = await device.deviceHandler.DeviceProvider.GetAudioEncoderConfigurationOptions(null, null);
                 // A null result leaves Options null, and the test fails without setting Error.
                 Options = res?.Options;
                 if (!(Options is null) && Options.Any())

@@ -28,7 +28,7 @@ namespace CameraDiagnostics.Tests.Media
         {
             try
             {
-                var res = await device.deviceHandler.DeviceProvider.GetAudioSourceConfigurationOptions();
+                var res = await device.deviceHandler.DeviceProvider.GetAudioSourceConfigurationOptions(null, null);
                 // A null result or an empty token list fails the test without setting Error.
                 InputTokensAvailable = res?.InputTokensAvailable;
                 if (!(InputTokensAvailable is null) && InputTokensAvailable.Any())

@@ -31,11 +31,11 @@ namespace CameraDiagnostics.Tests.Media
                 // Only the first configuration is exercised; other video sources are never
                 // touched.
                 var firstVideoSource = existingVideoSources.First();
-                var options = await device.deviceHandler.DeviceProvider.GetVideoSourceConfigurationOptions(firstVideoSource.Token);
+                var options = await device.deviceHandler.DeviceProvider.GetVideoSourceConfigurationOptions(firstVideoSource.Token, null);
                 Options = options?.Rotate;
                 // A mode list holding only UNKNOWN counts as no rotation support and fails the
                 // check.
-                if (options?.Rotate?.Modes != null && options.Rotate.Modes.Any(x => x != RotateMode.UNKNOWN))
+                if (options?.Rotate?.Modes != null && options.Rotate.Modes.Any(x => Enum.IsDefined(typeof(RotateMode), x)))
                 {
                     var currentRotation = firstVideoSource.Rotate;
                     // ON is preferred whenever the device lists it; otherwise OFF is written with

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using CameraDiagnostics.TestAttributes;
 using JALNOBEX.NVR.Configurations.Config;
 
-using JALNOBEX.NVR.Types.Exceptions;
 using JALNOBEX.NVR.Types.Extensions;
 
 namespace CameraDiagnostics.Tests.PTZ

@@ -39,7 +39,7 @@ namespace CameraDiagnostics.Tests.Video
                 List<OptionsAndConfigs> list = new List<OptionsAndConfigs>();
                 foreach (var config in configurations)
                 {
-                    var options = await device.deviceHandler.DeviceProvider.GetVideoEncoderConfigurationOptions(config.Token);
+                    var options = await device.deviceHandler.DeviceProvider.GetVideoEncoderConfigurationOptions(config.Token, null);
                     // Configurations whose reply or Options list is null are dropped silently, not
                     // reported as errors.
                     if (options != null && options.Options != null)

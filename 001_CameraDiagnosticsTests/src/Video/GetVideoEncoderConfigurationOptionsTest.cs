@@ -35,7 +35,7 @@ namespace CameraDiagnostics.Tests.Video
                 bool foundJpeg = false;
                 bool foundH264 = false;
 
-                this.Options = await device.deviceHandler.DeviceProvider.GetVideoEncoderConfigurationOptions();
+                this.Options = await device.deviceHandler.DeviceProvider.GetVideoEncoderConfigurationOptions(null, null);
                 if (this.Options != null)
                 {
                     foreach (var option in this.Options.Options)

@@ -28,7 +28,7 @@ namespace CameraDiagnostics.Tests.Video
         {
             try
             {
-                this.Options = await device.deviceHandler.DeviceProvider.GetVideoSourceConfigurationOptions();
+                this.Options = await device.deviceHandler.DeviceProvider.GetVideoSourceConfigurationOptions(null, null);
                 if (this.Options != null )
                 {
                     Succeeded = true;

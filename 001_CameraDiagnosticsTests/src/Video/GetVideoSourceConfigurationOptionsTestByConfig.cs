@@ -36,7 +36,7 @@ namespace CameraDiagnostics.Tests.Video
                 }
                 // The other configurations are never queried, so options that differ per
                 // configuration are not covered.
-                this.Options = await device.deviceHandler.DeviceProvider.GetVideoSourceConfigurationOptions(configurations.First().Token);
+                this.Options = await device.deviceHandler.DeviceProvider.GetVideoSourceConfigurationOptions(configurations.First().Token, null);
                 if (this.Options != null)
                 {
                     Succeeded = true;
