@@ -9,7 +9,8 @@ namespace JALNOBEX.Common.Events
     public enum EventMode
     {
         ONOFF,
-        PULSE
+        PULSE,
+        StateChange
     }
 
 
@@ -30,7 +31,10 @@ namespace JALNOBEX.Common.Events
     {
         Public,
         System,
-        Private
+        Private,
+        Device,
+        Channel,
+        Global
     }
 
 
@@ -83,6 +87,9 @@ namespace JALNOBEX.Common.Events
         StreamLoss = 105,
 
         [Store(false)]
+        AnalyticEvent = 106,
+
+        [Store(false)]
         RelayOutput = 107,
 
         [Store(false)]
@@ -120,6 +127,7 @@ namespace JALNOBEX.Common.Events
         [Store(false)]
         DeviceStatus = 600,
         KeepAlive = 601,
+        ConnectionState = 602,
 
         [Store(false)]
         PTZ = 700,

@@ -13,6 +13,9 @@ namespace JALNOBEX.Common.Events
         AppServer = 3,
         RasAgent = 4,
         RNVRCluster = 5,
+        Onvif = 6,
+        INTERNAL = 7,
+        ManagedEntity = 8,
     }
 
     public enum ResponseType

@@ -35,7 +35,7 @@ namespace JALNOBEX.Gateway.NVR
         /// <param name="sysEvent">System event.</param>
         public virtual void Publish(SystemEvent sysEvent)
         {
-            if (sysEvent.EventType == EventType.VmdEvent)
+            if (sysEvent.EventType == EventType.VMD)
             {
                 // Only VMD events get this extra logging; every event is submitted in the same
                 // way.
@@ -105,22 +105,22 @@ namespace JALNOBEX.Gateway.NVR
                     // Device events take the id passed in, and the token is not used.
                     keys = new SourceKeys() { Id = id };
                     break;
-                case SourceType.Microphone:
+                case SourceType.AudioSource:
                     keys = this.GetAudioSourceId(token);
                     break;
-                case SourceType.Camera:
+                case SourceType.VideoSource:
                     keys = this.GetVideoSourceId(token);
                     break;
-                case SourceType.MicrophoneConfig:
+                case SourceType.AudioSourceConfiguration:
                     keys = this.GetAudioSourceIdByConfigToken(token);
                     break;
-                case SourceType.CameraConfig:
+                case SourceType.VideoSourceConfiguration:
                     keys = this.GetVideoSourceIdByConfigToken(token);
                     break;
                 case SourceType.DigitalInput:
                     keys = this.GetDigitalInputSourceId(token);
                     break;
-                case SourceType.Relay:
+                case SourceType.RelayOutput:
                     keys = this.GetRelaySourceId(token);
                     break;
                 default:

@@ -135,6 +135,7 @@ namespace JALNOBEX.Onvif.WCF
                 if (JALNOBEX.WCF.Common.TaskOperationsBehavior.IsNeeded)
                 {
                     client.Endpoint.EndpointBehaviors.Add(new JALNOBEX.WCF.Common.TaskOperationsBehavior());
+                    client.Endpoint.EndpointBehaviors.Add(new JALNOBEX.WCF.Common.GracefulCloseBehavior());
                 }
                
                 try

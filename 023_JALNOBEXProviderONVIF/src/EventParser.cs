@@ -84,9 +84,9 @@ namespace JALNOBEX.Provider.ONVIF
             // left as received, even when undefined.
             if (systemEvent.SourceType == SourceType.UploadCamDongle || systemEvent.SourceType == SourceType.WifiCamera)
             {
-                systemEvent.SourceType = SourceType.Camera;
+                systemEvent.SourceType = SourceType.VideoSource;
             }
-            else if (systemEvent.OriginType == OriginType.Undefined)
+            else if (systemEvent.OriginType == OriginType.Unknown)
             {
                 systemEvent.OriginType = sourceTranslator.TranslatorOrigin;
             }
@@ -211,7 +211,7 @@ namespace JALNOBEX.Provider.ONVIF
             eventSourceToken = GetAttributeValue(notification.Message, EventMessage.XmlNamespaceManager, "Source", topicMapItem.sourceName);
             // Only level events read a state from the data; pulse events are always published as
             // On.
-            if (topicMapItem.eventMode == EventMode.LevelEvent)
+            if (topicMapItem.eventMode == EventMode.ONOFF)
             {
                 string dataValue = GetAttributeValue(notification.Message, EventMessage.XmlNamespaceManager, "Data", topicMapItem.dataName);
                 if (!TryParseState(topicMapItem.stateOnValue, dataValue, out state))
@@ -234,17 +234,17 @@ namespace JALNOBEX.Provider.ONVIF
                 // SystemEvent is a value type, so changes are made on a copy and assigned back
                 // before returning.
                 SystemEvent tmpSystemEvent = systemEvent.Value;
-                if (tmpSystemEvent.OriginType == OriginType.Undefined)
+                if (tmpSystemEvent.OriginType == OriginType.Unknown)
                     tmpSystemEvent.OriginType = sourceTranslator.TranslatorOrigin;
 
 
-                if (tmpSystemEvent.EventType == EventType.ChangeModeVMD)
+                if (tmpSystemEvent.EventType == EventType.VMD)
                 {
                     dumpLogger.LogVmdEvent(deviceId, "EvntParser", "ParseOnvifEvent", tmpSystemEvent.SourceId, eventSourceToken, tmpSystemEvent.EventState);
                 }
 
                 // special VMD handling. Exception for handling US-3747
-                if (!string.IsNullOrEmpty(topicMapItem.sourceName) && topicMapItem.sourceName.ToLower() != "source" && tmpSystemEvent.EventType == EventType.ChangeModeVMD)
+                if (!string.IsNullOrEmpty(topicMapItem.sourceName) && topicMapItem.sourceName.ToLower() != "source" && tmpSystemEvent.EventType == EventType.VMD)
                 {
                     HandleVMDEvent(ref tmpSystemEvent, eventSourceToken, notification.Message, topicMapItem.includeData);
                     dumpLogger.LogVmdEvent(deviceId, "EvntParser", "ParseOnvifEvent(HandleVMDEvent)", tmpSystemEvent.SourceId, eventSourceToken, tmpSystemEvent.EventState);
@@ -256,7 +256,7 @@ namespace JALNOBEX.Provider.ONVIF
 
                 systemEvent = tmpSystemEvent;
 
-                if (tmpSystemEvent.EventType == EventType.ChangeModeVMD)
+                if (tmpSystemEvent.EventType == EventType.VMD)
                 {
                     dumpLogger.LogVmdEvent(deviceId, "EvntParser", "ParseOnvifEvent (Finish)", tmpSystemEvent.SourceId, tmpSystemEvent.EventState);
                 }
@@ -343,26 +343,26 @@ namespace JALNOBEX.Provider.ONVIF
                 Time = DateTime.UtcNow,
                 SourceId = sourceKeys.Id,
                 SourceType = sourceType,
-                KeepLastState = topicMapItem.eventMode == EventMode.LevelEvent,
+                KeepLastState = topicMapItem.eventMode == EventMode.ONOFF,
                 EventMode = topicMapItem.eventMode,
                 EventState = state ? EventState.On : EventState.Off,
                 ExtraData = extraData,
-                Scope = topicMapItem.eventType == EventType.AnalyticsEvent ? EventScope.Channel : EventScope.Global
+                Scope = topicMapItem.eventType == EventType.AnalyticEvent ? EventScope.Channel : EventScope.Global
             };
 
             // Property operations map as follows: Initialized becomes Refresh, Deleted becomes
             // Remove, and anything else, including Changed or none, becomes Normal.
             if (operation == "Initialized")
             {
-                systemEvent.Operation = EventOperation.Refresh;
+                systemEvent.Operation = EventOperation.Initialized;
             }
             else if (operation == "Deleted")
             {
-                systemEvent.Operation = EventOperation.Remove;
+                systemEvent.Operation = EventOperation.Deleted;
             }
             else
             {
-                systemEvent.Operation = EventOperation.Normal;
+                systemEvent.Operation = EventOperation.Changed;
             }
 
 

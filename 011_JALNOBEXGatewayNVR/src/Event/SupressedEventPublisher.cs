@@ -30,7 +30,7 @@ namespace JALNOBEX.Gateway.NVR.Event
 		public void Publish(SystemEvent sysEvent)
 		{
 			if (IgnoreTypes.All(type => type != sysEvent.EventType)
-				&& sysEvent.EventMode == EventMode.Legacy
+				&& sysEvent.EventMode == EventMode.ONOFF
 				&& (sysEvent.EventState == Common.Types.EventState.On ||
 				 sysEvent.EventState == Common.Types.EventState.Off))
 				supressor.Push(sysEvent);

@@ -121,7 +121,7 @@ namespace JALNOBEX.Provider.ONVIF.Event
                 EventMode = EventMode.StateChange,
                 EventType = EventType.ConnectionState,
                 KeepLastState = isSuccess ? false : true,
-                Operation = EventOperation.Create,
+                Operation = EventOperation.New,
                 SourceType = originType == OriginType.ManagedEntity ? SourceType.ManagedEntity : SourceType.Entity,
                 SourceId = targetId,
                 EventState = isSuccess ? EventState.Connected : EventState.Disconnected,

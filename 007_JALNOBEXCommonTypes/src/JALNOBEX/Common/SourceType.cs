@@ -98,6 +98,15 @@ namespace JALNOBEX.Common
 
         // Common External Event Listener type
         ExternalEventListener = 2800L,
+        // Sources the ONVIF provider's events name.
+        UploadCamDongle = 21L,
+        WifiCamera = 22L,
+        VideoInputChannel = 38L,
+        VideoOutputChannel = 39L,
+        DeviceGpio = 62L,
+        DeviceGpin = 63L,
+        Entity = 2900L,
+        ManagedEntity = 2901L,
 
         // Names the event topic tables use for the source of an event, each the same value as
         // the type it names; All matches any source.
