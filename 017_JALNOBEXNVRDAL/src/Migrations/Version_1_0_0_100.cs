@@ -5,7 +5,7 @@ using JALNOBEX.DAL.Common;
 
 namespace JALNOBEX.NVR.DAL.Migrations
 {
-    [Migration(20180228)]
+    [Migration(20180226)]
     public class Version_1_0_0_100 : MigrationBase
     {
         protected override Version Version

@@ -22,10 +22,13 @@ namespace JALNOBEX.Tests.Dal
     /// The script that creates a new database is not in the code, so each test builds the tables
     /// as they stood at 1.0.0.75 (the oldest version the migrations upgrade; 70 to 75 abort below
     /// it) from the entity classes the DAL reads, less what the migrations add themselves.
+    /// NVRConfigurationEntities then opens the file through the tests' App.config
+    /// (|DataDirectory| is set to the test's own folder).
     /// </summary>
     public class MigrationsTests : IDisposable
     {
-        private readonly string file = Path.Combine(Path.GetTempPath(), $"dal-migrations-{Guid.NewGuid():N}.db");
+        private readonly string folder = Path.Combine(Path.GetTempPath(), $"dal-migrations-{Guid.NewGuid():N}");
+        private string file => Path.Combine(folder, "nvr-configuration.db");
 
         // The DAL's own connection string carries a password, which only the commercial SQLite
         // build (SEE) opens; the open-source one loaded here cannot, so the tests leave it out.
@@ -41,6 +44,8 @@ namespace JALNOBEX.Tests.Dal
         public MigrationsTests()
         {
             TenantInstance<MapPath>.Instance.SetRootPath(MapPath.Relative.ApplicationFolder);
+            Directory.CreateDirectory(folder);
+            AppDomain.CurrentDomain.SetData("DataDirectory", folder);
         }
 
         [Fact]
@@ -61,9 +66,7 @@ namespace JALNOBEX.Tests.Dal
                     .Rows.Cast<DataRow>().Select(r => Convert.ToInt64(r[0])).ToArray();
                 Assert.Equal(expected, applied);
 
-                // Migration 100 creates ClusterServer, but its number (20180228) orders it after
-                // 101 (20180227); by then the database is at 1.0.0.101 and 100 is skipped.
-                foreach (Type entity in EntityTypes().Where(t => t.Name != "ClusterServer"))
+                foreach (Type entity in EntityTypes())
                 {
                     var columns = new HashSet<string>(Columns(connection, entity.Name), StringComparer.OrdinalIgnoreCase);
                     foreach (PropertyInfo property in ScalarProperties(entity))
@@ -92,6 +95,59 @@ namespace JALNOBEX.Tests.Dal
                 Execute(connection, "INSERT INTO Device (Id, Host, Port) VALUES ('22222222-2222-2222-2222-222222222222', '127.0.0.2', 80)");
                 Assert.Equal((long)JALNOBEX.Common.Types.ServiceVersion.Media2,
                     Scalar(connection, "SELECT PreferredServiceVersion FROM Device WHERE Id = '22222222-2222-2222-2222-222222222222'"));
+            }
+        }
+
+        [Fact]
+        public void ADeviceWithTwoProfilesIsStoredAndReadBackThroughTheNavigationProperties()
+        {
+            CreateDatabaseAt_1_0_0_75();
+            new Migrator(ConnectionString, typeof(NvrDatabaseManager).Assembly.Location).Migrate(runner => runner.MigrateUp());
+
+            using (var db = new NVRConfigurationEntities())
+            {
+                var device = new Device { Id = "device-1", Host = "127.0.0.1", Port = 80, SystemId = db.SystemInfo.Single().Id };
+                var source = new VideoSource { Id = "source-1", Token = "VideoSource_1", Device = device };
+                var sourceConfiguration = new VideoSourceConfiguration { Id = "vsc-1", Token = "VideoSourceConfig_1", Device = device, VideoSource = source };
+                foreach (string name in new[] { "main", "sub" })
+                {
+                    device.Profile.Add(new Profile
+                    {
+                        Id = "profile-" + name, Token = name,
+                        VideoSourceConfiguration = sourceConfiguration,
+                        VideoEncoderConfiguration = new VideoEncoderConfiguration { Id = "vec-" + name, Token = name, Name = name + " encoder", Device = device },
+                    });
+                }
+                db.Device.Add(device);
+                db.SaveChanges();
+            }
+
+            using (var db = new NVRConfigurationEntities())
+            {
+                Device device = db.Device.Single(d => d.Id == "device-1");
+                Assert.Equal("NVR", device.SystemInfo.Name);
+                Assert.Equal(new[] { "main encoder", "sub encoder" }, device.Profile.Select(p => p.VideoEncoderConfiguration.Name).OrderBy(n => n));
+                Assert.All(device.Profile, p => Assert.Equal("VideoSource_1", p.VideoSourceConfiguration.VideoSource.Token));
+                Assert.Equal(2, device.VideoEncoderConfiguration.Count);
+                Assert.Equal(2, db.VideoSourceConfiguration.Single().Profile.Count);
+            }
+        }
+
+        [Fact]
+        public void TheClusterServerThatMigration100CreatesIsWrittenAndRead()
+        {
+            CreateDatabaseAt_1_0_0_75();
+            new Migrator(ConnectionString, typeof(NvrDatabaseManager).Assembly.Location).Migrate(runner => runner.MigrateUp());
+
+            using (var db = new NVRConfigurationEntities())
+            {
+                db.ClusterServer.Add(new ClusterServer { Id = "server-1", Type = 2, Port = 8443, IsHttps = true, Host = "cluster.local", Username = "admin" });
+                db.SaveChanges();
+            }
+            using (var db = new NVRConfigurationEntities())
+            {
+                ClusterServer server = db.ClusterServer.Single();
+                Assert.Equal(("cluster.local", 8443, true, 2), (server.Host, server.Port, server.IsHttps, server.Type));
             }
         }
 
@@ -171,7 +227,7 @@ namespace JALNOBEX.Tests.Dal
 
         public void Dispose()
         {
-            try { File.Delete(file); } catch (IOException) { }
+            try { Directory.Delete(folder, true); } catch (IOException) { }
         }
     }
 }
