@@ -125,8 +125,9 @@ namespace OnvifCamera
     class CameraState
     {
         public readonly object Lock = new object();
-        public readonly int Port;
+        public readonly int Port, RtspPort;
         public string BaseUri => $"http://127.0.0.1:{Port}";
+        public string RtspUri => $"rtsp://127.0.0.1:{RtspPort}";
         public readonly Guid DeviceUuid = Guid.NewGuid();
 
         // Users and the clock.
@@ -196,9 +197,10 @@ namespace OnvifCamera
         /// <summary>Name scope value: contains "VALNEBEX", which is what IsValnebexDeviceTest looks for.</summary>
         public const string DefaultName = "VALNEBEX%20Camera";
 
-        public CameraState(int port, string user, string password)
+        public CameraState(int port, int rtspPort, string user, string password)
         {
             Port = port;
+            RtspPort = rtspPort;
             SerialNumber = $"SN-{port}";
             Users.Add(new User { Name = user, Password = password, Level = "Administrator", Fixed = true });
 

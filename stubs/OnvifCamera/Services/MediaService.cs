@@ -269,14 +269,14 @@ namespace OnvifCamera
 
         #region URIs
 
-        /// <summary>RTSP for UDP and RTSP transports, HTTP tunnelling otherwise. Nothing streams on them.</summary>
+        /// <summary>RTSP for UDP and RTSP transports (RtspServer streams them), HTTP tunnelling otherwise (nothing streams there).</summary>
         internal static string StreamUri(CameraState s, Profile p, string protocol)
         {
             if (p.VideoEncoderConfig == null)
                 throw SoapFault.ActionFailed("IncompleteConfiguration", $"profile '{p.Token}' has no video encoder");
             return protocol == "HTTP"
                 ? $"{s.BaseUri}/stream/{p.Token}"
-                : $"rtsp://127.0.0.1:554/{p.Token}";
+                : $"{s.RtspUri}/{p.Token}";
         }
 
         XElement GetStreamUri(XElement req)
