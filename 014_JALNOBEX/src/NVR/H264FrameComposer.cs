@@ -41,7 +41,8 @@ namespace JALNOBEX.NVR
                 throw new Exception("CopyToBuffer: Frame buffer is null");
             }
             int size = 0;
-            // The parameter sets are kept with their NAL header byte.
+            // The parameter sets are kept without their NAL header byte, so it is written back
+            // here: 0x67 for the SPS, 0x68 for the PPS (nal_ref_idc 3, types 7 and 8).
             foreach (var header in frame.Headers)
             {
                 if (header.Count < 0)
@@ -53,6 +54,7 @@ namespace JALNOBEX.NVR
                     continue;
                 }
                 Append(buff, buffSize, ref size, StartCode, 0, StartCode.Length);
+                Append(buff, buffSize, ref size, new[] { header.HType == FrameHeaderType.SPS ? (byte)0x67 : (byte)0x68 }, 0, 1);
                 Append(buff, buffSize, ref size, header.Array, header.Offset, header.Count);
             }
 
