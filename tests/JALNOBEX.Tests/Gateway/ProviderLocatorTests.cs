@@ -90,7 +90,7 @@ namespace JALNOBEX.Tests.Gateway
         /// the list beside the assembly the factory was loaded from; when the test host runs the
         /// plug-in from a shadow copy, the list is put beside that copy as well.
         /// </summary>
-        private static void PutPlugin()
+        internal static void PutPlugin()
         {
             ProvidersFolder.Put(PluginFile(".dll"));
             ProvidersFolder.Put(PluginFile(".data"));
