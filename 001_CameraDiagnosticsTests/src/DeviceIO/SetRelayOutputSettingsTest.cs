@@ -35,7 +35,7 @@ namespace CameraDiagnostics.Tests.DeviceIO
                 if (relays == null || !relays.Any())
                     throw new Exception("Device didn't return any relays");
                 var relay = relays.First();
-                // Kept so the relay can be restored once verification passes.
+                // Kept so the relay can be restored after verification.
                 var oldSeettings = relay.Settings;
                 var options = await device.deviceHandler.DeviceProvider.GetRelayOutputOptionsAsync(relay.Token);
                 // With no options, fallback settings flip mode and idle state and use a 5-second
@@ -64,6 +64,8 @@ namespace CameraDiagnostics.Tests.DeviceIO
                     NewSettings.Delay = option.DelayTimes.FirstOrDefault();
                 }
                 await device.deviceHandler.DeviceProvider.SetRelayOutputSettingsAsync(relay.Token, NewSettings);
+                try
+                {
                 // Relays are read again so the check compares what the device now stores rather
                 // than what was sent.
                 var newRelays = await device.deviceHandler.DeviceProvider.GetRelayOutputsAsync();
@@ -73,15 +75,19 @@ namespace CameraDiagnostics.Tests.DeviceIO
                 var newRelay = newRelays.FirstOrDefault(x => x.Token == relay.Token);
                 if (newRelay == null)
                     throw new Exception("Error cano't find relay that was updated");
-                // Any mismatch in idle state, mode or delay throws before the restore step, so the
-                // relay keeps the new settings.
+                // Any mismatch in idle state, mode or delay throws; the restore step below still
+                // runs.
                 if (newRelay.Settings.IdleState != NewSettings.IdleState ||
                     newRelay.Settings.Mode != NewSettings.Mode ||
                     newRelay.Settings.Delay != NewSettings.Delay)
                     throw new Exception($"Error the new settings was not udpatd in device, old settings:(IdleState:{newRelay.Settings.IdleState}, " +
                         $"Mode:{newRelay.Settings.Mode}, Delay:{newRelay.Settings.Delay}");
-                // Restores the originals only after verification succeeds.
-                await device.deviceHandler.DeviceProvider.SetRelayOutputSettingsAsync(relay.Token, oldSeettings);
+                }
+                finally
+                {
+                    // Restores the originals whether or not verification succeeds.
+                    await device.deviceHandler.DeviceProvider.SetRelayOutputSettingsAsync(relay.Token, oldSeettings);
+                }
 
                 Succeeded = true;
             }
