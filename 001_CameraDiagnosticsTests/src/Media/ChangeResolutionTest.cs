@@ -84,20 +84,23 @@ namespace CameraDiagnostics.Tests.Media
 
                 // This mutates the cached profile's configuration in place before sending it.
                 profile.VideoEncoderConfiguration.VideoResolution = NewResolution;
-                await device.deviceHandler.DeviceProvider.SetVideoEncoderConfiguration(profile.VideoEncoderConfiguration);
+                try
+                {
+                    await device.deviceHandler.DeviceProvider.SetVideoEncoderConfiguration(profile.VideoEncoderConfiguration);
 
-                // Reads back from the device instead of trusting the set call, comparing width and
-                // height separately.
-                var newconfig = await device.deviceHandler.DeviceProvider.GetVideoEncoderConfiguration(profile.VideoEncoderConfiguration.Token);
-                if (newconfig.VideoResolution.Height != NewResolution.Height ||
-                    newconfig.VideoResolution.Width != NewResolution.Width)
-                    throw new Exception("Error the device didn't update the new resolution");
-
-
-                // Restore runs only on the success path; if any earlier step throws, the device
-                // keeps the new resolution.
-                profile.VideoEncoderConfiguration.VideoResolution = oldResolution;
-                await device.deviceHandler.DeviceProvider.SetVideoEncoderConfiguration(profile.VideoEncoderConfiguration);
+                    // Reads back from the device instead of trusting the set call, comparing width and
+                    // height separately.
+                    var newconfig = await device.deviceHandler.DeviceProvider.GetVideoEncoderConfiguration(profile.VideoEncoderConfiguration.Token);
+                    if (newconfig.VideoResolution.Height != NewResolution.Height ||
+                        newconfig.VideoResolution.Width != NewResolution.Width)
+                        throw new Exception("Error the device didn't update the new resolution");
+                }
+                finally
+                {
+                    // Restore runs whether or not the set and read-back steps succeed.
+                    profile.VideoEncoderConfiguration.VideoResolution = oldResolution;
+                    await device.deviceHandler.DeviceProvider.SetVideoEncoderConfiguration(profile.VideoEncoderConfiguration);
+                }
 
                 Succeeded = true;
             }
