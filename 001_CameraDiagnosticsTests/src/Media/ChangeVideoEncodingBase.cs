@@ -51,16 +51,21 @@ namespace CameraDiagnostics.Tests.Media
                     var newconfig = GetNewConfig(profile, oldconfig, options);
                     NewEncodingConfigList.Add(newconfig);
 
-                    await device.deviceHandler.DeviceProvider.SetVideoEncoderConfiguration(newconfig);
-                    var updatedconfig = await device.deviceHandler.DeviceProvider.GetVideoEncoderConfiguration(profile.VideoEncoderConfiguration.Token);
-                    // Only the encoding is verified; other fields the device may have adjusted are
-                    // not compared.
-                    if (updatedconfig.VideoEncoding != Encoding)
-                        throw new Exception($"Error the device fail to update {profile.VideoEncoderConfiguration.Token} the new encoding");
-
-                    // Restore is skipped for the current profile and all later ones if a step
-                    // throws; profiles already processed stay restored.
-                    await device.deviceHandler.DeviceProvider.SetVideoEncoderConfiguration(oldconfig);
+                    try
+                    {
+                        await device.deviceHandler.DeviceProvider.SetVideoEncoderConfiguration(newconfig);
+                        var updatedconfig = await device.deviceHandler.DeviceProvider.GetVideoEncoderConfiguration(profile.VideoEncoderConfiguration.Token);
+                        // Only the encoding is verified; other fields the device may have adjusted are
+                        // not compared.
+                        if (updatedconfig.VideoEncoding != Encoding)
+                            throw new Exception($"Error the device fail to update {profile.VideoEncoderConfiguration.Token} the new encoding");
+                    }
+                    finally
+                    {
+                        // The current profile is restored even if a step throws; later profiles
+                        // are skipped and profiles already processed stay restored.
+                        await device.deviceHandler.DeviceProvider.SetVideoEncoderConfiguration(oldconfig);
+                    }
                 }
 
                 // With no qualifying profiles the loop does nothing and the test still passes.
@@ -68,6 +73,7 @@ namespace CameraDiagnostics.Tests.Media
             }
             catch (Exception e)
             {
+                Succeeded = false;
                 Error = e.Message;
             }
 
