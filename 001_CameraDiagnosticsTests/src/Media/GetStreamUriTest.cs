@@ -42,7 +42,7 @@ namespace CameraDiagnostics.Tests.Media
                 this.Uris = await device.deviceHandler.DeviceProvider.GetStreamUri(selectedProf.Token);
                 // Success needs at least one transport address that is not null. If the result is
                 // null, the property access throws and the catch records the error.
-                this.Succeeded = Uris.udpUri != null||Uris.rtspUri!=null||Uris.httpsUri!=null||Uris.httpsUri!=null;
+                this.Succeeded = Uris.udpUri != null||Uris.rtspUri!=null||Uris.httpsUri!=null||Uris.httpUri!=null;
             }
             catch (Exception ex)
             {
