@@ -42,6 +42,7 @@ namespace CameraDiagnostics.Tests.Media.Profiles
                     {
                         // No covered source, or no audio sources at all, returns false with Error
                         // left null.
+                        Succeeded = false;
                         return false;
                     }
                     // Partial coverage still passes; only the Error text flags it, e.g. 1 of 2
@@ -54,6 +55,7 @@ namespace CameraDiagnostics.Tests.Media.Profiles
                 }
                 else
                 {
+                    Succeeded = false;
                     return false;
                 }
             }
