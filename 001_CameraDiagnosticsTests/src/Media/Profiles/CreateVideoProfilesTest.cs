@@ -42,6 +42,7 @@ namespace CameraDiagnostics.Tests.Media.Profiles
                     {
                         // No covered source, or no video sources at all, returns false with Error
                         // left null.
+                        Succeeded = false;
                         return false;
                     }
                     // Partial coverage still passes; only the Error text flags it, e.g. 2 of 3
@@ -54,6 +55,7 @@ namespace CameraDiagnostics.Tests.Media.Profiles
                 }
                 else
                 {
+                    Succeeded = false;
                     return false;
                 }
             }
