@@ -65,19 +65,23 @@ namespace CameraDiagnostics.Tests.Media
                 };
 
                 await device.deviceHandler.DeviceProvider.SetAudioEncoderConfiguration(NewConfig);
-                var newConfig = await device.deviceHandler.DeviceProvider.GetAudioEncoderConfiguration(NewConfig.Token);
-                // The null-conditional covers only the first two comparisons; a null returned
-                // config throws on SampleRate and ends up as the error text.
-                if (newConfig?.AudioEncoding == NewConfig.AudioEncoding && 
-                    newConfig?.BitRate == NewConfig.BitRate && 
-                    newConfig.SampleRate == NewConfig.SampleRate)
-                    Succeeded = true;
-                else
-                    throw new Exception("Device didn't update new config");
-
-                // The original is restored only after a verified update; when verification fails
-                // the changed config stays on the camera.
-                await device.deviceHandler.DeviceProvider.SetAudioEncoderConfiguration(config);
+                try
+                {
+                    var newConfig = await device.deviceHandler.DeviceProvider.GetAudioEncoderConfiguration(NewConfig.Token);
+                    // The null-conditional covers only the first two comparisons; a null returned
+                    // config throws on SampleRate and ends up as the error text.
+                    if (newConfig?.AudioEncoding == NewConfig.AudioEncoding && 
+                        newConfig?.BitRate == NewConfig.BitRate && 
+                        newConfig.SampleRate == NewConfig.SampleRate)
+                        Succeeded = true;
+                    else
+                        throw new Exception("Device didn't update new config");
+                }
+                finally
+                {
+                    // The original is restored whether or not the update was verified.
+                    await device.deviceHandler.DeviceProvider.SetAudioEncoderConfiguration(config);
+                }
             }
             catch (Exception e)
             {
