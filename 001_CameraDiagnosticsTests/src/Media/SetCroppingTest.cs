@@ -98,6 +98,8 @@ namespace CameraDiagnostics.Tests.Media
                 // Bounds is replaced on the loaded config object, so oldBounds keeps a reference
                 // to the original rectangle for the restore.
                 config.Bounds = NewConfig;
+                try
+                {
                 await device.deviceHandler.DeviceProvider.SetVideoSourceConfiguration(config);
                 var getconfig = await device.deviceHandler.DeviceProvider.GetVideoSourceConfiguration(config.Token);
                 var newBounds = getconfig.Bounds;
@@ -106,10 +108,13 @@ namespace CameraDiagnostics.Tests.Media
                 if (NewConfig.Height != newBounds.Height && NewConfig.Width != newBounds.Width &&
                     NewConfig.X != newBounds.X && NewConfig.Y != newBounds.Y)
                     throw new Exception("Device didn't update new bounds");
-
+                }
+                finally
+                {
                 // Return the camera to previous state.
                 config.Bounds = oldBounds;
                 await device.deviceHandler.DeviceProvider.SetVideoSourceConfiguration(config);
+                }
                 // Success is set only after the restore call returns; if that call throws, the
                 // test fails.
                 Succeeded = true;
