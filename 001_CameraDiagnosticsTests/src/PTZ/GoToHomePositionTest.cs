@@ -35,9 +35,9 @@ namespace CameraDiagnostics.Tests.PTZ
                 if (profile == null)
                     throw new Exception("There is no profile with PTZ configuration");
 
-                // The call is not awaited, so a success here only means the request was issued
-                // without throwing synchronously.
-                provider.GotoHomePosition(profile.Token);
+                // The call is awaited, so a success here means the device completed the request
+                // without an error.
+                await provider.GotoHomePosition(profile.Token);
                 Succeeded = true;
             }
             catch (Exception e)
