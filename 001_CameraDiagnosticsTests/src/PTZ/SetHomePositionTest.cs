@@ -34,8 +34,8 @@ namespace CameraDiagnostics.Tests.PTZ
                 if (profile == null)
                     throw new Exception("There is no profile with PTZ configuration");
 
-                // Not awaited, so Succeeded reflects only that the call was issued.
-                provider.SetHomePosition(profile.Token);
+                // Awaited, so Succeeded reflects that the call completed.
+                await provider.SetHomePosition(profile.Token);
                 Succeeded = true;
             }
             catch (Exception e)
