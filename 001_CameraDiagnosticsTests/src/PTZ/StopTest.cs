@@ -34,8 +34,8 @@ namespace CameraDiagnostics.Tests.PTZ
                 if (profile == null)
                     throw new Exception("There is no profile with PTZ configuration");
 
-                // Not awaited, so a device-side failure does not mark the test as failed.
-                provider.Stop(profile.Token);
+                // Awaited, so a device-side failure marks the test as failed.
+                await provider.Stop(profile.Token);
                 Succeeded = true;
             }
             catch (Exception e)
