@@ -18,13 +18,12 @@ namespace JALNOBEX.Common.Net
     public static class DnsUtil
     {
         /// <summary>
-        /// Returns whichever address first finished and was found free, or null. Because it waits
-        /// for any ping, the first ping to finish may be one that succeeded, and then the result is
-        /// null even if other addresses are free.
+        /// Returns one of the addresses found free, or null. It waits for all pings in the range
+        /// to finish, so null is returned only when no address was found free.
         /// </summary>
         public static async Task<IPAddress> GetFreeAddressAsync(IPAddress from, IPAddress to)
         {
-            IPAddress[] agentAddresses = await DnsUtil.GetFreeAddressesAsync(from, to, false);
+            IPAddress[] agentAddresses = await DnsUtil.GetFreeAddressesAsync(from, to, true);
 
             return agentAddresses.Length > 0 ? agentAddresses[0] : null;
         }
