@@ -108,7 +108,16 @@ namespace JALNOBEX.Common.Net
                         // A file missing a section is rewritten at once so it is complete on the
                         // next start.
                         if (FillMissingValues(networkSettings))
-                            await Save(networkSettings);
+                        {
+                            try
+                            {
+                                await Save(networkSettings);
+                            }
+                            catch (Exception e)
+                            {
+                                Logger.Warn("Failed to rewrite network settings xml file. The read settings will be used. ", e);
+                            }
+                        }
                     }
                     catch (Exception e)
                     {
