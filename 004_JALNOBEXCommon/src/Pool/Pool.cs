@@ -126,12 +126,13 @@ namespace JALNOBEX.Common.Pool
 
         public void PushBackAllTakenItems()
         {
-            // The count does not change inside this loop because usedItems is cleared only
-            // afterwards. So either every item is re-queued or, once the total is above the cap,
-            // none are. Items not re-queued are simply released.
+            // The total is read once before the loop, because each enqueue would raise it while
+            // usedItems is cleared only afterwards. So either every item is re-queued or, when the
+            // total is above the cap, none are. Items not re-queued are simply released.
+            int totalAllocated = this.TotalItemsAllocatedInPool;
             foreach (var item in this.usedItems)
             {
-                if (this.TotalItemsAllocatedInPool <= this.maxCapacity)
+                if (totalAllocated <= this.maxCapacity)
                 {
                     if (this.resetItem != null)
                     {
