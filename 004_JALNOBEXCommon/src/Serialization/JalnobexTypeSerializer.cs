@@ -24,6 +24,17 @@ namespace JALNOBEX.Common.Serialization
         /// <param name="targetTypes">Known types.</param>
         public void AddKnowType(Type sourceType, params Type[] targetTypes)
         {
+            this.AddKnowType(sourceType, targetTypes, new HashSet<Type>());
+        }
+
+        /// <summary>
+        /// Add a known type to the serializer, skipping target types already expanded.
+        /// </summary>
+        /// <param name="sourceType">The type.</param>
+        /// <param name="targetTypes">Known types.</param>
+        /// <param name="visited">Target types whose attributes were already expanded.</param>
+        private void AddKnowType(Type sourceType, Type[] targetTypes, HashSet<Type> visited)
+        {
             // add the type itself
             typesMapping.AddOrUpdate(sourceType, t => new ConcurrentBag<Type>(targetTypes), (t, l) =>
             {
@@ -48,8 +59,12 @@ namespace JALNOBEX.Common.Serialization
             // check target known types
             foreach (Type targetType in targetTypes)
             {
-                // Each target type's own KnownType attributes are added recursively; a cycle
-                // between attributed types recurses without end.
+                // Each target type's own KnownType attributes are added recursively; a target
+                // type already expanded is skipped.
+                if (!visited.Add(targetType))
+                {
+                    continue;
+                }
                 KnownTypeAttribute[] knowns = targetType.GetCustomAttributes(typeof(KnownTypeAttribute), false) as KnownTypeAttribute[];
                 if (knowns != null && knowns.Any())
                 {
@@ -62,10 +77,10 @@ namespace JALNOBEX.Common.Serialization
                         }
                         else if (!string.IsNullOrEmpty(known.MethodName))
                         {
-                            // The method named by a KnownType attribute must be public and static
+                            // The method named by a KnownType attribute must be static
                             // with no parameters, and must return an IEnumerable of Type; a null
                             // return throws here.
-                            var types = (IEnumerable<Type>)targetType.InvokeMember(known.MethodName, BindingFlags.InvokeMethod | BindingFlags.Static | BindingFlags.Public, null, null, null);
+                            var types = (IEnumerable<Type>)targetType.InvokeMember(known.MethodName, BindingFlags.InvokeMethod | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null, null, null);
                             foreach (var type in types)
                             {
                                 if (type != null)
@@ -76,7 +91,7 @@ namespace JALNOBEX.Common.Serialization
                         }
                     }
 
-                    this.AddKnowType(targetType, subTypes.ToArray());
+                    this.AddKnowType(targetType, subTypes.ToArray(), visited);
                 }
             }
         }
@@ -88,14 +103,19 @@ namespace JALNOBEX.Common.Serialization
         /// <returns>Collection of subtypes if any.</returns>
         public IEnumerable<Type> GetKnowTypes(Type type)
         {
+            return GetKnowTypes(type, new HashSet<Type>());
+        }
+
+        private IEnumerable<Type> GetKnowTypes(Type type, HashSet<Type> visited)
+        {
             // Walks the mapping recursively and flattens the known types through a HashSet, so
-            // duplicates drop out.
-            if (typesMapping.TryGetValue(type, out ConcurrentBag<Type> knowTypes))
+            // duplicates drop out; a type already walked is not walked again.
+            if (visited.Add(type) && typesMapping.TryGetValue(type, out ConcurrentBag<Type> knowTypes))
             {
                 HashSet<Type> tmp = new HashSet<Type>(knowTypes);
 
                 // collect know types
-                knowTypes.ForEach(know => GetKnowTypes(know).ForEach(single =>
+                knowTypes.ForEach(know => GetKnowTypes(know, visited).ForEach(single =>
                 {
                     tmp.Add(single);
                 }));
