@@ -187,10 +187,19 @@ namespace JALNOBEX.Common.Utilities
                         CreateNoWindow = true,
                         UseShellExecute = false
                     };
-                    // The exit code of sc.exe is never read, so a failed config change still logs
-                    // Done; after the timeout the method goes on while sc.exe may still be
-                    // running.
-                    Process.Start(startInfo).WaitForExit((int)DEFAULT_TIMEOUT.TotalMilliseconds);
+                    // A non-zero exit code of sc.exe, or a wait that times out, is reported as a
+                    // failure.
+                    using (Process process = Process.Start(startInfo))
+                    {
+                        if (!process.WaitForExit((int)DEFAULT_TIMEOUT.TotalMilliseconds))
+                        {
+                            throw new System.TimeoutException($"sc.exe did not finish within '{DEFAULT_TIMEOUT}'.");
+                        }
+                        if (process.ExitCode != 0)
+                        {
+                            throw new InvalidOperationException($"sc.exe exited with code {process.ExitCode}.");
+                        }
+                    }
                     // Short pause after sc.exe exits before returning to the caller.
                     Thread.Sleep(500);
                 }
@@ -226,7 +235,17 @@ namespace JALNOBEX.Common.Utilities
                         CreateNoWindow = true,
                         UseShellExecute = false
                     };
-                    Process.Start(startInfo).WaitForExit((int)DEFAULT_TIMEOUT.TotalMilliseconds);
+                    using (Process process = Process.Start(startInfo))
+                    {
+                        if (!process.WaitForExit((int)DEFAULT_TIMEOUT.TotalMilliseconds))
+                        {
+                            throw new System.TimeoutException($"sc.exe did not finish within '{DEFAULT_TIMEOUT}'.");
+                        }
+                        if (process.ExitCode != 0)
+                        {
+                            throw new InvalidOperationException($"sc.exe exited with code {process.ExitCode}.");
+                        }
+                    }
                     Thread.Sleep(500);
                 }
                 logger.Info($"Setting the service '{serviceName}' as manual. Done.");
@@ -261,7 +280,17 @@ namespace JALNOBEX.Common.Utilities
                         CreateNoWindow = true,
                         UseShellExecute = false
                     };
-                    Process.Start(startInfo).WaitForExit((int)DEFAULT_TIMEOUT.TotalMilliseconds);
+                    using (Process process = Process.Start(startInfo))
+                    {
+                        if (!process.WaitForExit((int)DEFAULT_TIMEOUT.TotalMilliseconds))
+                        {
+                            throw new System.TimeoutException($"sc.exe did not finish within '{DEFAULT_TIMEOUT}'.");
+                        }
+                        if (process.ExitCode != 0)
+                        {
+                            throw new InvalidOperationException($"sc.exe exited with code {process.ExitCode}.");
+                        }
+                    }
                     Thread.Sleep(500);
                 }
                 logger.Info($"Setting the service '{serviceName}' as disabled. Done.");
