@@ -33,13 +33,20 @@ namespace JALNOBEX.Common.Utilities
         {
             this.controller = new ServiceController(serviceName);
 
-            // Polling runs on a dedicated foreground thread that loops forever, so it keeps
-            // running for the life of the process once the watcher is built.
+            // Polling runs on a dedicated background thread that loops forever, so it keeps
+            // running until the process exits once the watcher is built.
             var checkThread = new Thread(() =>
             {
-                // The starting status is read once, outside the try, so an invalid service name
-                // throws here on the polling thread rather than inside the loop.
-                ServiceControllerStatus currentStatus = controller.Status;
+                // The starting status is read once before the loop; if the service cannot be
+                // queried, polling continues and the first readable status is raised as a change.
+                ServiceControllerStatus currentStatus = default(ServiceControllerStatus);
+                try
+                {
+                    currentStatus = controller.Status;
+                }
+                catch (Exception)
+                {
+                }
                 while (true)
                 {
                     try
@@ -69,6 +76,7 @@ namespace JALNOBEX.Common.Utilities
                 }
             });
 
+            checkThread.IsBackground = true;
             checkThread.Start();
         }
 
