@@ -20,6 +20,9 @@ namespace JALNOBEX.Common.Events
 
         public void Monitor(string topic, TopicMapItem topicMapItem)
         {
+            found = false;
+            item = null;
+
             // We rebind items to avoid errors realated to access ot wrong event type.
             if (topicMapItem.eventType == eventType)
             {
