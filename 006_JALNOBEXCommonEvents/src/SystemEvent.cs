@@ -234,7 +234,7 @@ namespace JALNOBEX.Common.Events
 				// Example: {Volume=3, Text=a} gives
 				// "<root><Volume>3</Volume><Text>a</Text></root>".
 				var sb = new StringBuilder("<root>");
-				ExtraData.ForEach(i => sb.Append($"<{i.Key}>{i.Value}</{i.Key}>"));
+				ExtraData.ForEach(i => sb.Append($"<{i.Key}>{System.Security.SecurityElement.Escape(i.Value)}</{i.Key}>"));
 				sb.Append("</root>");
 				return sb.ToString();
 			}
