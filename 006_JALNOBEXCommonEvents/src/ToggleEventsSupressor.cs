@@ -138,6 +138,7 @@ namespace JALNOBEX.Common.Events
                 // queued.
                 resetEvent.WaitOne();
                 var eventItem = pendingOnEvents.Take();
+                resetEvent.WaitOne();
                 eventAction.Invoke(eventItem);
             }
         }
