@@ -23,7 +23,7 @@ namespace JALNOBEX.Common.Types
         private object lockerHartBit = new object();
         private object lockerSyncTime = new object();
 
-        private HashSet<Guid> errorIds = new HashSet<Guid>();
+        private Dictionary<ErrorCodes, HashSet<Guid>> errorTargetIds = new Dictionary<ErrorCodes, HashSet<Guid>>();
 
         /// <summary>
         /// Snapshot taken without the lock, so it can race a writer.
@@ -170,7 +170,15 @@ namespace JALNOBEX.Common.Types
             lock (setStateLocker)
             {
                 if(targetId != null)
-                    errorIds.Add(targetId.Value);
+                {
+                    HashSet<Guid> ids;
+                    if (!errorTargetIds.TryGetValue(errorCode, out ids))
+                    {
+                        ids = new HashSet<Guid>();
+                        errorTargetIds[errorCode] = ids;
+                    }
+                    ids.Add(targetId.Value);
+                }
 
                 SetError(errorCode);
             }
@@ -180,13 +188,22 @@ namespace JALNOBEX.Common.Types
         {
             lock (setStateLocker)
             {
+                HashSet<Guid> ids;
                 if(targetId != null)
-                    errorIds.Remove(targetId.Value);
+                {
+                    // The target is untagged from every code, as callers clear a target with a
+                    // code other than the one it was set with.
+                    foreach (var targetIds in errorTargetIds.Values)
+                        targetIds.Remove(targetId.Value);
+                }
 
                 // The error code is removed only once no tagged target still reports it; with a
                 // null target and ids remaining, it stays.
-                if(!errorIds.Any())
+                if(!errorTargetIds.TryGetValue(errorCode, out ids) || !ids.Any())
+                {
+                    errorTargetIds.Remove(errorCode);
                     RemoveError(errorCode);
+                }
             }
         }
 
