@@ -72,10 +72,13 @@ namespace JALNOBEX.Common.Types
                     // static setup.
                     mo2.InvokeMethod("EnableStatic", flush, null);
                     // set gateway back
-                    ManagementBaseObject gg = mo2.GetMethodParameters("SetGateways");
-                    gg["DefaultIPGateway"] = new[] { aa[aa.Length - 1] };
-                    gg["GatewayCostMetric"] = new[] { (Int32)(1) };
-                    mo2.InvokeMethod("SetGateways", gg, null);
+                    if (aa != null && aa.Length > 0)
+                    {
+                        ManagementBaseObject gg = mo2.GetMethodParameters("SetGateways");
+                        gg["DefaultIPGateway"] = new[] { aa[aa.Length - 1] };
+                        gg["GatewayCostMetric"] = new[] { (Int32)(1) };
+                        mo2.InvokeMethod("SetGateways", gg, null);
+                    }
                 }
                 // Clearing the static DNS list makes the adapter take DNS from DHCP.
                 SetDNSFromDHCP(mo);
