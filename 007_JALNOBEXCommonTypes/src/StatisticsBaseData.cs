@@ -64,8 +64,8 @@ namespace JALNOBEX.Common.Types
                 this.Day.Reset();
             }
 
-            // Week shifts only after more than one whole day. Beyond seven days it is cleared.
-            if (diference.Days > 1)
+            // Week shifts once at least one whole day has elapsed. Beyond seven days it is cleared.
+            if (diference.Days >= 1)
             {
                 if (diference.Days <= 7)
                 {
