@@ -275,13 +275,13 @@ namespace JALNOBEX.Common.Types
         public static VideoResolution FindNextLowerOrEqual(VideoResolution[] resolutions, VideoResolution target, bool equal)
         {
             // Sizes are tried from largest area to smallest, and the first one whose area is at
-            // most the target's is returned. For 352x288, 640x480 and 720x576 with a 704x480
+            // most the target's (strictly below it when equal is false) is returned. For 352x288, 640x480 and 720x576 with a 704x480
             // target (337920), the result is 640x480 (307200).
             foreach (VideoResolution resolution in resolutions.OrderByDescending(r => r.Width*r.Height))
             {
                 if (equal && resolution <= target)
                     return resolution;
-                if (resolution <= target)
+                if (resolution < target)
                     return resolution;
             }
 
