@@ -250,6 +250,7 @@ namespace JALNOBEX.DAL.Common
 								transaction.Committed(IsOwner);
 							}
 						}
+						context.transactions.Clear();
 					}
 				}
 			}
@@ -263,6 +264,7 @@ namespace JALNOBEX.DAL.Common
 				{
 					context.transaction.Rollback();
 					context.transaction = null;
+					context.transactions.Clear();
 
 					rolledback = true;
 				}
