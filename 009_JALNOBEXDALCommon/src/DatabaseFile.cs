@@ -153,13 +153,19 @@ namespace JALNOBEX.DAL.Common
 
 			logger.Write(LogLevel.Debug, $"Copying database... {sourceFileName}");
 
-			// Retries every 5 seconds with no limit while the source exists; it returns false only
-			// once the source disappears.
+			// Retries every 5 seconds with no limit while the source exists; it returns false once
+			// the source disappears or when the destination exists and may not be overwritten.
 			while (true)
 			{
 				if (!File.Exists(sourceFileName))
 				{
 					logger.Write(LogLevel.Error, $"Copy failed: file not found. File:{sourceFileName}");
+					return false;
+				}
+
+				if (!overwite && File.Exists(destFileName))
+				{
+					logger.Write(LogLevel.Error, $"Copy failed: destination file exists. File:{destFileName}");
 					return false;
 				}
 
@@ -198,12 +204,19 @@ namespace JALNOBEX.DAL.Common
 				logger.Warn("Running a check point on the database failed. ", ex);
 			}
 
-			// Retries every 5 seconds without limit until the move succeeds or the source is gone.
+			// Retries every 5 seconds without limit until the move succeeds, the source is gone or
+			// the destination exists.
 			while (true)
 			{
 				if (!File.Exists(sourceFileName))
 				{
 					logger.Warn($"Renaming database file '{sourceFileName}' to '{destFileName}'. Failed. File does not exists.");
+					return false;
+				}
+
+				if (File.Exists(destFileName))
+				{
+					logger.Warn($"Renaming database file '{sourceFileName}' to '{destFileName}'. Failed. Destination file exists.");
 					return false;
 				}
 
