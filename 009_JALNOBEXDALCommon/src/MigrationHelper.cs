@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -292,9 +293,15 @@ namespace JALNOBEX.DAL.Common
 
             // Numbers and bools are written bare. Every other type, including Guid, char and
             // DateTime, is put in single quotes.
+            if (value is byte[])
+            {
+                sb.Append("X'").Append(BitConverter.ToString((byte[])value).Replace("-", "")).Append("'");
+                return;
+            }
+
             bool brakets = NeedBrakets(value.GetType());
 
-            string output = value.ToString();
+            string output = Convert.ToString(value, CultureInfo.InvariantCulture);
             // Embedded quotes are doubled, so O'Brien becomes 'O''Brien'.
             if (brakets)
                 output = output.Replace("'", "''");
@@ -486,7 +493,9 @@ namespace JALNOBEX.DAL.Common
 
             AlterTable(newTableSql, newTableSupplementsSql, tableName);
 
+            CommitTransaction();
             ExecuteNonQuery("PRAGMA foreign_keys=ON");
+            BeginTransaction();
         }
 
         /// <summary>
