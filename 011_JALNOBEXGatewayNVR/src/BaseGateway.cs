@@ -46,13 +46,14 @@ namespace JALNOBEX.Gateway.NVR
                 // so two first readers can each build the map.
                 if (providers == null)
                 {
-                    providers = new Dictionary<Guid, ModelCapability>();
+                    var map = new Dictionary<Guid, ModelCapability>();
                     // Each capability adds its flag to the models that support it, so a model
                     // found under several interfaces ends up as one entry with several flags.
                     foreach (eCapabilities capability in Enum.GetValues(typeof(eCapabilities)))
                     {
-                        GetSuportedModels(capability, ref providers);
+                        GetSuportedModels(capability, ref map);
                     }
+                    System.Threading.Volatile.Write(ref providers, map);
                 }
                 return providers;
             }
