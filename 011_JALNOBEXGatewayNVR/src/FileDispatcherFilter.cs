@@ -32,13 +32,13 @@ namespace JALNOBEX.Gateway.NVR
     {
       log = Common.TenantLocator.ResolveLog("NVR.Gateway");
 
-      var fileName = string.Format(@"g:\FileDispatcherFilterVideo{0}.bin", Guid.NewGuid());
+      var fileName = Path.Combine(Path.GetTempPath(), string.Format("FileDispatcherFilterVideo{0}.bin", Guid.NewGuid()));
       if (File.Exists(fileName))
       {
         File.Delete(fileName);
       }
       // CreateNew throws if the file already exists, so any file of that name is deleted first.
-      binFile = new BinaryWriter(File.Open(fileName, FileMode.CreateNew, FileAccess.ReadWrite));
+      binFile = new BinaryWriter(new FileStream(fileName, FileMode.CreateNew, FileAccess.ReadWrite, FileShare.None, 4096, FileOptions.DeleteOnClose));
     }
 
     public override void Process(Frame frame)
