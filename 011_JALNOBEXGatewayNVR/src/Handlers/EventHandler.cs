@@ -13,6 +13,7 @@ namespace JALNOBEX.Gateway.NVR.Handlers
 	public class EventHandler
 	{
 		private bool isDeviceRegister = false;
+		private volatile Task unregisterTask = Task.FromResult(true);
 		private EventType[] includedTypes;
 		private Guid serverId;
 
@@ -55,6 +56,7 @@ namespace JALNOBEX.Gateway.NVR.Handlers
 		public void Register(out bool actualRegister)
 		{
 			actualRegister = false;
+			unregisterTask.Wait();
 			if (!isDeviceRegister)
 			{
 				lock (locker)
@@ -73,7 +75,7 @@ namespace JALNOBEX.Gateway.NVR.Handlers
 		{
 			// Runs in the background, so the caller does not wait for the device. The flag is
 			// cleared even if unregistering throws.
-			Task.Run(() =>
+			unregisterTask = Task.Run(() =>
 			{
 				if (isDeviceRegister)
 				{
@@ -100,10 +102,10 @@ namespace JALNOBEX.Gateway.NVR.Handlers
 			{
 				try
 				{
-					// The Unregister task is neither awaited nor observed, so only an exception
-					// thrown before it returns reaches the catch.
+					// The Unregister task is waited for, so a failure while unregistering also
+					// reaches the catch.
 					if (isDeviceRegister)
-						EventProvider.Unregister();
+						EventProvider.Unregister().WaitForFinish();
 				}
 				catch (Exception ex)
 				{
