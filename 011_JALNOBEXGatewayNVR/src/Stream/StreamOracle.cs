@@ -25,8 +25,19 @@ namespace JALNOBEX.Gateway.NVR.Stream
 
         public bool ContainActiveStream(string host)
         {
-            // Substring match, so any key whose text contains the host counts as active.
-            return activeStreams.Keys.Any(x => x.Contains(host));
+            // A key counts as active when the host (or host:port) of its uri matches; an IPv6
+            // host matches with or without brackets.
+            return activeStreams.Keys.Any(x => KeyHasHost(x, host));
+        }
+
+        private static bool KeyHasHost(string key, string host)
+        {
+            var separator = key.LastIndexOf('_');
+            Uri uri;
+            return separator > 0
+                && Uri.TryCreate(key.Substring(0, separator), UriKind.Absolute, out uri)
+                && (string.Equals(uri.Host.Trim('[', ']'), host.Trim('[', ']'), StringComparison.OrdinalIgnoreCase)
+                    || string.Equals(uri.Authority, host, StringComparison.OrdinalIgnoreCase));
         }
 
 
