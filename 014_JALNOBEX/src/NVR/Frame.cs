@@ -286,9 +286,9 @@ namespace JALNOBEX.NVR
             MediaOffset = 0;
             frameSize = 0;
             extraSlicesData.Clear();
-            if (buffMediaOffset > 0 && actualOffset < buffMediaOffset)
+            if (buffMediaOffset > 0 && actualOffset < offset + buffMediaOffset)
             {
-                while (actualOffset < buffMediaOffset) // Build the frame headers list
+                while (actualOffset < offset + buffMediaOffset) // Build the frame headers list
                 {
                     var type = (FrameHeaderType)buff[actualOffset++];
                     int dataSize = buff[actualOffset++];
@@ -297,7 +297,7 @@ namespace JALNOBEX.NVR
                     {
                         log.Warn("BuildFrame invalid header type");
                         buffMediaOffset = 0;
-                        actualOffset = buffMediaOffset;
+                        actualOffset = offset + buffMediaOffset;
                     }
                     else if (type == FrameHeaderType.FRAME_TITLE)
                     {
@@ -340,7 +340,7 @@ namespace JALNOBEX.NVR
                 {
                     Packet packet = packetPool.Allocate();
                     int sizeToCopy = Math.Min(packet.MaxSize, count - actualOffset);
-                    packet.Build(buff, actualOffset + MediaOffset, sizeToCopy);
+                    packet.Build(buff, offset + actualOffset + MediaOffset, sizeToCopy);
                     InternalAppandPacket(packet);
                     actualOffset += sizeToCopy;
                 }
@@ -355,7 +355,7 @@ namespace JALNOBEX.NVR
             {
                 Packet packet = packetPool.Allocate();
                 int sizeToCopy = Math.Min(packet.MaxSize, countToCopy - actualOffset);
-                packet.Build(buff, actualOffset + MediaOffset, sizeToCopy);
+                packet.Build(buff, offset + actualOffset + MediaOffset, sizeToCopy);
                 InternalAppandPacket(packet);
                 actualOffset += sizeToCopy;
             }
@@ -363,9 +363,9 @@ namespace JALNOBEX.NVR
             {
                 throw new Exception(string.Format("BuildFrame: frameSize {0} != actual size {1} ", frameSize, actualOffset));
             }
-            if (frameSize != size - offset)
+            if (frameSize != size)
             {
-                throw new Exception(string.Format("BuildFrame: frameSize {0} != calc size {1} ", frameSize, size - offset));
+                throw new Exception(string.Format("BuildFrame: frameSize {0} != calc size {1} ", frameSize, size));
             }
         }
 
