@@ -202,6 +202,10 @@ namespace JALNOBEX.Provider.MultipartStream
 
         private void AddQuantizationHeader(ref Frame frame)
         {
+            if (quantizationBuffer.Length < quantizationTables.Count + 4)
+            {
+                quantizationBuffer = new byte[quantizationTables.Count + 4];
+            }
             quantizationBuffer[0] = 0;
             quantizationBuffer[1] = Precision;
             ushort length = (ushort)quantizationTables.Count;
