@@ -80,7 +80,14 @@ namespace JALNOBEX.NVR.Common
             saveTimer = new Timer(o =>
             {
                 SaveData().WaitForFinish();
-                saveTimer.Change(saveTimeOut, -1);
+                try
+                {
+                    saveTimer.Change(saveTimeOut, -1);
+                }
+                catch (ObjectDisposedException)
+                {
+                    // Stop disposed the timer while this save ran; nothing left to re-arm.
+                }
             }, null, saveTimeOut, -1);
             upTimeList.Add(DateTime.UtcNow);
         }
@@ -462,8 +469,8 @@ namespace JALNOBEX.NVR.Common
         }
 
         /// <summary>
-        /// Schedules without a matching recording are skipped. A second schedule for the same
-        /// source makes Add throw.
+        /// Schedules without a matching recording are skipped. A later schedule for the same
+        /// source replaces the earlier entry.
         /// </summary>
         private async Task<KeyValuePair<Guid, StatisticsRecordingInfo>[]> GetRecordingInfo()
         {
@@ -511,7 +518,7 @@ namespace JALNOBEX.NVR.Common
                     recInfo.OldestRecordingTime = sourcePlaybacks?.Min(x => x.StartTime);
                 }
 
-                recordingInfos.Add(recordingJob.SourceId, recInfo);
+                recordingInfos[recordingJob.SourceId] = recInfo;
             }
 
             return recordingInfos.ToArray();
