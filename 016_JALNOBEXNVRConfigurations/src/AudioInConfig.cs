@@ -632,6 +632,7 @@ namespace JALNOBEX.NVR.Configurations
                 // Copied configs are rebound to the target source and saved as not synced, so they
                 // still need a push to the device.
                 config.SourceId = targetSource;
+                config.SourceToken = GetAudioSource(targetSource).Token;
                 audioSourceConfig.SetAudioSourceConfiguration(config, deviceId, false);
             }
 
