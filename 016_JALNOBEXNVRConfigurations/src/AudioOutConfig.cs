@@ -158,6 +158,7 @@ namespace JALNOBEX.NVR.Configurations
                     throw new ArgumentException(string.Format("Cannot find configId - {0}", configId));
                 }
 
+                config.Token = audioDecoder.Token;
                 dBAudioDecoderConfiguration.SetAudioDecoderConfiguration(config, audioDecoder.DeviceId, false);
 
                 InvokeOnConfigurationChange();
