@@ -271,6 +271,7 @@ namespace JALNOBEX.NVR.Configurations.BackupRestore
             if(!File.Exists(databaseBackupFile))
             {
                 this.Logger.Error($"Restoring NVR from '{restoreDirectory}' failed. Could not find backup database file.");
+                return;
             }
 
             if(DatabaseFile.Instance.Exists())
