@@ -613,7 +613,7 @@ namespace JALNOBEX.NVR.Configurations
             dbDevice.SetDevice(info);
         }
 
-        public Task SendAuxiliaryCommand(Guid videoSourceId, string command)
+        public async Task SendAuxiliaryCommand(Guid videoSourceId, string command)
         {
             // This uses the first profile whose video source matches. Profiles without a video
             // source configuration are skipped.
@@ -627,10 +627,10 @@ namespace JALNOBEX.NVR.Configurations
             if (profile == null) throw new OperationFaultException($"BaseDevice - SendAuxiliaryCommand, Error there are no porifle for video source {videoSourceId} host:{connectionData.EndPoint}",
                 ErrorCodes.VideoSourceNotSet);
 
-            return this.deviceHandler.DeviceProvider.SendAuxiliaryCommand(profile.Token, command);
+            await (await GetHandler()).DeviceProvider.SendAuxiliaryCommand(profile.Token, command);
         }
 
-        public Task<AuxCommandOptions> GetAuxiliaryCommands(Guid videoSourceId)
+        public async Task<AuxCommandOptions> GetAuxiliaryCommands(Guid videoSourceId)
         {
             var profile = profileConfig.GetAsProfiles().FirstOrDefault(x =>
             {
@@ -642,7 +642,7 @@ namespace JALNOBEX.NVR.Configurations
             if(profile == null) throw new OperationFaultException($"BaseDevice - GetAuxiliaryCommands, Error there are no porifle for video source {videoSourceId} host:{connectionData.EndPoint}",
                 ErrorCodes.VideoSourceNotSet);
 
-            return this.deviceHandler.DeviceProvider.GetAuxiliaryCommands(profile.PTZConfiguration?.NodeConfig?.Token);
+            return await (await GetHandler()).DeviceProvider.GetAuxiliaryCommands(profile.PTZConfiguration?.NodeConfig?.Token);
         }
 
         /// <summary>
