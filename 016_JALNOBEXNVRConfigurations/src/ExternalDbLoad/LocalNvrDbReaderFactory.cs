@@ -41,8 +41,9 @@ namespace JALNOBEX.NVR.Configurations.ExternalDbLoad
 
             public override void Dispose()
             {
-                // Disposes the entities and not the context wrapper held in the field.
-                NvrDB.Dispose();
+                // Disposes the context wrapper held in the field, which disposes the entities
+                // once no other holder shares them.
+                context?.Dispose();
             }
         }
     }
