@@ -23,8 +23,8 @@ namespace JALNOBEX.NVR.Configurations
     public class ImageConfig : BaseConfig
     {
         /// <summary>
-        /// Imaging writes and focus moves go through keyed dispatchers, with the device handler as
-        /// key, and are sent from the dispatch callbacks.
+        /// Keyed dispatchers, with the device handler as key, send from their callbacks; imaging
+        /// writes are not dispatched but sent directly by SetImagingSettings.
         /// </summary>
         private AsyncKeyValueAsyncDispatcher<DeviceHandler, ImagingSettings> imagingSettingsDispatcher =
             new AsyncKeyValueAsyncDispatcher<DeviceHandler, ImagingSettings>();
@@ -162,11 +162,9 @@ namespace JALNOBEX.NVR.Configurations
 
                 var devSrc = GetVideoSource(videoSourceId);
 
-                // Must precede Dispatch, since the dispatch handler sends to this token.
                 settings.VideoSourceToken = devSrc.Token;
 
-                imagingSettingsDispatcher.Dispatch(await GetHandler(), settings);
-
+                // Sent once and awaited, so a device fault reaches the caller.
                 await (await GetDeviceProvider()).SetImagingSettings(devSrc.Token, settings);
             }
             catch (OperationFaultException)
