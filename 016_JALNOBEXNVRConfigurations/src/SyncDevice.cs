@@ -237,6 +237,11 @@ namespace JALNOBEX.NVR.Configurations
         {
             var dbInfo = device.GetDeviceInfo();
             var devInfo = await handler.DeviceProvider.GetDeviceInformationAsync();
+            if (devInfo == null)
+            {
+                device.log.Warn(() => string.Format("SyncDevice: Getting device information failed. Id:{0}", device.DeviceId));
+                return;
+            }
 
             if (dbInfo.MacAddress != devInfo.MacAddress)
             {
