@@ -56,7 +56,7 @@ namespace JALNOBEX.NVR.Configurations.SyncMechanisem
                 case OperationType.SetVideoSourceConfiguration:
                     return SetVideoSourceConfiguration(deviecId, operation, deviceState);
                 case OperationType.SetAudioSourceConfiguration:
-                    return new SetAudioSourceConfigCommand(deviecId, operation, deviceState) { log = GetLog() };
+                    return SetAudioSourceConfiguration(deviecId, operation, deviceState);
                 default:
                     throw new ArgumentException("DeviceOperation - CreateCommand, operation type don't exist:" + operation.OperationType);
             }
