@@ -64,6 +64,7 @@ namespace JALNOBEX.NVR.Configurations.Upgrade
                 {
                     logger.Warn($"Failed move setup file to: '{setupFilePath}'. {ex.Message}");
                     logger.Verbose($"Failed move setup file to: '{setupFilePath}'. {Environment.NewLine}{ex}");
+                    InUpgrade = false;
                     TenantInstance<NotificationPublisher>.Instance.NotifyUpgrade(EventState.Done, ErrorException.UpgradeProcessFailed().Error);
                     return;
                 }
@@ -72,6 +73,7 @@ namespace JALNOBEX.NVR.Configurations.Upgrade
                     logger.Warn($"Setup file '{setupFilePath}' is not a VMS setup. File will be deleted.");
                     try { File.Delete(setupFilePath); }
                     catch { }
+                    InUpgrade = false;
                     TenantInstance<NotificationPublisher>.Instance.NotifyUpgrade(EventState.Done, ErrorException.SetupFileNotValerusProduct(setupFilePath).Error);
                     return;
                 }
@@ -86,6 +88,7 @@ namespace JALNOBEX.NVR.Configurations.Upgrade
                         logger.Warn($"Setup file '{setupFilePath}' does not contain the NVR (no NVR module). File will be deleted.");
                         try { File.Delete(setupFilePath); }
                         catch { }
+                        InUpgrade = false;
                         TenantInstance<NotificationPublisher>.Instance.NotifyUpgrade(EventState.Done, ErrorException.SetupNotContainsNVR(uploadedFile.OriginalFileName).Error);
                         return;
                     }
@@ -99,12 +102,14 @@ namespace JALNOBEX.NVR.Configurations.Upgrade
                     logger.Warn($"Setup file '{setupFilePath}' does not contain a newer version of the NVR. NVR version in setup file {nvrVersion}, current NVR version {currentVersion}. File will be deleted.");
                     try { File.Delete(setupFilePath); }
                     catch { }
+                    InUpgrade = false;
                     TenantInstance<NotificationPublisher>.Instance.NotifyUpgrade(EventState.Done, ErrorException.SetupNotContainsNewerNVR(uploadedFile.OriginalFileName).Error);
                 }
                 catch (Exception ex)
                 {
                     logger.Warn($"Setup file '{setupFilePath}' started running, but failed. {ex.Message}");
                     logger.Verbose($"Setup file '{setupFilePath}' started running, but failed. {Environment.NewLine}{ex}");
+                    InUpgrade = false;
                     TenantInstance<NotificationPublisher>.Instance.NotifyUpgrade(EventState.Done, ErrorException.UpgradeProcessFailed().Error);
                 }
             });
