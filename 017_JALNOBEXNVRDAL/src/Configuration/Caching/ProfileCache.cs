@@ -340,8 +340,7 @@ namespace JALNOBEX.NVR.DAL.Configuration.Caching
         #region Methods
 
         /// <summary>
-        /// Loads only once; if a load throws, the dictionary stays empty but not null, so it is not
-        /// retried.
+        /// Loads only once; if a load throws, the dictionary stays null, so the next call retries.
         /// </summary>
         private void ResolveProfiles() 
         {
@@ -349,8 +348,9 @@ namespace JALNOBEX.NVR.DAL.Configuration.Caching
             {
                 if (this.profiles == null)
                 {
-                    this.profiles = new ConcurrentDictionary<Guid, JALNOBEX.NVR.Types.Profile>();
-                    this.InitializeFromDb(this.profiles);
+                    var loaded = new ConcurrentDictionary<Guid, JALNOBEX.NVR.Types.Profile>();
+                    this.InitializeFromDb(loaded);
+                    this.profiles = loaded;
                 }
             }
         }
