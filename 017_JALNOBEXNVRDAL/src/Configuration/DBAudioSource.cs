@@ -214,7 +214,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
             using (DatabaseContext<NVRConfigurationEntities> Context = NvrDatabaseContext.Get())
             {
                 var outputlist = Context.Entities.AudioSourceConfiguration
-                .Where(conf => ((devToken == null || conf.DeviceId == devToken)  && (sourceToken == null || conf.Id == sourceToken))
+                .Where(conf => ((devToken == null || conf.DeviceId == devToken)  && (sourceToken == null || conf.AudioSource.Token == sourceToken))
                 ).ToList()
                 .Select(c =>
                 {
