@@ -206,9 +206,12 @@ namespace JALNOBEX.NVR.DAL.Configuration
         }
         public JALNOBEX.Common.Types.Options.VideoEncoderConfigurationOptions GetVideoEncoderConfigurationOptions(Guid deviceId, Guid encodingId)
         {
-            // Throws if no record is stored (null dictionary) or if encodingId is not a key,
-            // unlike the imaging and PTZ lookups that return null.
-            return GetVideoEncoderConfigurationOptions(deviceId)[encodingId];
+            // Returns null if no record is stored, but throws if encodingId is not a key, unlike
+            // the imaging and PTZ lookups that return null.
+            var options = GetVideoEncoderConfigurationOptions(deviceId);
+            if (options == null)
+                return null;
+            return options[encodingId];
         }
         public Dictionary<Guid, JALNOBEX.Common.Types.Options.VideoEncoderConfigurationOptions> GetVideoEncoderConfigurationOptions(Guid deviceId)
         {
@@ -220,7 +223,10 @@ namespace JALNOBEX.NVR.DAL.Configuration
         }
         public JALNOBEX.Common.Types.Options.AudioEncoderConfigurationOptions GetAudioEncoderConfigurationOptions(Guid deviceId, Guid encodingId)
         {
-            return GetAudioEncoderConfigurationOptions(deviceId)[encodingId];
+            var options = GetAudioEncoderConfigurationOptions(deviceId);
+            if (options == null)
+                return null;
+            return options[encodingId];
         }
         public Dictionary<Guid, JALNOBEX.Common.Types.Options.AudioEncoderConfigurationOptions> GetAudioEncoderConfigurationOptions(Guid deviceId)
         {
