@@ -117,9 +117,9 @@ namespace JALNOBEX.NVR.DAL.Configuration
                 var PId = profileId.ToString();
                 var profiles = context.Profile.Where(profile => profile.Id == PId);
                 
-                // Where never returns null, so this check never fires; an unknown profileId gives
-                // an empty sequence and the node is saved with no profile links.
-                if (profiles == null)
+                // An unknown profileId gives an empty sequence, so no node is saved without
+                // profile links.
+                if (!profiles.Any())
                 {
                     throw new ArgumentException("CreatePTZNode: Profile Not Found!");
                 }
@@ -221,12 +221,14 @@ namespace JALNOBEX.NVR.DAL.Configuration
             {
                 var context = sql.Entities;
                 var deviceId = DeviceId.ToString();
-                // Only the first node of the device is removed; a device with several nodes keeps
-                // the rest, and their profile links are not cleared here.
-                var ptzNode = context.PTZNode.Where(ptz => ptz.DeviceId == deviceId).FirstOrDefault();
-                if (ptzNode != null)
+                // All nodes of the device are removed; their profile links are not cleared here.
+                var ptzNodes = context.PTZNode.Where(ptz => ptz.DeviceId == deviceId).ToList();
+                if (ptzNodes.Any())
                 {
-                    context.DeleteObject(ptzNode);
+                    foreach (var ptzNode in ptzNodes)
+                    {
+                        context.DeleteObject(ptzNode);
+                    }
                     context.SaveChanges();
                 }
             }
@@ -341,6 +343,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
                 // The caller's Id is kept, so saving an existing Id updates that row instead of
                 // adding a new one.
                 serialPort.Id = serialPortConfiguration.Id.ToString();
+                serialPort.DeviceId = serialPortConfiguration.DeviceId.HasValue ? serialPortConfiguration.DeviceId.Value.ToString() : null;
                 context.updateNsave("SerialPort", serialPort);
 
                 return Guid.Parse(serialPort.Id);
