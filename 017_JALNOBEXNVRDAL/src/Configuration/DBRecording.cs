@@ -419,7 +419,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
                 return Mapper.Map<RecordingJob>(rec.First());
             }
         }
-        public Guid SetRecording(RecordingJob recording, OperationState state = OperationState.Removing)
+        public Guid SetRecording(RecordingJob recording, OperationState state = OperationState.Normal)
         {
             // Guid.Empty is the result whenever the update or the profile lookup throws.
             var recordingId = Guid.Empty;
