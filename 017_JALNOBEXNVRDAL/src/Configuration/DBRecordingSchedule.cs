@@ -107,10 +107,12 @@ namespace JALNOBEX.NVR.DAL.Configuration
             {
                 var db = context.Entities;
                 var sourceIdStr = sourceId.ToString();
-                // If no recording has this source, BuildSchedule returns null and that null is
-                // handed to DeleteObject.
-                var recordingSchedule = BuildSchedule(db.Recording.FirstOrDefault(r => r.SourceId == sourceIdStr));
-                context.Entities.DeleteObject(recordingSchedule);
+                // If no recording has this source, there is nothing to delete.
+                var recording = db.Recording.FirstOrDefault(r => r.SourceId == sourceIdStr);
+                if (recording == null)
+                    return;
+                // Only the schedule's plans are removed; the recording and its tracks stay.
+                db.RecordingPlan.RemoveRange(recording.RecordingPlan);
                 await context.Entities.SaveChangesAsync();
             }
         }
