@@ -258,6 +258,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
             using (var context = NvrDatabaseContext.Get())
             {
                 context.Entities.VideoEncoderConfiguration.AddRange(dbVideoEncoderConfigurations);
+                context.Entities.SaveChanges();
             }
         }
         #endregion
