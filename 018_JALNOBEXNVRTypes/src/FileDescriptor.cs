@@ -107,9 +107,6 @@ namespace JALNOBEX.NVR.Types
             this.StartTime = new DateTime();
             this.EndTime = new DateTime();
             this.TimeLineSequence = timeSequenceValue;
-            // FileSizeInKB is set to zero here, overriding the fileSizeInKb argument assigned
-            // above.
-            this.FileSizeInKB = 0;
             this.State = FileState.NEW;
             this.Flags = FileFlags.None;
         }
@@ -156,7 +153,7 @@ namespace JALNOBEX.NVR.Types
             int start = str.LastIndexOf('\\');
             for (int i = 0; i < MAX_PARTS; ++i)
             {
-                if (start < 0)
+                if (start <= 0)
                 {
                     // Fewer than three backslashes: the full name is returned unchanged.
                     return str;
@@ -165,7 +162,7 @@ namespace JALNOBEX.NVR.Types
                 start = str.LastIndexOf('\\', start - 1);
             }
 
-            if (start < 0)
+            if (start <= 0)
             {
                 return str;
             }
