@@ -65,7 +65,7 @@ namespace JALNOBEX.NVR.Types
         /// true if we are using local serial device. false when using device serial port.
         /// </summary>
         [DataMember]
-        public bool IsLocal => !DeviceId.HasValue;
+        public bool IsLocal { get { return !DeviceId.HasValue; } private set { } }
         /// <summary>
         /// Device id (<see cref="Guid"></see>).
         /// </summary>
