@@ -814,7 +814,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
             var rez = new WideDynamicRange20
                       {
                           Level = wdr.Level ?? 0,
-                          LevelSpecified = true,
+                          LevelSpecified = wdr.Level != null,
                           Mode = ParsWideDynamicModeOnvif(wdr.Mode)
                       };
 
