@@ -32,7 +32,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                     if (System.Net.IPAddress.TryParse(multicastAddress, out address))
                     {
                         // Any parsed address that is not InterNetwork is tagged IPv6, and the text
-                        // goes into IPv4Address in both branches.
+                        // goes into the address field matching its type.
                         if (address.AddressFamily == AddressFamily.InterNetwork)
                         {
                             multicastConfiguration.Address.Type = IPType.IPv4;
@@ -41,7 +41,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                         else
                         {
                             multicastConfiguration.Address.Type = IPType.IPv6;
-                            multicastConfiguration.Address.IPv4Address = multicastAddress;
+                            multicastConfiguration.Address.IPv6Address = multicastAddress;
                         }
                     }
                 }
