@@ -102,7 +102,10 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
 
             Contract.Types.PTZPresetTourPresetDetail detailOnvif = new JALNOBEX.Onvif.Contract.Types.PTZPresetTourPresetDetail();
             if (detail is PTZPresetTourPresetDetailHome)
+            {
                 detailOnvif.Home = (detail as PTZPresetTourPresetDetailHome).Item;
+                detailOnvif.HomeSpecified = true;
+            }
             else if (detail is PTZPresetTourPresetDetailPresetToken)
                 detailOnvif.PresetToken = (detail as PTZPresetTourPresetDetailPresetToken).Item;
             else if (detail is PTZPresetTourPresetDetailPTZPosition)
