@@ -2,6 +2,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.Linq;
 
     using JALNOBEX.Onvif.Contract.Types;
@@ -31,8 +32,8 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
             if (options.DelayTimes != null)
             {
                 // Delays are sent as plain seconds joined by spaces, e.g. 1.5s and 10s become "1.5
-                // 10". The number format follows the current culture.
-                var strs = options.DelayTimes.Select(o => $"{o.TotalSeconds}").ToArray();
+                // 10". The number format is culture-invariant.
+                var strs = options.DelayTimes.Select(o => o.TotalSeconds.ToString(CultureInfo.InvariantCulture)).ToArray();
                 result.DelayTimes = string.Join(" ", strs);
             }
 
@@ -123,9 +124,9 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                 {
                     try
                     {
-                        // float.Parse uses the current culture, so "1.5" may fail where the
-                        // decimal separator is a comma.
-                        dTime = TimeSpan.FromSeconds(float.Parse(delayStr));
+                        // float.Parse uses the invariant culture, so "1.5" parses whatever the
+                        // current decimal separator is.
+                        dTime = TimeSpan.FromSeconds(float.Parse(delayStr, CultureInfo.InvariantCulture));
                         result.Add(dTime);
                     }
                     catch (Exception ex)
