@@ -47,9 +47,9 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                 }
 
                 // There is one quality range per result but one per encoding in the input, so each
-                // pass overwrites it and the last entry's range is what remains. The float bounds
-                // are cast to int and truncated, so 2.9 to 9.7 becomes 2 to 9.
-                retVal.QualityRange = new IntRange
+                // pass with a range overwrites it and the last such range is what remains. The
+                // float bounds are cast to int and truncated, so 2.9 to 9.7 becomes 2 to 9.
+                retVal.QualityRange = enc.QualityRange == null ? retVal.QualityRange : new IntRange
                 {
                     Min = (int)enc.QualityRange.Min,
                     Max = (int)enc.QualityRange.Max
@@ -128,7 +128,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                     QualityRange = encOptions.QualityRange == null ? null : new FloatRange() { Min = encOptions.QualityRange.Min,Max = encOptions.QualityRange.Max},
                     BitrateRange = encOptions.BitrateRange == null ? null : new IntRange() { Min = encOptions.BitrateRange.Min,Max = encOptions.BitrateRange.Max},
                     FrameRatesSupported = encOptions.FrameRates,
-                    GovLengthRange = encOptions.GovLengthRange == null ? null : new int[] {encOptions.GovLengthRange.Max, encOptions.GovLengthRange.Min},
+                    GovLengthRange = encOptions.GovLengthRange == null ? null : new int[] {encOptions.GovLengthRange.Min, encOptions.GovLengthRange.Max},
                     ResolutionsAvailable = encOptions.ResolutionsAvailable == null ? new VideoResolution2[] {} : encOptions.ResolutionsAvailable.Select(i => new VideoResolution2 { Height = i.Height,Width = i.Width}).ToArray()
                 };
                 // The constant-bitrate flag is only marked as present when a bitrate range exists,
@@ -667,7 +667,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                     Min = options.BitrateRange.Min,
                     Max = options.BitrateRange.Max
                 };
-                newOptions.FrameRates = options.FrameRatesSupported.ToArray();
+                newOptions.FrameRates = options.FrameRatesSupported?.ToArray();
                 newOptions.ResolutionsAvailable = reses.ToArray();
                 // The keyframe range is taken only from an array with at least two values. It uses
                 // the largest and smallest values, so [60, 1] and [1, 60] both give 1 to 60, and a
