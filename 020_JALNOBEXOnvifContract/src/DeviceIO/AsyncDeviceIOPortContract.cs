@@ -176,7 +176,7 @@ namespace JALNOBEX.Onvif.Contract.DeviceIO {
         [return: System.ServiceModel.MessageParameterAttribute(Name="DigitalInputOptions")]
         Task<DigitalInputConfigurationInputOptions> GetDigitalInputConfigurationOptions(string Token);
 
-        [OperationContract(Action="http://www.onvif.org/ver10/deviceio/wsdl/GetSerialPorts", ReplyAction="")]
+        [OperationContract(Action="http://www.onvif.org/ver10/deviceio/wsdl/SetDigitalInputConfigurations", ReplyAction="")]
         [ServiceKnownType(typeof(JALNOBEX.Onvif.Contract.Types.MessageDescription))]
         [ServiceKnownType(typeof(JALNOBEX.Onvif.Contract.Types.ConfigurationEntity))]
         [ServiceKnownType(typeof(JALNOBEX.Onvif.Contract.Types.DeviceEntity))]
