@@ -534,21 +534,21 @@ namespace JALNOBEX.Onvif.Contract.Media
         [ServiceKnownType(typeof(MessageDescription))]
         [ServiceKnownType(typeof(ConfigurationEntity))]
         [ServiceKnownType(typeof(DeviceEntity))]
-        Task<Task> StartMulticastStreaming(string ProfileToken);
+        Task StartMulticastStreaming(string ProfileToken);
         
         [OperationContractAttribute(Action="http://www.onvif.org/ver10/media/wsdl/StopMulticastStreaming")]
         [XmlSerializerFormatAttribute()]
         [ServiceKnownType(typeof(MessageDescription))]
         [ServiceKnownType(typeof(ConfigurationEntity))]
         [ServiceKnownType(typeof(DeviceEntity))]
-        Task<Task> StopMulticastStreaming(string ProfileToken);
+        Task StopMulticastStreaming(string ProfileToken);
         
         [OperationContractAttribute(Action="http://www.onvif.org/ver10/media/wsdl/SetSynchronizationPoint")]
         [XmlSerializerFormatAttribute()]
         [ServiceKnownType(typeof(MessageDescription))]
         [ServiceKnownType(typeof(ConfigurationEntity))]
         [ServiceKnownType(typeof(DeviceEntity))]
-        Task<Task> SetSynchronizationPoint(string ProfileToken);
+        Task SetSynchronizationPoint(string ProfileToken);
         
         [OperationContractAttribute(Action="http://www.onvif.org/ver10/media/wsdl/GetSnapshotUri")]
         [XmlSerializerFormatAttribute()]

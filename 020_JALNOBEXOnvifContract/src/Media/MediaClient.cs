@@ -397,15 +397,15 @@ namespace JALNOBEX.Onvif.Contract.Media {
             return base.Channel.GetStreamUri(StreamSetup, ProfileToken);
         }
         
-        public System.Threading.Tasks.Task<System.Threading.Tasks.Task> StartMulticastStreaming(string ProfileToken) {
+        public System.Threading.Tasks.Task StartMulticastStreaming(string ProfileToken) {
             return base.Channel.StartMulticastStreaming(ProfileToken);
         }
         
-        public System.Threading.Tasks.Task<System.Threading.Tasks.Task> StopMulticastStreaming(string ProfileToken) {
+        public System.Threading.Tasks.Task StopMulticastStreaming(string ProfileToken) {
             return base.Channel.StopMulticastStreaming(ProfileToken);
         }
         
-        public System.Threading.Tasks.Task<System.Threading.Tasks.Task> SetSynchronizationPoint(string ProfileToken) {
+        public System.Threading.Tasks.Task SetSynchronizationPoint(string ProfileToken) {
             return base.Channel.SetSynchronizationPoint(ProfileToken);
         }
         
