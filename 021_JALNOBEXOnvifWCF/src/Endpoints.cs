@@ -307,8 +307,7 @@ namespace JALNOBEX.Onvif.WCF
                 {"http://www.onvif.org/ver10/device/wsdl/GetWsdlUrl", true},
                 {"http://www.onvif.org/ver10/device/wsdl/GetServices", true},
                 {"http://www.onvif.org/ver10/device/wsdl/GetCapabilities", true},
-                {"http://www.onvif.org/ver10/device/wsdl/GetHostname", true},
-                {"http://docs.oasis-open.org/wsn/b-2/Subscribe", true}
+                {"http://www.onvif.org/ver10/device/wsdl/GetHostname", true}
             };
         }
     }
