@@ -10,7 +10,7 @@ namespace JALNOBEX.Onvif.WCF
         MessageVersion version;
         public override MessageEncoderFactory CreateMessageEncoderFactory()
         {
-            return new RemoveSecurityHeaderEncoderFactory("application/soap+xml", "utf-8", this.version);
+            return new RemoveSecurityHeaderEncoderFactory("application/soap+xml", "utf-8", this.MessageVersion);
         }
 
         public override MessageVersion MessageVersion
