@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -98,7 +99,7 @@ namespace JALNOBEX.PlayerServicesClient
             {
                 try
                 {
-                    process = Process.Start(new ProcessStartInfo(@".\JALNOBEX.PlayerServices.exe") { WindowStyle = ProcessWindowStyle.Hidden });
+                    process = Process.Start(new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "JALNOBEX.PlayerServices.exe")) { WindowStyle = ProcessWindowStyle.Hidden });
                     if (process == null || process.HasExited) throw new Exception("Process start failed.");
                     // Gives the new process a second to start listening before the first connect
                     // attempt.
