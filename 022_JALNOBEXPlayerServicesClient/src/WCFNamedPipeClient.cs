@@ -62,13 +62,13 @@ namespace JALNOBEX.PlayerServicesClient
                         }
                         catch (Exception ex)
                         {
-                            // An Open failure is only logged. The wait below is then released only
-                            // by the Faulted handler.
+                            // An Open failure is logged and releases the wait below.
                             logger.Write(ex, "Error opening connection to PlayerServices server process.");
+                            connectionWaitHandle.Set();
                         }
                     });
-                    // Blocks until Opened or Faulted signals. There is no timeout, so if neither
-                    // event fires, this waits forever while holding connectionLock.
+                    // Blocks until Opened, Faulted or a failed Open signals, while holding
+                    // connectionLock.
                     connectionWaitHandle.WaitOne();
                 }
             };
