@@ -94,10 +94,10 @@ namespace JALNOBEX.Provider.ONVIF
 
         #region Start/Stop Method
 
-        private RTSP CreateRtspClient(Uri uri , User user,bool useBackChannel)
+        private RTSP CreateRtspClient(Uri uri , User user,bool useBackChannel, out IStreamTransportStrategy transportStrategy)
         {
             var transportInfo        = TransportInfo.Create();
-            IStreamTransportStrategy transportStrategy = SendRTPBase.TransportFactory(transportInfo.ProtocolType, uri.ToString(), transportInfo.PortRange);
+            transportStrategy = SendRTPBase.TransportFactory(transportInfo.ProtocolType, uri.ToString(), transportInfo.PortRange);
 
             //  .. Bind of SOCKET JUST for testing existing available port
             //
@@ -163,20 +163,20 @@ namespace JALNOBEX.Provider.ONVIF
         /// </summary>
         public async Task<bool> CheckIfAudioOutExists(Uri uri, User user)
         {
-            ProvideRtspClientOpen(uri, user, true);
+            var rtsp = CreateRtspClient(uri, user, true, out var transportStrategy);
 
             var exists = false;
             try
             {
-                await _rtsp.Connect();
-                var result = await _rtsp.DESCRIBE(timeoutMs: 60000);
+                await rtsp.Connect();
+                var result = await rtsp.DESCRIBE(timeoutMs: 60000);
 
                 // The camera answers with this Unsupported header when it rejects the back-channel
                 // request made by DESCRIBE.
                 if (result.Contains("Unsupported: www.onvif.org/ver20/backchannel"))
                     throw new Exception("Backchannel Unsupported");
 
-                if (_rtsp.controlSessionInfo.audioBackMediaInfo == null)
+                if (rtsp.controlSessionInfo.audioBackMediaInfo == null)
                     throw new Exception("NO Audioback channel");
 
                 exists = true;
@@ -187,7 +187,8 @@ namespace JALNOBEX.Provider.ONVIF
                 exists = false;
             }
 
-            CloseRtspClient();
+            rtsp.Disconnect();
+            transportStrategy.Dispose();
             return exists;
         }
 
@@ -289,9 +290,14 @@ namespace JALNOBEX.Provider.ONVIF
                 throw new Exception("AudioOutProvider.Stop  - NO Started RTSP");
 
 
-            await _rtsp.TEARDOWN(1000);
-
-            CloseRtspClient();
+            try
+            {
+                await _rtsp.TEARDOWN(1000);
+            }
+            finally
+            {
+                CloseRtspClient();
+            }
 
             return true;
         }
