@@ -83,6 +83,8 @@ namespace JALNOBEX.Provider.ONVIF
             {
                 Task.Factory.StartNew(()=>
                 {
+                    try
+                    {
                     while (commandQueue.Size > 0)
                     {
                         // All items of one CmdTask are written back to back, so a multi-frame task
@@ -93,7 +95,11 @@ namespace JALNOBEX.Provider.ONVIF
                             Transmit(cmd.data);
                         }
                     }
-                    Interlocked.Exchange(ref flag, 0);
+                    }
+                    finally
+                    {
+                        Interlocked.Exchange(ref flag, 0);
+                    }
                 });
             }
         }
