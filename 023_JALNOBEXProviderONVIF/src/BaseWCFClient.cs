@@ -23,9 +23,10 @@ namespace JALNOBEX.Provider.ONVIF
             {
                 if (httpWebResponse.StatusCode == HttpStatusCode.Unauthorized)
                 {
-                    // Transport was already tried, so a second 401 is final and the caller throws
-                    // instead of looping.
-                    if (channel.Security.Kind == SecurityKind.Transport) return false;
+                    // Transport was already tried (MessageWithRequestTimestamp is only reached from it),
+                    // so a second 401 is final and the caller throws instead of looping.
+                    if (channel.Security.Kind == SecurityKind.Transport ||
+                        channel.Security.Kind == SecurityKind.MessageWithRequestTimestamp) return false;
                     channel.Security.Kind = SecurityKind.Transport;
 
                     log.Info($"WCFChannel - {exMsg}), Device {connectionData.EndPoint} Change Transport Security Kind to {channel.Security.Kind}" +
