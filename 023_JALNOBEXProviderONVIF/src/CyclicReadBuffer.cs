@@ -110,7 +110,7 @@ namespace JALNOBEX.Provider.ONVIF
                 case SyncType.Rtsp:
                     // Load Rtsp message
                     {
-                        if (BufferSize < 1000)
+                        if (BufferSize < 4)
                         {
                             return false;
                         }
@@ -125,7 +125,7 @@ namespace JALNOBEX.Provider.ONVIF
 
                                 $"{Encoding.UTF8.GetString(buffer, tail, MaxSize - tail)}" +
 
-                                $"{Encoding.UTF8.GetString(buffer, 0, head + 1)}";
+                                $"{Encoding.UTF8.GetString(buffer, 0, head)}";
                         }
 
                         if (content != null)
@@ -154,6 +154,10 @@ namespace JALNOBEX.Provider.ONVIF
             {
                 head = (head + size) % MaxSize;
             }
+            else
+            {
+                throw new System.IO.EndOfStreamException("CyclicReadBuffer connection closed");
+            }
         }
 
         private async Task ReadNext()
@@ -162,19 +166,23 @@ namespace JALNOBEX.Provider.ONVIF
             {
                 if (head >= tail)
                 {
-                    if (MaxSize - head > 0)
+                    var readSize = MaxSize - head - (tail == 0 ? 1 : 0);
+                    if (readSize > 0)
                     {
-                        await ReadBlock(MaxSize - head);
+                        await ReadBlock(readSize);
                     }
 
-                    if (head == 0 && tail > 0)
+                    if (head == 0 && tail > 1)
                     {
-                        await ReadBlock(tail);
+                        await ReadBlock(tail - 1);
                     }
                 }
                 else if (head < tail)
                 {
-                    await ReadBlock(tail - head);
+                    if (tail - head - 1 > 0)
+                    {
+                        await ReadBlock(tail - head - 1);
+                    }
                 }
             }
             catch
@@ -194,7 +202,7 @@ namespace JALNOBEX.Provider.ONVIF
                     return head - tail;
                 }else
                 {
-                    return MaxSize - tail + head + 1;
+                    return MaxSize - tail + head;
                 }
             }
         }
