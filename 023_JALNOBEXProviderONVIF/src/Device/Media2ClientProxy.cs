@@ -123,8 +123,8 @@ namespace JALNOBEX.Provider.ONVIF.Device
                 res = await dispatcher.GetProfiles(devToken == null ? new Onvif.GetProfilesRequest1(null, new string[] { "All" }) : new Onvif.GetProfilesRequest1(devToken));
             }, "GetProfiles");
 
-            // A null response gives an empty array. Any() still needs res.Profiles to be non-null.
-            if (res == null || !res.Profiles.Any())
+            // A null response or a missing Profiles array gives an empty array.
+            if (res?.Profiles == null || !res.Profiles.Any())
                 return Array.Empty<Profile>();
 
             // Profiles without a token cannot be addressed by later calls, so they are dropped
