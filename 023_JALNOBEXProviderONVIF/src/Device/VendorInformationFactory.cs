@@ -60,7 +60,7 @@ namespace JALNOBEX.Provider.ONVIF.Device
                     var serializer = new XmlSerializer(typeof(ModelsData));
                     ModelsData data;
 
-                    using (FileStream fileStream = new FileStream(wrapper.FilePath, FileMode.Open))
+                    using (FileStream fileStream = new FileStream(wrapper.FilePath, FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
                         data = (ModelsData)serializer.Deserialize(fileStream);
                     }
