@@ -109,31 +109,44 @@ namespace JALNOBEX.Provider.ONVIF
 
         public async Task Initialize()
         {
-            // Only the first call runs. Any later or concurrent call returns at once, even while
-            // the first is still awaiting the camera.
+            // Only one call runs. Any later or concurrent call returns at once, even while the
+            // first is still awaiting the camera. A call that fails clears the flag so a later
+            // call can run again.
             if (Interlocked.Exchange(ref initialized, 1) == 1)
             {
                 return;
             }
+            disposed = 0;
             connectionData.EndPointChanged += OnConnectionDataChange;
             connectionData.passwordChanged += ConnectionData_passwordChanged;
 
-            var uriBuilder = new UriBuilder(connectionData.EndPoint.Secured ? "https" : "http", connectionData.EndPoint.Host, connectionData.EndPoint.Port);
+            try
+            {
+                var uriBuilder = new UriBuilder(connectionData.EndPoint.Secured ? "https" : "http", connectionData.EndPoint.Host, connectionData.EndPoint.Port);
 
-            uriPrefix = uriBuilder.ToString();
-            log.Info(string.Format("Device initialization (onvif provider) for {0} started...", deviceClientUri));
-            // uriPrefix must be set first, since the device channels' factories read
-            // deviceClientUri.
-            InitializeClients();
+                uriPrefix = uriBuilder.ToString();
+                log.Info(string.Format("Device initialization (onvif provider) for {0} started...", deviceClientUri));
+                // uriPrefix must be set first, since the device channels' factories read
+                // deviceClientUri.
+                InitializeClients();
 
-            // The offset is stored on connectionData before the service and device-information
-            // requests are sent.
-            connectionData.TimeDelta = await GetTimeDelta();
+                // The offset is stored on connectionData before the service and device-information
+                // requests are sent.
+                connectionData.TimeDelta = await GetTimeDelta();
 
-            // GetServicesAndCapabilities computes and stores the offset again before querying
-            // services.
-            Services = await this.GetServicesAndCapabilities();
-            DeviceInfo = await this.GetDeviceInformation();
+                // GetServicesAndCapabilities computes and stores the offset again before querying
+                // services.
+                Services = await this.GetServicesAndCapabilities();
+                DeviceInfo = await this.GetDeviceInformation();
+            }
+            catch
+            {
+                connectionData.EndPointChanged -= OnConnectionDataChange;
+                connectionData.passwordChanged -= ConnectionData_passwordChanged;
+                Reset();
+                initialized = 0;
+                throw;
+            }
         }
 
         /// <summary>
@@ -147,8 +160,8 @@ namespace JALNOBEX.Provider.ONVIF
 
         public Task Uninitialize()
         {
-            // disposed is never cleared, so only the first Uninitialize after an Initialize does
-            // any work. A later Uninitialize returns at once, even after a fresh Initialize.
+            // Initialize clears disposed, so only the first Uninitialize after each Initialize
+            // does any work. A later Uninitialize returns at once until Initialize runs again.
             if (initialized == 0 || Interlocked.Exchange(ref disposed, 1) == 1)
             {
                 return Task.CompletedTask;
