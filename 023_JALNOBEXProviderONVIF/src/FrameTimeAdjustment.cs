@@ -65,9 +65,9 @@ namespace JALNOBEX.Provider.ONVIF
             // below.
             var DiffMilliSec = Math.Abs((difference.Ticks) / 10000);
 
-            // True when the receiver clock moved less than two minutes past the previous call.
-            // This includes a receiver clock that went backwards.
-            var isReceiverTimeUpdated = lastReceiverTime.Add(TimeSpan.FromMinutes(2)) > receiverTime;
+            // True when the receiver clock moved more than two minutes past the previous call.
+            // A receiver clock that stalled or went backwards does not count.
+            var isReceiverTimeUpdated = lastReceiverTime.Add(TimeSpan.FromMinutes(2)) < receiverTime;
             lastReceiverTime = receiverTime;
 
             // Gaps over 5000 ms are not smoothed.
@@ -83,7 +83,7 @@ namespace JALNOBEX.Provider.ONVIF
                 //receiver time was modified (stopped moving)
                 //smooth out the change
                 smoothDirection = SmoothDirection.None;
-                // The receiver clock is far behind and jumped more than two minutes. Output creeps
+                // The receiver clock is far behind and did not move more than two minutes forward. Output creeps
                 // forward 10 ms so that timestamps never repeat or go back.
                 locTime = lastTime.Add(TimeSpan.FromMilliseconds(SmoothAddition));
                 return SetLastTime(locTime);
