@@ -50,7 +50,7 @@ namespace JALNOBEX.Provider.ONVIF
                     }
                 }
             }
-            if (!packet.Payload.FrameType.HasValue)
+            if (!packet.Payload.FrameType.HasValue && frame.IsEmpty)
             {
                 _log.Write(LogLevel.Warning, "Unknown RTP frame type {0}", packet.Sequence);
                 frame.Type = FrameType.P;
