@@ -194,7 +194,16 @@ namespace JALNOBEX.Provider.ONVIF
             if (Interlocked.Exchange(ref hostLock, 1) == 1)
                 return;
 
-            var baseAddress = new Uri(GetNotifyServiceBaseAddress(targetId, client));
+            Uri baseAddress;
+            try
+            {
+                baseAddress = new Uri(GetNotifyServiceBaseAddress(targetId, client));
+            }
+            catch
+            {
+                Interlocked.Exchange(ref hostLock, 0);
+                throw;
+            }
 
             _host = new ServiceHost(this, baseAddress);
 
