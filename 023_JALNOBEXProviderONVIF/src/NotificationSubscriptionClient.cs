@@ -226,11 +226,11 @@ namespace JALNOBEX.Provider.ONVIF
             }; 
         }
         /// <summary>
-        /// The finalizer blocks on Close; Close returns early if the client was already disposed.
+        /// The finalizer queues Close on the thread pool without waiting; Close returns early if the client was already disposed.
         /// </summary>
         ~NotificationSubscriptionClient()
         {
-            Close().WaitForFinish();
+            _ = Task.Run(() => Close());
         }
     }
 }
