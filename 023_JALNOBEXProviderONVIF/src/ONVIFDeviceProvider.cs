@@ -90,6 +90,7 @@ namespace JALNOBEX.Provider.ONVIF
 				// open.
 				wcfClient.Dispose();
 				wcfClient = null;
+				Interlocked.Exchange(ref initialized, 0);
 				throw;
 			}
 
