@@ -62,9 +62,10 @@ namespace JALNOBEX.Provider.ONVIF
                 }
                 catch (Exception)
                 {
-                    // A start failure is reported only through onAbort(false); the returned task
-                    // still yields true.
+                    // A start failure is reported through onAbort(false); the returned task
+                    // yields false.
                     onAbort?.Invoke(false);
+                    return false;
                 }
             }
 
