@@ -188,8 +188,10 @@ namespace JALNOBEX.Provider.ONVIF
         }
         public Task<string> SetPreset(string PresetName, string PresetToken, string profileToken = null)
         {
-            int PresetNum = 0x02;
-            SetPreset(PresetNum++);
+            int PresetNum;
+            if (!int.TryParse(PresetToken, out PresetNum))
+                PresetNum = 0x02;
+            SetPreset(PresetNum);
 
             return Task.FromResult(PresetNum.ToString());
         }
