@@ -177,7 +177,7 @@ namespace JALNOBEX.Provider.ONVIF
             buff[0] = 0xA0; // const
             buff[1] = (byte) PtzSlotAddress; // PTZ Address
             buff[2] = 0; // BIT1 BIT0
-            buff[3] = 0x03;
+            buff[3] = 0x07;
             buff[4] = 0; // PAN
             buff[5] = (byte) PresetNum;
             buff[6] = 0xAF; // const
@@ -195,10 +195,12 @@ namespace JALNOBEX.Provider.ONVIF
 
         public Task<string> SetPreset(string PresetName, string PresetToken, string profileToken = null)
         {
-            // Every call stores into preset slot 2 and returns "3", whatever name or token is
-            // given.
-            int UniqueNum = 2;
-            SetPreset(UniqueNum++, null);
+            // Stores into the slot that a numeric token names, else into slot 2, and returns that
+            // slot; the name is ignored.
+            int UniqueNum;
+            if (!int.TryParse(PresetToken, out UniqueNum))
+                UniqueNum = 2;
+            SetPreset(UniqueNum, null);
             return Task.FromResult(UniqueNum.ToString());
         }
 
