@@ -118,7 +118,7 @@ namespace JALNOBEX.Provider.ONVIF
             ushort seq = packet.Sequence;
 
             // Any packet that can begin a frame may end a drop and resync the sequence.
-            bool isFirstRtpInFrame = packet.Payload.IsFirstInFrame || packet.Payload.ContainsHeader || packet.Payload.ContainsData;
+            bool isFirstRtpInFrame = packet.Payload.IsFirstInFrame || packet.Payload.ContainsHeader;
 
             if (InDrop)
             {
