@@ -114,9 +114,9 @@ namespace JALNOBEX.Provider.ONVIF
                 case NalTypeFlag.SPS:
                     if (sessionInfo.videoMediaInfo != null)
                     {
-                        // The stored buffer is reused when already large enough, so it may be
-                        // longer than the current SPS, with trailing bytes left from before.
-                        if (sessionInfo.videoMediaInfo.SPS == null || sessionInfo.videoMediaInfo.SPS.Count() < nalSize)
+                        // The stored buffer is reused only when its length matches the current
+                        // SPS, so no trailing bytes are left from before.
+                        if (sessionInfo.videoMediaInfo.SPS == null || sessionInfo.videoMediaInfo.SPS.Count() != nalSize)
                         {
                             sessionInfo.videoMediaInfo.SPS = new byte[nalSize];
                         }
@@ -128,7 +128,7 @@ namespace JALNOBEX.Provider.ONVIF
                 case NalTypeFlag.PPS:
                     if (sessionInfo.videoMediaInfo != null)
                     {
-                        if (sessionInfo.videoMediaInfo.PPS == null || sessionInfo.videoMediaInfo.PPS.Count() < nalSize)
+                        if (sessionInfo.videoMediaInfo.PPS == null || sessionInfo.videoMediaInfo.PPS.Count() != nalSize)
                         {
                             sessionInfo.videoMediaInfo.PPS = new byte[nalSize];
                         }
