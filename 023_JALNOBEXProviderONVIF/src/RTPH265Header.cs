@@ -143,7 +143,7 @@ namespace JALNOBEX.Provider.ONVIF
                     {
                         if (sessionInfo.videoMediaInfo != null)
                         {
-                            if (sessionInfo.videoMediaInfo.SPS == null || sessionInfo.videoMediaInfo.SPS.Count() < nullUnitSize)
+                            if (sessionInfo.videoMediaInfo.SPS == null || sessionInfo.videoMediaInfo.SPS.Count() != nullUnitSize)
                             {
                                 sessionInfo.videoMediaInfo.SPS = new byte[nullUnitSize];
                             }
@@ -157,7 +157,7 @@ namespace JALNOBEX.Provider.ONVIF
                     {
                         if (sessionInfo.videoMediaInfo != null)
                         {
-                            if (sessionInfo.videoMediaInfo.PPS == null || sessionInfo.videoMediaInfo.PPS.Count() < nullUnitSize)
+                            if (sessionInfo.videoMediaInfo.PPS == null || sessionInfo.videoMediaInfo.PPS.Count() != nullUnitSize)
                             {
                                 sessionInfo.videoMediaInfo.PPS = new byte[nullUnitSize];
                             }
@@ -170,7 +170,7 @@ namespace JALNOBEX.Provider.ONVIF
                     {
                         if (sessionInfo.videoMediaInfo != null)
                         {
-                            if (sessionInfo.videoMediaInfo.VPS == null || sessionInfo.videoMediaInfo.VPS.Count() < nullUnitSize)
+                            if (sessionInfo.videoMediaInfo.VPS == null || sessionInfo.videoMediaInfo.VPS.Count() != nullUnitSize)
                             {
                                 sessionInfo.videoMediaInfo.VPS = new byte[nullUnitSize];
                             }
