@@ -30,8 +30,8 @@ namespace JALNOBEX.Provider.ONVIF
             // Address reuse is set so other receivers can bind the same multicast port.
             socket?.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ExclusiveAddressUse, false);
             socket?.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, 1);
-            // Joins the group on the IPv6 any-interface address.
-            socket?.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.AddMembership, new MulticastOption(address, IPAddress.IPv6Any));
+            // Joins the group on the IPv4 any-interface address.
+            socket?.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.AddMembership, new MulticastOption(address, IPAddress.Any));
 
             ReadNextPacket(true);
         }
