@@ -115,10 +115,10 @@ namespace JALNOBEX.Provider.ONVIF
                 readEventArgs.UserToken = packet;
 
                 // A false return means the receive completed synchronously and Completed will not
-                // fire, so the handler is called here directly.
+                // fire, so the handler is queued to the thread pool to keep the stack from growing.
                 if (!socket.ReceiveFromAsync(readEventArgs))
                 {
-                    OnReceive(this, readEventArgs);
+                    ThreadPool.QueueUserWorkItem(_ => OnReceive(this, readEventArgs));
                 }
             }
             catch (Exception e)
