@@ -234,7 +234,7 @@ namespace JALNOBEX.Provider.ONVIF
                     // released instead of being dispatched.
                     if ((LastPacketTimeStamp != null) && (packet.Rtp.TimeStamp != LastPacketTimeStamp))
                     {
-                        if (packet.Rtp.SequenceNumber == packetMgr.ExpectedSeq)
+                        if (frame != null && (packetMgr == null || packet.Rtp.SequenceNumber == packetMgr.ExpectedSeq))
                         {
                             if (!frame.IsEmpty)
                             {
