@@ -18,10 +18,11 @@ namespace JALNOBEX.Provider.ONVIF
 
         public override void Start(IPAddress address = null, int port = 0)
         {
-            // Replaces any socket given through SetSocket with a new one bound to the given
-            // address and port.
+            // Closes any socket given through SetSocket and replaces it with a new one connected
+            // to the given address and port.
+            socket?.Close();
             socket = new Socket(SocketType.Stream, ProtocolType.Tcp);
-            socket.Bind(new IPEndPoint(address, port));
+            socket.Connect(new IPEndPoint(address, port));
         }
     }
 }
