@@ -80,6 +80,7 @@ namespace JALNOBEX.Recording.Common.Files
                 fileIndex = originFile?.fileIndex;
                 if (fileIndex == null)
                 {
+                    Interlocked.Exchange(ref isOpen, 0);
                     return Task.FromResult(false);
                 }
 
@@ -111,6 +112,7 @@ namespace JALNOBEX.Recording.Common.Files
             }
             
             fileSysStrategy?.Close();
+            isReadFileOpen = false;
             return CloseRes.Success;
         }
 
@@ -183,6 +185,11 @@ namespace JALNOBEX.Recording.Common.Files
                             int maxFileSize = Descriptor.FileSizeInKB * 1024;
                             if (!fileSysStrategy.Open(Descriptor.MediaFileName, ref maxFileSize, 0, true))
                             {
+                                lock (fileLocker)
+                                {
+                                    readFilebuffer?.Release();
+                                    readFilebuffer = null;
+                                }
                                 return null;
                             }
 
@@ -193,6 +200,11 @@ namespace JALNOBEX.Recording.Common.Files
                         if (await fileSysStrategy.ReadAsync(readFilebuffer.buffer, FilesUtils.BufferSize, readFilebuffer.fileStartOffset) == 0)
                         {
                             log.Warn("CloneFile: ReadFrame Read {0} failed ", Descriptor.MediaFileName);
+                            lock (fileLocker)
+                            {
+                                readFilebuffer?.Release();
+                                readFilebuffer = null;
+                            }
                             return null;
                         }
 
