@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Threading.Tasks;
 using JALNOBEX.Common;
 using JALNOBEX.Common.Utilities;
@@ -51,6 +52,8 @@ namespace JALNOBEX.Recording.Common.Files
         /// Queue created with 10000 as its capacity argument.
         /// </summary>
         readonly AsyncProducerOneConsumer<Request> queue = new AsyncProducerOneConsumer<Request>(10000);
+
+        readonly ConcurrentDictionary<TaskCompletionSource<bool>, bool> pending = new ConcurrentDictionary<TaskCompletionSource<bool>, bool>();
         
         bool active = true;
         
@@ -78,6 +81,7 @@ namespace JALNOBEX.Recording.Common.Files
             }
 
             TaskCompletionSource<bool> taskComplitionSource = new TaskCompletionSource<bool>();
+            pending.TryAdd(taskComplitionSource, true);
             queue.Add(new Request(file, buffer, taskComplitionSource), true);
             // The returned task finishes when the disk write finishes, not when the request is
             // queued.
@@ -93,6 +97,7 @@ namespace JALNOBEX.Recording.Common.Files
                 try
                 {
                     var req = await queue.GetAsync();
+                    pending.TryRemove(req.taskComplition, out bool removed);
                     await req.Execute();
                     // A 10 ms pause after each write spaces consecutive disk writes.
                     await Task.Delay(10);
@@ -116,6 +121,10 @@ namespace JALNOBEX.Recording.Common.Files
             // queue.
             active = false;
             queue.Close();
+            foreach (var pendingSource in pending.Keys)
+            {
+                pendingSource.TrySetCanceled();
+            }
         }
     }
 }
