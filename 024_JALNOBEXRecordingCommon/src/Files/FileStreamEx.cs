@@ -296,7 +296,13 @@ namespace JALNOBEX.Recording.Common.Files
         {
             FileStreamAsyncResult asyncResult = new FileStreamAsyncResult(numBufferedBytesRead, buffer, _handle, fileOffset,
                 userCallback, stateObject, false);
-            ReadFileNative(_handle, buffer, offset, numBytes, asyncResult.OverLapped);
+            try {
+                ReadFileNative(_handle, buffer, offset, numBytes, asyncResult.OverLapped);
+            }
+            catch {
+                asyncResult.ReleaseNativeResource();
+                throw;
+            }
             return asyncResult;
         }
 
@@ -305,7 +311,13 @@ namespace JALNOBEX.Recording.Common.Files
             AsyncCallback userCallback, object stateObject)
         {
             var asyncResult = new FileStreamAsyncResult(0, buffer, _handle, fileOffset, userCallback, stateObject, true);
-            WriteFileNative(_handle, buffer, offset, numBytes, asyncResult.OverLapped);
+            try {
+                WriteFileNative(_handle, buffer, offset, numBytes, asyncResult.OverLapped);
+            }
+            catch {
+                asyncResult.ReleaseNativeResource();
+                throw;
+            }
             return asyncResult;
         }
 
@@ -313,14 +325,24 @@ namespace JALNOBEX.Recording.Common.Files
         private unsafe void ReadFileNative(SafeFileHandle handle, IntPtr buffer, int offset, int count,
             NativeOverlapped* overlapped)
         {
-            Win32Wrap.ReadFile(handle, (byte*) (buffer + offset), count, IntPtr.Zero, overlapped);
+            if (Win32Wrap.ReadFile(handle, (byte*) (buffer + offset), count, IntPtr.Zero, overlapped) == 0) {
+                int errorCode = Marshal.GetLastWin32Error();
+                if (errorCode != ERROR_IO_PENDING) {
+                    __Error.WinIOError(errorCode, string.Empty);
+                }
+            }
         }
 
         [SecurityCritical]
         private unsafe void WriteFileNative(SafeFileHandle handle, IntPtr buffer, int offset, int count,
             NativeOverlapped* overlapped)
         {
-            Win32Wrap.WriteFile(handle, (byte*) (buffer + offset), count, IntPtr.Zero, overlapped);
+            if (Win32Wrap.WriteFile(handle, (byte*) (buffer + offset), count, IntPtr.Zero, overlapped) == 0) {
+                int errorCode = Marshal.GetLastWin32Error();
+                if (errorCode != ERROR_IO_PENDING) {
+                    __Error.WinIOError(errorCode, string.Empty);
+                }
+            }
         }
 
 
