@@ -69,6 +69,7 @@ namespace JALNOBEX.Recording.Common.Files
 			// multiple of it.
 			if (FileSize < FilesUtils.BufferSize || FileSize % FilesUtils.BufferSize != 0)
 			{
+				Interlocked.Exchange(ref isOpen, 0);
 				throw new Exception(string.Format("OpenForReading: FileSize={0} - NOT Multiple of {1}; {2}", FileSize, FilesUtils.BufferSize, MediaFileName));
 			}
 
@@ -76,6 +77,7 @@ namespace JALNOBEX.Recording.Common.Files
 			if (!fileSysStrategy.Open(MediaFileName, ref moveSize, 0, false, false))
 			{
 				log.Write(LogLevel.Error, "ReadableMediaFile: Open readableFile failed {0}", MediaFileName);
+				Interlocked.Exchange(ref isOpen, 0);
 				return false;
 			}
 
@@ -112,6 +114,7 @@ namespace JALNOBEX.Recording.Common.Files
 			if (await fileSysStrategy.ReadAsync(fileIndex.buffer, FilesUtils.BufferSize, fileIndex.fileStartOffset) <= 0)
 			{
 				log.Write(LogLevel.Error, "ReadableMediaFile: Open readableFile & Read failed {0}", MediaFileName);
+				Close();
 				return false;
 			}
 
@@ -185,12 +188,14 @@ namespace JALNOBEX.Recording.Common.Files
                 {
                     // Rounds down to a buffer boundary. For example, with a BufferSize of 1048576,
                     // offset 2500000 loads the buffer starting at 2097152.
-                    myFileBuffer.fileStartOffset = frameEntry.fileframeOffset / FilesUtils.BufferSize * FilesUtils.BufferSize;
-                    if (await fileSysStrategy.ReadAsync(myFileBuffer.buffer, FilesUtils.BufferSize, myFileBuffer.fileStartOffset) == 0)
+                    var newStartOffset = frameEntry.fileframeOffset / FilesUtils.BufferSize * FilesUtils.BufferSize;
+                    myFileBuffer.fileStartOffset = -1;
+                    if (await fileSysStrategy.ReadAsync(myFileBuffer.buffer, FilesUtils.BufferSize, newStartOffset) <= 0)
                     {
                         log.Write(LogLevel.Warn, "ReadableMediaFile: ReadFrame Read {0} failed ", MediaFileName);
                         return null;
                     }
+                    myFileBuffer.fileStartOffset = newStartOffset;
                 }
 			}
 
