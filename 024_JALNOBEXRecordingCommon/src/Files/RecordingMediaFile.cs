@@ -318,10 +318,8 @@ namespace JALNOBEX.Recording.Common.Files
 				}
 				finally
 				{
-					// busyLock is cleared before the buffer is released. This lets the next
+					// busyLock is cleared after the buffer is released. This lets the next
 					// rollover or Close go ahead.
-					Interlocked.Exchange(ref busyLock, 0);
-
 					try
 					{
 						lock (fileLocker)
@@ -335,6 +333,8 @@ namespace JALNOBEX.Recording.Common.Files
 					{
 						log.Write(LogLevel.Warn, $"BaseMediaFile - TryAppendFrame -AsyncFlushWorkingBuffer, Error dispose buffer track:{descriptor.TrackId} {fileGuid} ex:{e.Message}");
 					}
+
+					Interlocked.Exchange(ref busyLock, 0);
 				}
 			});
 		}
@@ -390,8 +390,8 @@ namespace JALNOBEX.Recording.Common.Files
 				{
 					const int retry = 3;
 					int i = retry;
-					// Up to three attempts. writeState is set to OpenIOError after each failure,
-					// and a later success does not reset it.
+					// Up to three attempts. writeState is set to OpenIOError only after all
+					// attempts fail.
 					while (i-- > 0)
 					{
 						try
@@ -404,10 +404,9 @@ namespace JALNOBEX.Recording.Common.Files
 						{
 							log.Write(LogLevel.Warn, $"BaseMediaFile - OpenFile failed track:{descriptor.TrackId} retry:{retry-i} : {e.Message}");
 						}
-
-						writeState = WriteRes.OpenIOError;                       
 					}
 
+					writeState = WriteRes.OpenIOError;
 					log.Write(LogLevel.Error, $"BaseMediaFile - OpenFile failed track:{descriptor.TrackId}");
 				}
 				finally
@@ -591,7 +590,8 @@ namespace JALNOBEX.Recording.Common.Files
 
 				if (firstSegment || newSegment)
 				{
-					newFirstSegment = newSegment && firstSegment;
+					if (firstSegment)
+						newFirstSegment = newSegment;
 
 					segments.Add(new TimeSegmentHolder(new TimeSegment(
 						frame.TimeLineSequence,
