@@ -72,6 +72,7 @@ namespace JALNOBEX.Recording.Common.Files
             // The expected size must be a whole number of buffers, at least one.
             if ((FileSize < FilesUtils.BufferSize) || ((FileSize % FilesUtils.BufferSize) != 0))
             {
+                Interlocked.Exchange(ref isOpen, 0);
                 throw new Exception($"ScutteredReadableMediaFile OpenForReading: FileSize={FileSize} - NOT Multiple of {FilesUtils.BufferSize}; {MediaFileName}");
             }
 
@@ -79,6 +80,7 @@ namespace JALNOBEX.Recording.Common.Files
             if (!fileSysStrategy.Open(MediaFileName, ref calcOutFileSize, 0, false))
             {
                 log.Write(LogLevel.ERROR, "ScutteredReadableMediaFile: Open readableFile failed {0}", MediaFileName);
+                Interlocked.Exchange(ref isOpen, 0);
                 return false;
             }
 
