@@ -193,15 +193,14 @@ namespace JALNOBEX.Recording.Common.Repository
             datePathInfo = null;
             KeyValuePair<string, RepositoryDateInfo> datePathInfoPair;
 
-            // Peek and remove take separate locks, so another thread could change the first entry
-            // in between.
-            var res = TryPeekDate(out datePathInfoPair);
-            if (!res) { return false; }
-
-            datePathInfo = datePathInfoPair.Value;
+            // Peek and remove happen under one write lock, so no other thread can change the
+            // first entry in between.
             RWLock.EnterWriteLock();
             try
             {
+                if (dateDirs.Count == 0) { return false; }
+                datePathInfoPair = dateDirs.First();
+                datePathInfo = datePathInfoPair.Value;
                 if(oldestDateInfo == null)
                 {
                     oldestDateInfo = datePathInfoPair.Value;
