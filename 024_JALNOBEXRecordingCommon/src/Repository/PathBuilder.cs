@@ -594,6 +594,10 @@ namespace JALNOBEX.Recording.Common.Repository
                 {
                     DateTime endTime = ParseElementSplit.Parse_DateTime(fileElements, 3, FilesUtils.TimeFormat);
                     fileEndTime = date.Date.Date.Add(endTime.TimeOfDay);
+                    if (fileEndTime < fileStartTime)
+                    {
+                        fileEndTime = fileEndTime.AddDays(1d);
+                    }
                 }
                 return new RepositoryFileInfo(rootPath, root, filePath, fileStartTime, fileEndTime, timeLineSequence, hourInfo);
             }
@@ -821,10 +825,13 @@ namespace JALNOBEX.Recording.Common.Repository
             DateTime time = ParseElementSplit.Parse_DateTime(elements, 1, FilesUtils.TimeFormat);
             startTime = dateInfo.Date.Date.Add(time.TimeOfDay);
             DateTime endTime_1 = ParseElementSplit.Parse_DateTime(elements, 3, FilesUtils.TimeFormat);
-            // Unlike the FileDescriptor overload, this version does not add a day when the end
-            // time falls before the start, so a file crossing midnight returns an end earlier than
-            // its start.
+            // Like the FileDescriptor overload, a day is added when the end time falls before the
+            // start, so a file crossing midnight ends on the next day.
             endTime = dateInfo.Date.Date.Add(endTime_1.TimeOfDay);
+            if (endTime < startTime)
+            {
+                endTime = endTime.AddDays(1d);
+            }
         }
 
         public static RecordingSegment ParseTempSegmentFilePath(string filePath)
