@@ -113,6 +113,7 @@ namespace JALNOBEX.Recording.Common.Repository
                 foundIdx = -1;
             }
 
+            Reset();
             LoadDateHours(foundIdx);
 
             // The dateIdx check confirms that the matching date itself had hours and was not
