@@ -41,6 +41,9 @@ namespace JALNOBEX.Recording.Common.TimeSegments.Search
                 }
             }
 
+            if (!Directory.Exists(segmentsPath))
+                yield break;
+
             // The open segment lives only in the OSF file name, with no file content. Only the
             // first match is used.
             var openSegmentFile = Directory
