@@ -79,7 +79,8 @@ namespace JALNOBEX.Recording.Common.Volumes
                 {
                     var trackFolder = Path.GetDirectoryName(dateFolderName);
                     // With no date folders left, the whole segments folder is deleted recursively;
-                    // otherwise only segment files older than the removed date go.
+                    // otherwise segment files older than the removed date go, provided no older date
+                    // folder remains.
                     if (!Directory.GetDirectories(trackFolder, FilesUtils.RecordingDateFolderPatern).Any())
                     {
                         log.Info($"VolumeCleaner.RemoveEmptyDateFolder: Deleting segments folder {trackFolder}");
@@ -87,7 +88,9 @@ namespace JALNOBEX.Recording.Common.Volumes
                     }
                     else
                     {
-                        if (PathBuilder.ParseDateDirTime(dateFolderName, out var date))
+                        if (PathBuilder.ParseDateDirTime(dateFolderName, out var date)
+                            && !Directory.GetDirectories(trackFolder, FilesUtils.RecordingDateFolderPatern)
+                                .Any(d => PathBuilder.ParseDateDirTime(d, out var other) && other < date))
                         {
                             DeleteSegmentsFile(trackFolder, date);
                         }
