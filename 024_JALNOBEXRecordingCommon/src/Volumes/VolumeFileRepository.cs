@@ -176,6 +176,7 @@ namespace JALNOBEX.Recording.Common.Volumes
 			if (!track.PeekOldestFifoFile(out var fileInfo))
 				return false;
 			fileTime = fileInfo.StartTime;
+			isFileExpired = track.TrackBestRetention.IsFileTimeExpired(fileInfo.StartTime);
 			return true;
 		}
 
@@ -457,7 +458,10 @@ namespace JALNOBEX.Recording.Common.Volumes
 
 			// Temp segment files are looked for only in the "temp" folder under the repository
 			// root.
-			return Directory.GetFiles(repFile.RootPath + @"\temp", searchFile);
+			var tempDirPath = repFile.RootPath + @"\temp";
+			if (!Directory.Exists(tempDirPath))
+				return new string[0];
+			return Directory.GetFiles(tempDirPath, searchFile);
 		}
 	}
 }
