@@ -529,7 +529,7 @@ namespace JALNOBEX.Recording.Common.Volumes
                     // A fragmentation reserve of 5 GB per 1024 media files that fit on the drive.
                     // Integer division rounds it down: 2048 fitting files give 10 GB, 1000 files
                     // give 0.
-                    var fragSize = (5 * (di.TotalSize / FilesUtils.FileSizeInBytes) / 1024) * 1024 * 1024L;
+                    var fragSize = (5 * (di.TotalSize / FilesUtils.FileSizeInBytes) / 1024) * 1024 * 1024 * 1024L;
                     osSpace += fragSize;
 
                     // Free space keeps back the larger of the MinFreeSize reserve and the
@@ -1056,7 +1056,7 @@ namespace JALNOBEX.Recording.Common.Volumes
                     }
                 }
 
-                if (resultVolume != null)
+                if (resultVolume != null && !onlyExpiredFiles)
                 {
                     var nextFifo = resultVolume.PopNextFifoFile(resultTrackHandler);
 
@@ -1144,7 +1144,7 @@ namespace JALNOBEX.Recording.Common.Volumes
 
         public DateTime GetOldestTime(string recordingUuid, long trackId)
         {
-            var latest = volumeCollector.VolumesIf(v => v.Enabled && v.fileRepository != null).Select((v) => v.fileRepository.GetOldestTime(recordingUuid, trackId)).DefaultIfEmpty().Min();
+            var latest = volumeCollector.VolumesIf(v => v.Enabled && v.fileRepository != null).Select((v) => v.fileRepository.GetOldestTime(recordingUuid, trackId)).Where(t => t != DateTime.MinValue).DefaultIfEmpty().Min();
             if (latest == default(DateTime))
                 return DateTime.MaxValue;
             return latest;
