@@ -483,6 +483,7 @@ namespace JALNOBEX.Recording.Manager
                 catch (RecordingBufferException ex)
                 {
                     log.Write(LogLevel.Error, $"{nameof(BaseRecordingStrategy)}-{nameof(AsyncHandleRecordingFrames)}  {file?.FileGuid} RecordingBufferException on TrackId={trackId}, Buffer Size:{ex?.BufferSize} Frame Size:{ex?.FrameSize}");
+                    framesQ.ReleaseFrame();
                     await Task.Delay(5000);
                 }
                 catch (Exception ex)
