@@ -90,6 +90,7 @@ namespace JALNOBEX.Recording.Manager
             {
                 System.Threading.Interlocked.Increment(ref GopCount);
                 // A new key frame starts with an end time equal to its own time.
+                frameWrap.gopTimeEnd = frame.Time;
                 lastKeyFrame = frameWrap;
             }
             return true;
