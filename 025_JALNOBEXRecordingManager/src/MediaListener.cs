@@ -57,15 +57,30 @@ namespace JALNOBEX.Recording.Manager
         /// </summary>
         public event Action<Frame> onFrame;
 
+        private Action<StreamDescribeData> descriptionHandlers;
+
+        private bool watchdogActive;
+
         public event Action<StreamDescribeData> onDescription
         {
             add
             {
-                currentStream.onDescription += value;
+                lock (currentLocker)
+                {
+                    descriptionHandlers += value;
+                    currentStream.onDescription += value;
+                }
             }
             remove
             {
-                currentStream.onDescription -= value;
+                lock (currentLocker)
+                {
+                    descriptionHandlers -= value;
+                    foreach (var stream in streams.Values)
+                    {
+                        stream.onDescription -= value;
+                    }
+                }
             }
         }
 
@@ -133,7 +148,8 @@ namespace JALNOBEX.Recording.Manager
                 {
                     lock (timerLock)
                     {
-                        timeOutTimer?.Change(noStreamTimeOut, Timeout.Infinite);
+                        if (watchdogActive)
+                            timeOutTimer?.Change(noStreamTimeOut, Timeout.Infinite);
                     }
                 }
                 catch (Exception)
@@ -178,6 +194,8 @@ namespace JALNOBEX.Recording.Manager
                 if (timeOutTimer == null)
                     return;
 
+                watchdogActive = true;
+
                 timeOutTimer?.Change(noStreamTimeOut, Timeout.Infinite);
             }
         }
@@ -185,6 +203,13 @@ namespace JALNOBEX.Recording.Manager
         public void StopStream()
         {
             currentStream.StopStream();
+
+            lock (timerLock)
+            {
+                watchdogActive = false;
+
+                timeOutTimer?.Change(Timeout.Infinite, Timeout.Infinite);
+            }
         }
 
         /// <summary>
@@ -243,6 +268,12 @@ namespace JALNOBEX.Recording.Manager
                 switchStreamToQ.Enqueue(stream);
 
             }
+            lock (currentLocker)
+            {
+                if (descriptionHandlers != null)
+                    stream.onDescription += descriptionHandlers;
+            }
+
             // Started outside the lock; its frames are dropped until the switch completes.
             stream.StartStream();
         }
@@ -271,6 +302,14 @@ namespace JALNOBEX.Recording.Manager
 
                         //If swithed in meantime            
                         var streamToStop = currentStream;
+
+                        if (descriptionHandlers != null)
+                        {
+                            foreach (Action<StreamDescribeData> handler in descriptionHandlers.GetInvocationList())
+                            {
+                                streamToStop.onDescription -= handler;
+                            }
+                        }
                         
                         // The old stream is stopped on another task so the frame callback is not
                         // blocked while it stops.
