@@ -32,6 +32,8 @@ namespace JALNOBEX.Recording.Manager
 
         private object locker = new Object();
 
+        private readonly object queueLocker = new Object();
+
         private readonly FrameDiffManager frameDiffManager = new FrameDiffManager();
 
         ActivityAgrigator motionStatistics;
@@ -71,18 +73,24 @@ namespace JALNOBEX.Recording.Manager
                 // pre-event footage.
                 while (framesQ.TryPeek(out Frame frame))
                 {
-                    if (frameDiff.IsChangeToNonevent(frame))
+                    lock (queueLocker)
                     {
-                        isActive = false;
+                        if (!framesQ.TryPeek(out frame))
+                            break;
 
-                        PreventFlushingMode();
+                        if (frameDiff.IsChangeToNonevent(frame))
+                        {
+                            isActive = false;
 
-                        return;                        
+                            PreventFlushingMode();
+
+                            return;                        
+                        }
+
+                        ProcessNext(frame);
+
+                        framesQ.ReleaseFrame();
                     }
-
-                    ProcessNext(frame);
-
-                    framesQ.ReleaseFrame();
                 }
 
                 isActive = false;
@@ -206,7 +214,10 @@ namespace JALNOBEX.Recording.Manager
                                 log.Write(LogLevel.ERROR, "PreAlarm {0} time exceeds Frame Queue {1} Duration {2}- Droping oldest GOP ", frame.SourceId, framesQ.Count, frame.Time - olderFrame.Time);
                             }
 
-                            RemoveOldestGop();
+                            lock (queueLocker)
+                            {
+                                RemoveOldestGop();
+                            }
 
                         }
                     }
