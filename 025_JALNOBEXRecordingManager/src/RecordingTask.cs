@@ -163,9 +163,9 @@ namespace JALNOBEX.Recording.Manager
             // and the buffer is 425 frames.
             if(recordingMode == RecordingMode.PreAlarmSaving)
             {
-                // Uses only the seconds component of the TimeSpan, so a 1 min 5 s pre-alarm counts
-                // as 5 s here.
-                int preAlarmDurationFramesSize = Math.Min((rec.PreAlarm.Seconds + 3) * frameRate, Configuration.Get<int>(ConfigurationPaths.PreAlarmQueue, 900));
+                // Uses the whole duration of the TimeSpan in seconds, so a 1 min 5 s pre-alarm
+                // counts as 65 s here.
+                int preAlarmDurationFramesSize = Math.Min(((int)rec.PreAlarm.TotalSeconds + 3) * frameRate, Configuration.Get<int>(ConfigurationPaths.PreAlarmQueue, 900));
 
                 preAlarmQueueSize =  preAlarmFramesSize + preAlarmDurationFramesSize;
                 reserveQueueSize = preAlarmQueueSize +  keyFramesQueueSize;
