@@ -31,9 +31,8 @@ namespace JALNOBEX.Rules.Keys
         public void Update(Condition condition)
         {
             EventType evt;
-            // Operators.Equal is 1, so the literal 0 also accepts NotEqual, the enum's first
-            // member. Any other operator is ignored.
-            if (condition.Operator == Operators.Equal || condition.Operator == 0)
+            // Only Operators.Equal pins a value. Any other operator is ignored.
+            if (condition.Operator == Operators.Equal)
             {
                 switch (condition.MemberName)
                 {
