@@ -196,6 +196,7 @@ namespace JALNOBEX.Scheduling
                 // time in the past.
                 if (schedule.Id == twentyFourSevenId)
                 {
+                    scheduleTriggersState[schedule.Id].IsOn = true;
                     OnSchedule?.Invoke(schedule.Id, schedule.Priority, new DateTime(2000, 1, 1), true, true);
                     return;
                 }
@@ -259,8 +260,8 @@ namespace JALNOBEX.Scheduling
             {
                 if (schedule.Id == twentyFourSevenId)
                 {
-                    scheduleTriggersState.TryRemove(schedule.Id, out StateHolder _);
                     CallOffAction(schedule.Id, schedule.Priority);
+                    scheduleTriggersState.TryRemove(schedule.Id, out StateHolder _);
                     return;
                 }
 
