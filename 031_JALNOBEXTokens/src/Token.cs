@@ -213,8 +213,7 @@ namespace JALNOBEX.Tokens
 
         public override string ToString()
         {
-            if (string.IsNullOrEmpty(toString))
-                toString = JsonConvert.SerializeObject(this);
+            toString = JsonConvert.SerializeObject(this);
             return toString;
         }
 
