@@ -152,7 +152,7 @@ namespace JALNOBEX.Utilities
             }
 
             log.Write(LogLevel.WARNING, "DaemonNtpProvider.ValidateNtpProcessIsSet - Restart NTP service");
-            RestartNtpService(log, true);
+            RestartNtpService(log, IsRunning(out _, log));
             return RunNtpStateCommand(log);
         }
 
