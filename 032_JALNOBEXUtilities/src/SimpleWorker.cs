@@ -74,7 +74,14 @@ namespace JALNOBEX.Utilities
 
         public void Abort()
         {
-            cancellationSrc?.Cancel();
+            try
+            {
+                cancellationSrc?.Cancel();
+            }
+            catch (ObjectDisposedException)
+            {
+                // The last run has already finished; there is nothing to cancel.
+            }
         }
 
         /// <summary>
