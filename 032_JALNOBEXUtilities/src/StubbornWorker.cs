@@ -22,6 +22,7 @@ namespace JALNOBEX.Utilities
         private AutoResetEvent resetEvent = new AutoResetEvent(false);
         private string name;
         private int gate;
+        private int generation;
         /// <summary>
         /// A second flag beside gate: Stop sets it so a loop already past the gate check still
         /// ends.
@@ -61,13 +62,15 @@ namespace JALNOBEX.Utilities
         {
             if (Interlocked.Exchange(ref gate, 1) == 0)
             {
+                int loopGeneration = Interlocked.Increment(ref generation);
+                resetEvent.Reset();
                 SystemTask.FireAndForget(async () =>
                 {
                     // Cleared inside the loop task, so a Stop that lands before this line is
                     // overwritten.
                     stop = false;
 
-                    while (gate == 1 && stop == false)
+                    while (gate == 1 && stop == false && loopGeneration == Volatile.Read(ref generation))
                     {
                         using (cancellationTokenSource = new CancellationTokenSource())
                         {
@@ -78,14 +81,16 @@ namespace JALNOBEX.Utilities
                                 await action(cancellationTokenSource.Token);
                                 // Success closes the gate, so the loop ends after one good run;
                                 // failures retry until success or Stop.
-                                Interlocked.Exchange(ref gate, 0);
+                                if (loopGeneration == Volatile.Read(ref generation))
+                                    Interlocked.Exchange(ref gate, 0);
 
                                 continue;
                             }
                             catch (TaskCanceledException)
                             {
                                 // A cancelled action also ends the loop, with no onFail call.
-                                Interlocked.Exchange(ref gate, 0);
+                                if (loopGeneration == Volatile.Read(ref generation))
+                                    Interlocked.Exchange(ref gate, 0);
                             }
                             catch (Exception exception)
                             {
@@ -108,7 +113,8 @@ namespace JALNOBEX.Utilities
                             {
                                 // A delay cancelled by Stop or Trigger closes the gate and ends
                                 // the loop.
-                                Interlocked.Exchange(ref gate, 0);
+                                if (loopGeneration == Volatile.Read(ref generation))
+                                    Interlocked.Exchange(ref gate, 0);
                                 continue;
                             }
                             catch
@@ -117,10 +123,13 @@ namespace JALNOBEX.Utilities
                             }
                         }
                     }
-                    this.IsWorking = false;
+                    if (loopGeneration == Volatile.Read(ref generation))
+                    {
+                        this.IsWorking = false;
 
-                    // Signals StopAndWait; AutoResetEvent releases one waiter per loop exit.
-                    resetEvent.Set();
+                        // Signals StopAndWait; AutoResetEvent releases one waiter per loop exit.
+                        resetEvent.Set();
+                    }
                 });
             }
         }
@@ -157,7 +166,7 @@ namespace JALNOBEX.Utilities
 
         /// <summary>
         /// Stop then Start restarts the loop at once; if the old loop has not exited yet both may
-        /// run until it sees gate or stop.
+        /// run until the old one reaches its next loop check.
         /// </summary>
         public void Trigger()
         {
