@@ -43,10 +43,10 @@ namespace JALNOBEX.Utilities
             }
 
             // assume config is "ip1:port1,sig1 ip2:port2 sig2 ..." 
-            return peerList.Split(' ')
+            return peerList.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)
                 .Select(serverPair => new { hostName = serverPair, ip = serverPair.Split(',').FirstOrDefault() })
-                .Where(e => e.hostName != null)
-                .Select(e => e.hostName);
+                .Where(e => !string.IsNullOrEmpty(e.ip))
+                .Select(e => e.ip);
 
         }
 
