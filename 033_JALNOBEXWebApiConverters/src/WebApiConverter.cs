@@ -285,6 +285,13 @@ namespace JALNOBEX.WebApi.Converters
                                 {
                                     elementType = property.PropertyType.GetGenericArguments().FirstOrDefault();
                                 }
+                                else
+                                {
+                                    elementType = property.PropertyType.GetInterfaces()
+                                        .Where(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEnumerable<>))
+                                        .Select(i => i.GetGenericArguments()[0])
+                                        .FirstOrDefault() ?? typeof(object);
+                                }
 
                                 //type within array is simple
                                 if (simpleTypes.ContainsKey(elementType))
