@@ -47,8 +47,8 @@ namespace CameraDiagnostics.Tests.PTZ
 
                 Preset = presets.First();
 
-                // Not awaited, so an error the device returns later is not reported by this test.
-                provider.GotoPreset(Preset.PresetToken, profile.Token);
+                // Awaited, so an error the device returns is reported by this test.
+                await provider.GotoPreset(Preset.PresetToken, profile.Token);
                 Succeeded = true;
             }
             catch (Exception e)
