@@ -867,8 +867,8 @@ using MediaCapabilities = JALNOBEX.NVR.Types.MediaCapabilities;
                     },
                 "GetProfiles");
 
-            // A null reply or an empty profile list both give an empty array.
-            if (res == null || !res.Profiles.Any())
+            // A null reply, a missing or an empty profile list all give an empty array.
+            if (res?.Profiles == null || !res.Profiles.Any())
             {
                 return new JALNOBEX.NVR.Types.Profile[0];
             }
