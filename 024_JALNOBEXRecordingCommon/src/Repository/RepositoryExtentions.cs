@@ -114,7 +114,7 @@ namespace JALNOBEX.Recording.Common.Repository
             }
 
             int idx = fullName.LastIndexOf('\\');
-            if (idx < 0)
+            if (idx <= 0)
             {
                 return "?";
             }
@@ -122,13 +122,13 @@ namespace JALNOBEX.Recording.Common.Repository
             // Passing idx - 1 as the start index makes each search continue leftward from the
             // separator already found.
             idx = fullName.LastIndexOf('\\', idx - 1);
-            if (idx < 0)
+            if (idx <= 0)
             {
                 return "?";
             }
 
             idx = fullName.LastIndexOf('\\', idx - 1);
-            if (idx < 0)
+            if (idx <= 0)
             {
                 return "?";
             }
