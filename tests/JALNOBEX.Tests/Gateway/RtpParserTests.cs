@@ -1,6 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using JALNOBEX.Common.Collections;
+using JALNOBEX.Common.Types;
+using JALNOBEX.Gateway.NVR.Handlers;
+using JALNOBEX.Gateway.Providers.Contract;
+using JALNOBEX.Log;
 using JALNOBEX.NVR;
 using JALNOBEX.NVR.Types;
 using JALNOBEX.Provider.ONVIF;
@@ -20,12 +25,38 @@ namespace JALNOBEX.Tests.Gateway
         private static Packet Rtp(params byte[] payload)
         {
             var packet = new Packet(1500);
-            var header = new byte[] { 0x80, 0x60, 0x12, 0x34, 0x00, 0x00, 0x0B, 0xB8, 0x11, 0x22, 0x33, 0x44 };
+            Write(packet, 0x1234, 3000, false, payload);
+            new RTPStandardHeader().Load(packet.Buffer, packet);
+            return packet;
+        }
+
+        private static void Write(Packet packet, ushort sequence, uint timeStamp, bool marker, byte[] payload)
+        {
+            var header = new byte[] { 0x80, (byte)(marker ? 0xE0 : 0x60), (byte)(sequence >> 8), (byte)sequence,
+                (byte)(timeStamp >> 24), (byte)(timeStamp >> 16), (byte)(timeStamp >> 8), (byte)timeStamp, 0x11, 0x22, 0x33, 0x44 };
             Buffer.BlockCopy(header, 0, packet.Buffer, 0, header.Length);
             Buffer.BlockCopy(payload, 0, packet.Buffer, header.Length, payload.Length);
             packet.BufferSize = header.Length + payload.Length;
-            new RTPStandardHeader().Load(packet.Buffer, packet);
-            return packet;
+        }
+
+        /// <summary>
+        /// A builder fed as RTSPDeinterlivedReceiver feeds it on RTSP/TCP: pooled packets, no packet manager.
+        /// </summary>
+        private static Action<ushort, uint, bool, byte[]> Receiver(ControlSessionInfo session, VideoEncodingType encoding, OnFrame onFrame)
+        {
+            session.videoMediaInfo.encoding = (int)encoding;
+            session.videoMediaInfo.sampleRate = 90000;
+            var builder = new RtpFrameBuilder(new FrameFactory(null), MediaType.VIDEO, "RtpParserTests", new NullLog());
+            builder.Initialize(session);
+            builder.onFrame += onFrame;
+            return (sequence, timeStamp, marker, payload) =>
+            {
+                Packet packet;
+                Assert.True(builder.TryAllocatPacket(out packet));
+                Write(packet, sequence, timeStamp, marker, payload);
+                packet.rcvTime = DateTime.UtcNow;
+                Assert.True(builder.AppendPacketToFrame(null, packet));
+            };
         }
 
         private static ControlSessionInfo Session()
@@ -112,6 +143,43 @@ namespace JALNOBEX.Tests.Gateway
             Assert.True(packet.Payload.ContainsData);
             Assert.False(packet.Payload.ContainsFrame);
             Assert.Equal(new byte[] { 0x05, 0x02, 0x11, 0x22 }, parser.SEI.ToArray());
+        }
+
+        [Fact]
+        public void InterleavedFrameEndingWithoutMarkerIsFlushedByTheNextTimeStamp()
+        {
+            var frames = new List<FrameType>();
+            var receive = Receiver(Session(), VideoEncodingType.H264, frame => frames.Add(frame.Type));
+
+            receive(1, 3000, false, new byte[] { 0x65, 0x88, 0x84 });
+            receive(2, 6000, true, new byte[] { 0x41, 0x9A, 0x02 });
+
+            Assert.Equal(new List<FrameType> { FrameType.I, FrameType.P }, frames);
+        }
+
+        [Theory]
+        [InlineData(VideoEncodingType.H264, new byte[] { 0x67 }, new byte[] { 0x65, 0x88, 0x84 })]
+        [InlineData(VideoEncodingType.H265, new byte[] { 0x42, 0x01 }, new byte[] { 0x26, 0x01, 0xAF })]
+        public void ShorterSpsReplacesTheStoredOneInTheNextKeyFrame(VideoEncodingType encoding, byte[] spsNal, byte[] idr)
+        {
+            var shortSps = new byte[] { 0x4D, 0x00, 0x28 };
+            var session = Session();
+            byte[] composed = null;
+            var receive = Receiver(session, encoding, frame =>
+            {
+                var buffer = new byte[256];
+                VideoEncodingType type;
+                composed = buffer.Take(frame.ComposeFrame(buffer, buffer.Length, out type)).ToArray();
+            });
+
+            receive(1, 3000, false, spsNal.Concat(new byte[] { 0x42, 0x00, 0x1E, 0xAB, 0xCD }).ToArray());
+            receive(2, 3000, true, idr);
+            receive(3, 6000, false, spsNal.Concat(shortSps).ToArray());
+            receive(4, 6000, true, idr);
+
+            var startCode = new byte[] { 0x00, 0x00, 0x00, 0x01 };
+            Assert.Equal(shortSps, session.videoMediaInfo.SPS);
+            Assert.Equal(startCode.Concat(spsNal).Concat(shortSps).Concat(startCode).Concat(idr), composed);
         }
 
         [Fact]
