@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using JALNOBEX.Common;
 using JALNOBEX.Common.Events;
 using Xunit;
@@ -23,6 +25,21 @@ namespace JALNOBEX.Tests.Common
 
             Assert.True(EventTopicsMapper.Instance.TryFindEventType("tns1:RuleEngine/tns1:CellMotionDetector/tns1:Motion", out item));
             Assert.Equal(EventType.VMD, item.eventType);
+        }
+
+        /// <summary>
+        /// WriteDeviceTopics resolves each topic of a device on its own: after a motion topic, a
+        /// topic without a keyword stays unmapped and a relay topic still maps as a relay.
+        /// </summary>
+        [Fact]
+        public void DeviceTopicsAreResolvedEachOnItsOwn()
+        {
+            var model = "Model" + Guid.NewGuid().ToString("N");
+
+            var items = EventTopicsMapper.Instance.WriteDeviceTopics(model,
+                new[] { "tns1:" + model + "/Motion", "tns1:" + model + "/Heartbeat", "tns1:" + model + "/Relay" });
+
+            Assert.Equal(new[] { EventType.VMD, EventType.Unknown, EventType.RelayOutput }, items.Select(i => i.eventType).ToArray());
         }
 
         [Fact]

@@ -7,6 +7,8 @@ using JALNOBEX.Common;
 using JALNOBEX.Common.Net;
 using JALNOBEX.Common.Types;
 using JALNOBEX.Gateway.NVR;
+using JALNOBEX.Gateway.Providers.Contract;
+using JALNOBEX.Provider.ONVIF;
 using JALNOBEX.NVR.Types;
 using JALNOBEX.Tests.Program;
 using Xunit;
@@ -63,6 +65,35 @@ namespace JALNOBEX.Tests.Gateway
                 Assert.Contains(refused, camera.Lines);
                 Assert.Empty(frames);
                 Assert.DoesNotContain(camera.Lines, l => l.StartsWith("served  RTSP SETUP"));
+            }
+        }
+
+        /// <summary>
+        /// A camera not reachable yet: the ONVIF device provider (created by the locator as
+        /// Device.Init's handler creates it) and a device client both fail to initialize. Once the
+        /// stand-in listens on that port, initializing the same provider and client again works and
+        /// reads the camera's device information.
+        /// </summary>
+        [Fact]
+        public async Task ProviderThatFailedBeforeTheCameraListenedInitializesOnRetry()
+        {
+            ProviderLocatorTests.PutPlugin();
+            var port = CameraStandIn.FreeTcpPort();
+            var connection = new ConnectionData(new EndPoint { Host = "127.0.0.1", Port = port }, "root", Password, ServiceVersion.Media1);
+            var provider = TenantInstance<ProviderLocator>.Instance.CreateProvider<IDeviceProvider>(ProviderIdentifier.Onvif);
+            var client = new DeviceWCFClient(connection, new JALNOBEX.Log.NullLog(), false);
+
+            await Assert.ThrowsAnyAsync<Exception>(() => provider.Initialize(connection, false));
+            await Assert.ThrowsAnyAsync<Exception>(() => client.Initialize());
+
+            using (var camera = new CameraStandIn("root", Password, CameraStandIn.FreeUdpPort(), port))
+            {
+                Assert.NotNull(await provider.Initialize(connection, false));
+                Assert.Equal("OnvifCamera stand-in", (await provider.GetDeviceInformationAsync()).ModelName);
+                await client.Initialize();
+                Assert.Equal("OnvifCamera stand-in", client.DeviceInfo?.ModelName);
+                provider.Dispose();
+                client.Dispose();
             }
         }
 
