@@ -192,6 +192,33 @@ namespace JALNOBEX.Tests.Gateway
         }
 
         [Fact]
+        public async Task DeviceThatKeepsRefusingEndsAfterTheKindsAreTried()
+        {
+            // The device answers 401 to the message kinds and a NotAuthorized fault to Transport, every time.
+            var client = new Client();
+            var channel = new FakeChannel { Security = new WcfSecurity() };
+            var kinds = new List<SecurityKind>();
+
+            var call = client.Call(channel, async _ =>
+            {
+                kinds.Add(channel.Security.Kind);
+                // A client still retrying after ten attempts never stops: park it so the timeout below
+                // reports it, rather than letting thousands of nested retries unwind and overflow the stack.
+                if (kinds.Count > 10)
+                    await Task.Delay(-1);
+                script.Enqueue(channel.Security.Kind == SecurityKind.Transport ? Fault("NotAuthorized") : Status(401));
+                using (await ((HttpWebRequest)WebRequest.Create(url)).GetResponseAsync())
+                {
+                }
+            });
+
+            Assert.Same(call, await Task.WhenAny(call, Task.Delay(TimeSpan.FromSeconds(10))));
+            await Assert.ThrowsAsync<OperationFaultException>(() => call);
+            Assert.Equal(new List<SecurityKind> { SecurityKind.Message, SecurityKind.Transport, SecurityKind.MessageWithRequestTimestamp }, kinds);
+            Assert.Equal(2, client.Resets);
+        }
+
+        [Fact]
         public async Task OtherFaultDoesNotChangeTheKind()
         {
             script.Enqueue(Fault("InvalidArgVal"));
