@@ -27,7 +27,7 @@ namespace CameraDiagnostics
         /// </summary>
         public TestManager()
         {
-            TenantInstance<MapPath>.Instance.SetRootPath(default(MapPath.Relative));
+            TenantInstance<MapPath>.Instance.SetRootPath(MapPath.Relative.ApplicationFolder);
             BuildTests();
 
         }

@@ -3,7 +3,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using JALNOBEX.Common.Extentions;
-using JALNOBEX.Common.Extentions;
 using JALNOBEX.Common.Logger;
 using JALNOBEX.Common.Types;
 using JALNOBEX.NVR.Configurations.Config;

@@ -2,7 +2,6 @@ using CameraDiagnostics.TestAttributes;
 using System;
 using System.Threading.Tasks;
 using JALNOBEX.Common.Extentions;
-using JALNOBEX.Common.Extentions;
 using JALNOBEX.Common.Types;
 
 namespace CameraDiagnostics.Tests.DeviceManagmentTests

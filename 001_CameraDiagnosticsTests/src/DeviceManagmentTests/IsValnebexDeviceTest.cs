@@ -3,7 +3,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using JALNOBEX.Common.Extentions;
-using JALNOBEX.Common.Extentions;
 using JALNOBEX.Common.Net;
 
 namespace CameraDiagnostics.Tests.DeviceManagmentTests

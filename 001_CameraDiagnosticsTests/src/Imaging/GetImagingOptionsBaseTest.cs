@@ -30,7 +30,7 @@ namespace CameraDiagnostics.Tests.Imaging
         {
             try
             {
-                var onvifData = (BaseDeviceData)(await device.LoadDeviceData());
+                var onvifData = await device.LoadDeviceData();
                 var source = onvifData.VideoSorces.FirstOrDefault();
                 if (source == null)
                 {

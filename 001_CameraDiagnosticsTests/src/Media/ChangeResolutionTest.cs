@@ -32,15 +32,15 @@ namespace CameraDiagnostics.Tests.Media
                 var deviceData = await device.LoadDeviceData();
                 // Profiles flagged AsProfile with an encoder configuration are preferred; any
                 // profile with an encoder configuration is the fallback below.
-                var profiles = ((BaseDeviceData)deviceData).Profiles
+                var profiles = deviceData.Profiles
                     .Where(x => x.AsProfile && !(x.VideoEncoderConfiguration is null)).ToArray();
                 // Only a null source list fails here; an empty list passes this check.
-                if (((BaseDeviceData)deviceData).VideoSorces is null)
+                if (deviceData.VideoSorces is null)
                     throw new Exception("Error device don't have video sources");
                 var profile = profiles.FirstOrDefault();
 
                 if (profile is null)
-                    profile = ((BaseDeviceData)deviceData).Profiles
+                    profile = deviceData.Profiles
                         .FirstOrDefault(x => !(x.VideoEncoderConfiguration is null));
 
                 if(profile is null)

@@ -31,7 +31,7 @@ namespace CameraDiagnostics.Tests.Media
         {
             try
             {
-                var deviceData = (BaseDeviceData)await device.LoadDeviceData();
+                var deviceData = await device.LoadDeviceData();
                 var profiles = deviceData.Profiles
                     .Where(x => x.AsProfile && !(x.VideoEncoderConfiguration is null)).ToArray();
                 // Only a null source list fails; an empty one passes.

@@ -34,7 +34,7 @@ namespace CameraDiagnostics.Tests.Media
             var compressionProfile = encodingOption.Profiles.First();
             // Quality and bitrate use each range's maximum or the old values; FPS is the highest
             // offered rate or 30 when none; GOP falls back to 30 without a range.
-            var newconfig = new VideoEncoderConfiguration
+            return new VideoEncoderConfiguration
             {
                 Name = oldconfig.Name,
                 AutoStart = oldconfig.AutoStart,
@@ -51,8 +51,6 @@ namespace CameraDiagnostics.Tests.Media
                 VideoResolution = encodingOption.ResolutionsAvailable
                     ?.FirstOrDefault(),
             };
-
-            return newconfig;
         }
     }
 }

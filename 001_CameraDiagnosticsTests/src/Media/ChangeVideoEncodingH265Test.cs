@@ -35,7 +35,7 @@ namespace CameraDiagnostics.Tests.Media
             // Quality and bitrate take each range's maximum, falling back to old values; FPS takes
             // the highest offered rate or 30 when none; GOP falls back to 30 when no range is
             // given.
-            var newconfig = new VideoEncoderConfiguration
+            return new VideoEncoderConfiguration
             {
                 Name = oldconfig.Name,
                 AutoStart = oldconfig.AutoStart,
@@ -52,8 +52,6 @@ namespace CameraDiagnostics.Tests.Media
                 VideoResolution = encodingOption.ResolutionsAvailable
                     ?.FirstOrDefault(),
             };
-
-            return newconfig;
         }
     }
 }

@@ -30,7 +30,7 @@ namespace CameraDiagnostics.Tests.Media
 
             // GOP size is carried over from the old configuration; FPS is the highest offered
             // rate, or 30 when the list is empty.
-            var newconfig = new VideoEncoderConfiguration
+            return new VideoEncoderConfiguration
             {
                 Name = oldconfig.Name,
                 AutoStart = oldconfig.AutoStart,
@@ -45,8 +45,6 @@ namespace CameraDiagnostics.Tests.Media
                 GopSize = oldconfig.GopSize,
                 VideoResolution = encodingOption.ResolutionsAvailable?.FirstOrDefault(),
             };
-
-            return newconfig;
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Linq;
-using System.Text;
 using System.Threading.Tasks;
 using CameraDiagnostics.TestAttributes;
 using JALNOBEX.Common.Extentions;

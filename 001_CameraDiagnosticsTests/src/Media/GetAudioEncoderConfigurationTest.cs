@@ -31,7 +31,7 @@ namespace CameraDiagnostics.Tests.Media
                 var deviceData = await device.LoadDeviceData();
                 // FirstOrDefault throws when the list itself is null; the catch records that as
                 // the error.
-                var selectedConfig = ((BaseDeviceData)deviceData).AudioEncoderConfigurations.FirstOrDefault();
+                var selectedConfig = deviceData.AudioEncoderConfigurations.FirstOrDefault();
                 if (selectedConfig is null)
                     throw new Exception("Device didn't return any AudioEncoderConfiguration");
 

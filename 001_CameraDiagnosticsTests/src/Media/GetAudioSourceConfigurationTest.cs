@@ -27,7 +27,7 @@ namespace CameraDiagnostics.Tests.Media
             {
                 var deviceData = await device.LoadDeviceData();
                 // A null collection throws inside FirstOrDefault; the catch records it.
-                var selectedConfig = ((BaseDeviceData)deviceData).AudioSourceConfiguration.FirstOrDefault();
+                var selectedConfig = deviceData.AudioSourceConfiguration.FirstOrDefault();
                 if (selectedConfig is null)
                     throw new Exception("Device didn't return any AudioSourceConfiguration");
 

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using System.Text;
 using System.Threading.Tasks;
 using CameraDiagnostics.TestAttributes;
 using JALNOBEX.Common;
