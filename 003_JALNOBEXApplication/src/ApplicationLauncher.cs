@@ -311,18 +311,18 @@ namespace JALNOBEX.Application
 
         public static void LaunchInConsole<T>() where T : ApplicationLauncher
         {
-            var coordinate = (ApplicationLauncher)Activator.CreateInstance<T>();
-            Console.Title = $"{coordinate.ApplicationName} {coordinate.ProductVersion}";
+            var launcher = Activator.CreateInstance<T>();
+            Console.Title = $"{launcher.ApplicationName} {launcher.ProductVersion}";
 
             string minimizeConsole = ConfigurationManager.AppSettings["minimizeConsole"];
             if (!String.IsNullOrEmpty(minimizeConsole) && Boolean.Parse(minimizeConsole))
                 ConsoleUtil.MinimizeConsoleWindow();
 
-            coordinate.Start();
+            launcher.Start();
 
-            coordinate.WaitForShutdown();
+            launcher.WaitForShutdown();
 
-            coordinate.Dispose();
+            launcher.Dispose();
         }
 
         public virtual Task<SystemInfo> GetSystemInfo()

@@ -26,11 +26,11 @@ namespace JALNOBEX.Common.Utilities
 
             // The node's namespace is used as the default namespace, so namespaced XML matches a
             // type that has no namespace attributes.
-            XmlSerializer xRoot = new XmlSerializer(typeof(T), node.NamespaceURI);
+            XmlSerializer serializer = new XmlSerializer(typeof(T), node.NamespaceURI);
 
             using (XmlNodeReader reader = new XmlNodeReader(node))
             {
-                return (T)xRoot.Deserialize(reader);
+                return (T)serializer.Deserialize(reader);
             }
         }
 
