@@ -27,9 +27,9 @@ namespace JALNOBEX.Common.Events
 
             if (topicSchema == null)
             {
-                var log2 = TenantLocator.ResolveLog("Common.Events");
-                log2.Warn(string.Format("Event Schema not found for {0} {1}.", systemEvent.EventType, systemEvent.SourceType));
-                log2.Verbose(string.Format("Event Schema not found for {0} {1}.{2}{3}", systemEvent.EventType, systemEvent.SourceType, System.Environment.NewLine, systemEvent));
+                var log = TenantLocator.ResolveLog("Common.Events");
+                log.Warn(string.Format("Event Schema not found for {0} {1}.", systemEvent.EventType, systemEvent.SourceType));
+                log.Verbose(string.Format("Event Schema not found for {0} {1}.{2}{3}", systemEvent.EventType, systemEvent.SourceType, System.Environment.NewLine, systemEvent));
                 eventBuilder = null;
                 return false;
             }

@@ -310,7 +310,7 @@ namespace JALNOBEX.Common.Events
 		/// this method can show less valueable properties than the default methods..
 		/// </param>
 		/// <returns></returns>
-		public string ToString(string format) //[SKP-21562]
+		public string ToString(string format)
 		{
 			// A null format throws. "s" is matched case-insensitively, and every other value gives
 			// JSON. The short form reads "Scope. Operation. EventType. [EventState]. SourceType.

@@ -104,7 +104,7 @@ namespace JALNOBEX.Common.Events
                 // test if off-event is pending
                 EventContainer container;
                 // When no OFF is held for the key, the ON goes straight through.
-                if (!offEvents.TryRemove(key, out container)) //[SKP-19394]
+                if (!offEvents.TryRemove(key, out container))
                 {
                     eventAction.Invoke(e);
                     return;
@@ -118,7 +118,7 @@ namespace JALNOBEX.Common.Events
             }
             byte b;
             // test if coupled on-event registered
-            if (!onState.TryRemove(key, out b)) //[SKP-19394]
+            if (!onState.TryRemove(key, out b))
             {
                 eventAction.Invoke(e);
                 return;
