@@ -95,7 +95,7 @@ namespace JALNOBEX.Common.Types
             // Sized from the length SendARP returned, not from the 6-byte buffer.
             string[] str = new string[(int)macLen];
             for (var i = 0; i < macLen; i++)
-                str[i] = ((byte)mac[i]).ToString("x2");
+                str[i] = mac[i].ToString("x2");
             return string.Join(":", str);
         }
 

@@ -65,19 +65,19 @@ namespace JALNOBEX.Common.Types
                 {
                     // Read before the flush, so that the last current gateway can be restored
                     // afterwards.
-                    string[] aa = (string[])mo2["DefaultIPGateway"];
+                    string[] gateways = (string[])mo2["DefaultIPGateway"];
                     // flush ip
                     ManagementBaseObject flush = mo2.GetMethodParameters("EnableStatic");
                     // EnableStatic with empty parameters clears the addresses that remain from the
                     // static setup.
                     mo2.InvokeMethod("EnableStatic", flush, null);
                     // set gateway back
-                    if (aa != null && aa.Length > 0)
+                    if (gateways != null && gateways.Length > 0)
                     {
-                        ManagementBaseObject gg = mo2.GetMethodParameters("SetGateways");
-                        gg["DefaultIPGateway"] = new[] { aa[aa.Length - 1] };
-                        gg["GatewayCostMetric"] = new[] { (Int32)(1) };
-                        mo2.InvokeMethod("SetGateways", gg, null);
+                        ManagementBaseObject setGateway = mo2.GetMethodParameters("SetGateways");
+                        setGateway["DefaultIPGateway"] = new[] { gateways[gateways.Length - 1] };
+                        setGateway["GatewayCostMetric"] = new[] { 1 };
+                        mo2.InvokeMethod("SetGateways", setGateway, null);
                     }
                 }
                 // Clearing the static DNS list makes the adapter take DNS from DHCP.
@@ -141,7 +141,7 @@ namespace JALNOBEX.Common.Types
                 // gateways and metric
                 ManagementBaseObject setGateway = mo.GetMethodParameters("SetGateways");
                 setGateway["DefaultIPGateway"] = gateway;
-                setGateway["GatewayCostMetric"] = new[] { (Int32)(1) };
+                setGateway["GatewayCostMetric"] = new[] { 1 };
                 mo.InvokeMethod("SetGateways", setGateway, null);
             });
         }

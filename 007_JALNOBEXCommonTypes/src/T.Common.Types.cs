@@ -595,20 +595,20 @@ namespace JALNOBEX.Common.Types
                 {
                     if (encoding.Contains("H264"))
                     {
-                        res.mediaEncoding = 102;
+                        res.mediaEncoding = (long)VideoEncodingType.H264;
                     }
                     else if (encoding.Contains("JPEG"))
                     {
-                        res.mediaEncoding = 100;
+                        res.mediaEncoding = (long)VideoEncodingType.JPEG;
                     }
                     else if (encoding.Contains("MPEG4") || encoding.Contains("MP4"))
                     {
-                        res.mediaEncoding = 101;
+                        res.mediaEncoding = (long)VideoEncodingType.MPEG4;
                     }
 
                     if (encoding.Contains("H265"))
                     {
-                        res.mediaEncoding = 103;
+                        res.mediaEncoding = (long)VideoEncodingType.H265;
                     }
                 }
 
@@ -616,19 +616,19 @@ namespace JALNOBEX.Common.Types
                 {
                     if (encoding.Contains("PCMU"))
                     {
-                        res.mediaEncoding = 0;
+                        res.mediaEncoding = (long)AudioEncodingType.PCMU;
                     }
                     else if (encoding.Contains("PCMA"))
                     {
-                        res.mediaEncoding = 1;
+                        res.mediaEncoding = (long)AudioEncodingType.PCMA;
                     }
                     else if (encoding.Contains("G726"))
                     {
-                        res.mediaEncoding = 2;
+                        res.mediaEncoding = (long)AudioEncodingType.G726;
                     }
                     else if (encoding.Contains("MPEG4") || encoding.Contains("MP4"))
                     {
-                        res.mediaEncoding = 3;
+                        res.mediaEncoding = (long)AudioEncodingType.AAC;
                     }
                 }
 
