@@ -43,8 +43,7 @@ namespace JALNOBEX.DAL.Common.Properties
 		{
 			get
 			{
-				bool flag = Resources.resourceMan == null;
-				if (flag)
+				if (Resources.resourceMan == null)
 				{
 					Resources.resourceMan = new ResourceManager("JALNOBEX.DAL.Common.Properties.Resources", typeof(Resources).Assembly);
 				}
@@ -82,17 +81,15 @@ namespace JALNOBEX.DAL.Common.Migration
 
 		public sealed override void Up()
 		{
-			bool flag = Version == null;
-			if (flag)
+			if (Version == null)
 			{
 				throw new Exception("Null version in migration class");
 			}
 			using (MigrationHelper migrationHelper = new MigrationHelper(base.ConnectionString))
 			{
-				bool flag2 = !ShouldRun(Version);
-				if (!flag2)
+				if (ShouldRun(Version))
 				{
-					Logger.Write(LogLevel.Debug, string.Format("Migratig to version {0}", Version), Array.Empty<object>());
+					Logger.Write(LogLevel.Debug, string.Format("Migratig to version {0}", Version));
 					try
 					{
 						migrationHelper.BeginTransaction();
@@ -108,7 +105,7 @@ namespace JALNOBEX.DAL.Common.Migration
 					}
 					catch (Exception ex)
 					{
-						Logger.Write(LogLevel.Error, string.Format("Migration to version {0} failed: {1}. Transaction rollback", Version, ex.Message), Array.Empty<object>());
+						Logger.Write(LogLevel.Error, string.Format("Migration to version {0} failed: {1}. Transaction rollback", Version, ex.Message));
 						migrationHelper.RollbackTransaction();
 						throw;
 					}
@@ -132,14 +129,12 @@ namespace JALNOBEX.DAL.Common.Migration
 
 		private bool ShouldRun(Version migrationVersion)
 		{
-			string text = base.ConnectionString;
 			Version version = null;
-			using (MigrationHelper migrationHelper = new MigrationHelper(text))
+			using (MigrationHelper migrationHelper = new MigrationHelper(base.ConnectionString))
 			{
 				version = migrationHelper.GetDatabaseVersion();
 			}
-			bool flag = version == null;
-			if (flag)
+			if (version == null)
 			{
 				throw new Exception(string.Format("Unable to determine if migration should be executed. Current database version is unavailable. (Version {0})", Version));
 			}
@@ -173,16 +168,14 @@ namespace JALNOBEX.DAL.Common.Migration
 
 		public bool MigrateUp()
 		{
-			logger.Write(LogLevel.Debug, string.Format("Database migration started. Database file: {0}, Migration assembly: {1}", this.databaseFileName, this.migrationsAssemblyName), Array.Empty<object>());
-			string text = string.Empty;
-			string text2 = string.Empty;
-			bool flag = !File.Exists(this.databaseFileName);
-			if (flag)
+			logger.Write(LogLevel.Debug, string.Format("Database migration started. Database file: {0}, Migration assembly: {1}", this.databaseFileName, this.migrationsAssemblyName));
+			string lockedDatabaseFileName = string.Empty;
+			string tempDatabaseFileName = string.Empty;
+			if (!File.Exists(this.databaseFileName))
 			{
 				throw new FileNotFoundException(string.Format("Database file '{0}' was not found.", this.databaseFileName));
 			}
-			bool flag2 = !File.Exists(this.migrationsAssemblyName);
-			if (flag2)
+			if (!File.Exists(this.migrationsAssemblyName))
 			{
 				throw new FileNotFoundException(string.Format("Database migration file '{0}' was not found.", this.migrationsAssemblyName));
 			}
@@ -190,37 +183,35 @@ namespace JALNOBEX.DAL.Common.Migration
 			try
 			{
 				DatabaseFile.Instance.RunCheckpoint();
-				text = Path.ChangeExtension(this.databaseFileName, "locked.db");
-				DatabaseFile.Rename(this.databaseFileName, text);
-				text2 = Path.Combine(Path.GetDirectoryName(text), "Migration.Temp.db");
-				bool flag3 = !DatabaseFile.Copy(text, text2, true);
-				if (flag3)
+				lockedDatabaseFileName = Path.ChangeExtension(this.databaseFileName, "locked.db");
+				DatabaseFile.Rename(this.databaseFileName, lockedDatabaseFileName);
+				tempDatabaseFileName = Path.Combine(Path.GetDirectoryName(lockedDatabaseFileName), "Migration.Temp.db");
+				if (!DatabaseFile.Copy(lockedDatabaseFileName, tempDatabaseFileName, true))
 				{
 					throw new Exception("Copying database to temporary migration file failed.");
 				}
 				Version databaseVersion;
-				using (MigrationHelper migrationHelper = new MigrationHelper(DatabaseFile.GetConnectionString(text2)))
+				using (MigrationHelper migrationHelper = new MigrationHelper(DatabaseFile.GetConnectionString(tempDatabaseFileName)))
 				{
 					databaseVersion = migrationHelper.GetDatabaseVersion();
-					logger.Write(LogLevel.Debug, string.Format("Current database version:{0}", databaseVersion), Array.Empty<object>());
+					logger.Write(LogLevel.Debug, string.Format("Current database version:{0}", databaseVersion));
 				}
-				Migrator migrator = new Migrator(DatabaseFile.GetConnectionString(text2), this.migrationsAssemblyName);
+				Migrator migrator = new Migrator(DatabaseFile.GetConnectionString(tempDatabaseFileName), this.migrationsAssemblyName);
 				migrator.Migrate(delegate(IMigrationRunner runner)
 				{
 					runner.MigrateUp();
 				});
-				DatabaseFile.Rename(text, DatabaseFile.GetBackupDatabaseName(this.databaseFileName, databaseVersion));
-				bool flag4 = !DatabaseFile.Rename(text2, this.databaseFileName);
-				if (flag4)
+				DatabaseFile.Rename(lockedDatabaseFileName, DatabaseFile.GetBackupDatabaseName(this.databaseFileName, databaseVersion));
+				if (!DatabaseFile.Rename(tempDatabaseFileName, this.databaseFileName))
 				{
 					throw new Exception(string.Format("Renaming temporary migration file to {0} failed.", this.databaseFileName));
 				}
-				logger.Write(LogLevel.Debug, "Migration completed.", Array.Empty<object>());
+				logger.Write(LogLevel.Debug, "Migration completed.");
 				result = true;
 			}
 			catch (BreakingChangeException ex)
 			{
-				logger.Write(LogLevel.Debug, ex.Message, Array.Empty<object>());
+				logger.Write(LogLevel.Debug, ex.Message);
 				result = false;
 			}
 			catch (Exception ex2)
@@ -230,15 +221,13 @@ namespace JALNOBEX.DAL.Common.Migration
 			}
 			finally
 			{
-				bool flag5 = File.Exists(text);
-				if (flag5)
+				if (File.Exists(lockedDatabaseFileName))
 				{
-					DatabaseFile.Rename(text, this.databaseFileName);
+					DatabaseFile.Rename(lockedDatabaseFileName, this.databaseFileName);
 				}
-				bool flag6 = File.Exists(text2);
-				if (flag6)
+				if (File.Exists(tempDatabaseFileName))
 				{
-					File.Delete(text2);
+					File.Delete(tempDatabaseFileName);
 				}
 			}
 			return result;
