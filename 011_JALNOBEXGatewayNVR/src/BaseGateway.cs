@@ -413,11 +413,11 @@ namespace JALNOBEX.Gateway.NVR
         /// <param name="streamToken">Stream token.</param>
         public FramePubSub StartStream(String streamToken)
         {
-            string deviceId;
-            StreamHandler handler = GetStreamHandler(streamToken, out deviceId);
+            string clientKey;
+            StreamHandler handler = GetStreamHandler(streamToken, out clientKey);
             // The client key from the token is passed to Start and Stop, so each client can start
             // and stop independently on the shared handler.
-            return handler?.Start(deviceId);
+            return handler?.Start(clientKey);
         }
 
         /// <summary>
@@ -426,9 +426,9 @@ namespace JALNOBEX.Gateway.NVR
         /// <param name="streamToken">Stream token.</param>
         public void StopStream(String streamToken)
         {
-            string deviceId;
-            StreamHandler handler = GetStreamHandler(streamToken, out deviceId);
-            handler?.Stop(deviceId);
+            string clientKey;
+            StreamHandler handler = GetStreamHandler(streamToken, out clientKey);
+            handler?.Stop(clientKey);
         }
 
         /// <summary>

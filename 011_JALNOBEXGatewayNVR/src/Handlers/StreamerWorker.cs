@@ -124,7 +124,7 @@ namespace JALNOBEX.Gateway.NVR.Handlers
 									log.Info("(Debug)StreamerWorker:Action - Stop Streaming  [uri:{0}]", MediaUri);
 									lastState = ActionType.Stop;
 									__dbgState = 11;
-									SetTimer(-1);
+									SetTimer(Timeout.Infinite);
 									await streamProvider.StopStream();
 									isStopped = true;
 									__dbgState = 12;
@@ -209,7 +209,7 @@ namespace JALNOBEX.Gateway.NVR.Handlers
 
 			abort = true;
 			streamProvider.onAbort -= OnAbort;
-			SetTimer(-1);
+			SetTimer(Timeout.Infinite);
 
 			// The timer is set to null under the same lock SetTimer uses, so a late SetTimer call
 			// finds null instead of a disposed timer.
@@ -270,7 +270,7 @@ namespace JALNOBEX.Gateway.NVR.Handlers
 
 				// The timer is stopped before the retry is queued; the retry re-arms it after
 				// StartStream.
-				SetTimer(-1);
+				SetTimer(Timeout.Infinite);
 				workQ.Add(ActionType.Retry);
 			}
 			catch (Exception ex)

@@ -59,7 +59,7 @@ namespace JALNOBEX.Gateway.Providers.Contract
 			get
 			{
 				// A new object is built on every read, so callers get no shared instance.
-				var serv = new SuportedServices()
+				return new SuportedServices()
 				           {
 					           IsEventsSupported   = true,
 					           IsPtzSupported      = this.slimProvider?.IsPTZSupported ?? false,
@@ -68,8 +68,6 @@ namespace JALNOBEX.Gateway.Providers.Contract
 					           IsMediaSupported    = false,
 					           Versions            = new[] { ServiceVersion.Media2 }
 				           };
-
-				return serv;
 			}
 		}
 
@@ -117,8 +115,7 @@ namespace JALNOBEX.Gateway.Providers.Contract
 		{
 			var sDi = await this.slimProvider.GetDigitalInputs();
 			// The driver's inputs are converted to the common type one by one.
-			var di = sDi.ParallelConvert(DigitalIOExtension.ToCommon);
-			return di;
+			return sDi.ParallelConvert(DigitalIOExtension.ToCommon);
 		}
 
 		public async Task<Relay[]> GetRelayOutputsAsync()
@@ -158,13 +155,12 @@ namespace JALNOBEX.Gateway.Providers.Contract
 			var devInfo = await this.slimProvider.GetDeviceInformation();
 			// Only firmware, model and vendor are carried over; every other DeviceInfo field keeps
 			// its default.
-			var devEInfo = new DeviceInfo
+			return new DeviceInfo
 						   {
 							   Firmware  = devInfo.FirmwareVersion,
 							   ModelName = devInfo.Model,
 							   VendorName = devInfo.Manufacturer
 						   };
-			return devEInfo;
 		}
 
 		public Task<string[]> GetScopes()
@@ -327,43 +323,37 @@ namespace JALNOBEX.Gateway.Providers.Contract
 			// No de-duplication happens here. A configuration shared by three profiles appears
 			// three times, unlike GetNodes and GetPTZConfigurations, which keep one entry per
 			// token.
-			var res = prof?.Where(x => x.VideoSourceConfiguration != null).Select(y => y.VideoSourceConfiguration).ToArray();
-			return res;
+			return prof?.Where(x => x.VideoSourceConfiguration != null).Select(y => y.VideoSourceConfiguration).ToArray();
 		}
 
 		public async Task<AudioSourceConfiguration[]> GetAudioSourceConfigurations(string devToken = null)
 		{
 			var prof = await this.GetProfilesWithoutUri();
-			var res = prof?.Where(x => x.AudioSourceConfiguration != null).Select(y => y.AudioSourceConfiguration).ToArray();
-			return res;
+			return prof?.Where(x => x.AudioSourceConfiguration != null).Select(y => y.AudioSourceConfiguration).ToArray();
 		}
 
 		public async Task<AudioOutputConfiguration[]> GetAudioOutputConfigurations(string devToken = null)
 		{
 			var prof = await this.GetProfilesWithoutUri();
-			var res = prof?.Where(x => x.AudioOutputConfiguration != null).Select(y => y.AudioOutputConfiguration).ToArray();
-			return res;
+			return prof?.Where(x => x.AudioOutputConfiguration != null).Select(y => y.AudioOutputConfiguration).ToArray();
 		}
 
 		public async Task<AudioDecoderConfiguration[]> GetAudioDecoderConfigurations(string devToken = null)
 		{
 			var prof = await this.GetProfilesWithoutUri();
-			var res = prof?.Where(x => x.AudioDecoderConfiguration != null).Select(y => y.AudioDecoderConfiguration).ToArray();
-			return res;
+			return prof?.Where(x => x.AudioDecoderConfiguration != null).Select(y => y.AudioDecoderConfiguration).ToArray();
 		}
 
 		public async Task<AudioEncoderConfiguration[]> GetAudioEncoderConfigurations(string devToken = null)
 		{
 			var prof = await this.GetProfilesWithoutUri();
-			var res = prof?.Where(x => x.AudioEncoderConfiguration != null).Select(y => y.AudioEncoderConfiguration).ToArray();
-			return res;
+			return prof?.Where(x => x.AudioEncoderConfiguration != null).Select(y => y.AudioEncoderConfiguration).ToArray();
 		}
 
 		public async Task<VideoEncoderConfiguration[]> GetVideoEncoderConfigurations(string devToken = null)
 		{
 			var prof = await this.GetProfilesWithoutUri();
-			var res = prof?.Where(x => x.VideoEncoderConfiguration != null).Select(y => y.VideoEncoderConfiguration).ToArray();
-			return res;
+			return prof?.Where(x => x.VideoEncoderConfiguration != null).Select(y => y.VideoEncoderConfiguration).ToArray();
 		}
 
 		/// <summary>
@@ -374,8 +364,7 @@ namespace JALNOBEX.Gateway.Providers.Contract
 		private async Task<Profile[]> GetProfilesWithoutUri()
 		{
 			var prof = await this.slimProvider.GetProfiles();
-            var com = prof.ParallelConvert(prof1 => prof1.ToCommonType(this.ProviderId));
-			return com;
+            return prof.ParallelConvert(prof1 => prof1.ToCommonType(this.ProviderId));
 		}
 
 		/// <summary>
@@ -431,22 +420,19 @@ namespace JALNOBEX.Gateway.Providers.Contract
         public async Task<AudioSource[]> GetAudioSources(string devToken = null)
 		{
 			var sources = await this.slimProvider.GetAudioSources();
-            var com = sources.ParallelConvert(AudioSourceExtension.ToCommonType);
-			return com;
+            return sources.ParallelConvert(AudioSourceExtension.ToCommonType);
 		}
 
 		public async Task<JALNOBEX.NVR.Types.VideoSource[]> GetVideoSources(string devToken = null)
         {
 			var sources = await this.slimProvider.GetVideoSources();
-            var com = sources.ParallelConvert(VideoSourceExtension.ToCommonType);
-            return com;
+            return sources.ParallelConvert(VideoSourceExtension.ToCommonType);
         }
 
 		public async Task<AudioOutput[]> GetAudioOutputs(string devToken = null)
         {
             var sources = await this.slimProvider.GetAudioOutputs();
-            var com = sources.ParallelConvert(AudioOutputExtension.ToCommonType);
-            return com;
+            return sources.ParallelConvert(AudioOutputExtension.ToCommonType);
         }
 
 		public Task<StreamingUris> GetStreamUri(string profileToken)
@@ -692,8 +678,7 @@ namespace JALNOBEX.Gateway.Providers.Contract
 			var profs = await this.GetProfilesWithoutUri();
 			// This returns the configuration of the first profile whose ConfigToken matches, or
 			// null.
-			var res = profs?.FirstOrDefault(x => x.PTZConfiguration != null && x.PTZConfiguration.ConfigToken == token)?.PTZConfiguration;
-			return res;
+			return profs?.FirstOrDefault(x => x.PTZConfiguration != null && x.PTZConfiguration.ConfigToken == token)?.PTZConfiguration;
 		}
 
 		public Task<PTZConfiguration[]> GetCompatiblePTZConfigurations(string profileToken)
