@@ -82,13 +82,13 @@ namespace JALNOBEX.NVR.Common
                 SaveData().WaitForFinish();
                 try
                 {
-                    saveTimer.Change(saveTimeOut, -1);
+                    saveTimer.Change(saveTimeOut, Timeout.Infinite);
                 }
                 catch (ObjectDisposedException)
                 {
                     // Stop disposed the timer while this save ran; nothing left to re-arm.
                 }
-            }, null, saveTimeOut, -1);
+            }, null, saveTimeOut, Timeout.Infinite);
             upTimeList.Add(DateTime.UtcNow);
         }
 
@@ -427,7 +427,7 @@ namespace JALNOBEX.NVR.Common
                         a.Value.WeekData)));
 
 
-            var retVal = new StatisticsResponse
+            return new StatisticsResponse
             {
                 UpTimeUtc = upTimeList.ToArray(),
                 SampleTime = this.sampleTime,
@@ -441,9 +441,6 @@ namespace JALNOBEX.NVR.Common
                 RecordingInfo = await GetRecordingInfo(),
                 RecordingStorage = await GetRecordingStorage()
             };
-
-
-            return retVal;
         }
 
         /// <summary>

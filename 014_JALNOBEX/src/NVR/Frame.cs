@@ -84,7 +84,7 @@ namespace JALNOBEX.NVR
 
         public DateTime ContiguesTime { get; set; }
 
-        public bool IsKeyFrame { get { return BitwizeHelper.HasFlag((int)Type, 1); } }
+        public bool IsKeyFrame { get { return BitwizeHelper.HasFlag((int)Type, (int)FrameType.I); } }
 
         public List<ArraySegment<byte>> Segments { get; private set; }
 
@@ -120,8 +120,8 @@ namespace JALNOBEX.NVR
         private void AppendFrameTilte(Nullable<byte> nalType)
         {
             firstSliceData.nalUnit = nalType;
-            frameSize += (headerPrefixSize + 6);
-            MediaOffset += (headerPrefixSize + 6);
+            frameSize += (headerPrefixSize + ActualHeaderSize);
+            MediaOffset += (headerPrefixSize + ActualHeaderSize);
         }
 
         private void AppendFrameTilteHeader(byte[] buff, int offset, int count)
@@ -152,8 +152,8 @@ namespace JALNOBEX.NVR
         private void AppendExtraSliceHeader(Nullable<byte> nalType, int offset)
         {
             extraSlicesData.Add(new SliceData(offset, nalType));
-            frameSize += (headerPrefixSize + 5);
-            MediaOffset += (headerPrefixSize + 5);
+            frameSize += (headerPrefixSize + ActualSliceSize);
+            MediaOffset += (headerPrefixSize + ActualSliceSize);
         }
 
         private int WriteExtraSliceHeader(IntPtr buff, SliceData slice)

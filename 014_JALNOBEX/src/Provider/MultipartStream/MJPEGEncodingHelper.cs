@@ -220,7 +220,7 @@ namespace JALNOBEX.Provider.MultipartStream
             restartBuffer[0] = (byte)(RestartInterval >> 8);
             restartBuffer[1] = (byte)(RestartInterval);
             restartBuffer[1] = (byte)(RestartInterval & 0xFF);
-            restartBuffer[2] = (byte)(restartBuffer[3] = 0xFF);
+            restartBuffer[2] = restartBuffer[3] = 0xFF;
             frame.AppandHeaderBuffer(FrameHeaderType.RESTART, restartBuffer, 0, restartBuffer.Length);
         }
 
