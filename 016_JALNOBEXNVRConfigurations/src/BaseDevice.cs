@@ -708,9 +708,9 @@ namespace JALNOBEX.NVR.Configurations
                     // Profiles whose token has no match in this device are left out of the map.
                     foreach (var prof in sourceData.Profiles)
                     {
-                        var eficentId = dbProfiles.FirstOrDefault(x => x.Token == prof.Token);
-                        if (eficentId != null)
-                            profileTranslator[prof.Id] = eficentId.Id;
+                        var matchingProfile = dbProfiles.FirstOrDefault(x => x.Token == prof.Token);
+                        if (matchingProfile != null)
+                            profileTranslator[prof.Id] = matchingProfile.Id;
                     }
                 }
             }

@@ -468,7 +468,7 @@ namespace JALNOBEX.NVR.Configurations
 
             // Only the stream with overall number 2 (counted across sources, offset included) gets
             // the smaller 700x750 size. All others get 1400x1500.
-            if (streamNumber == 2)
+            if (streamNumber == Second_Stream)
             {
                 width = 700;
                 height = 750;
@@ -499,7 +499,7 @@ namespace JALNOBEX.NVR.Configurations
 
             // Must use the same rule as CreateVideoEncoder so that bounds and encoder resolution
             // agree.
-            if (streamNumber == 2)
+            if (streamNumber == Second_Stream)
             {
                 width = 700;
                 height = 750;

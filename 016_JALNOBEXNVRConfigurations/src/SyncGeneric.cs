@@ -64,7 +64,7 @@ namespace JALNOBEX.NVR.Configurations
 
                             // The two encoding enums are compared by their numeric values, so
                             // their members must keep the same order.
-                            if ((int)profile.VideoEncoderConfiguration.VideoEncoding != (int)controlSessionInfo.videoMediaInfo.encoding)
+                            if ((int)profile.VideoEncoderConfiguration.VideoEncoding != controlSessionInfo.videoMediaInfo.encoding)
                             {
                                 log.Write(LogLevel.INFORMATION, string.Format("GenericDevie - SyncDevice, host:{0}  videoEncoding Id{1}", device.connectionData.EndPoint, profile.VideoEncoderConfiguration.Id) +
                                      string.Format("VideoEncoding in DB:{0} is diffrent from encoding in device:{1}",
@@ -96,14 +96,14 @@ namespace JALNOBEX.NVR.Configurations
                                 audioencoderChanged = true;
                             }
 
-                            if ((int)profile.AudioEncoderConfiguration.AudioEncoding != (int)controlSessionInfo.audioMediaInfo.encoding)
+                            if ((int)profile.AudioEncoderConfiguration.AudioEncoding != controlSessionInfo.audioMediaInfo.encoding)
                             {
                                 log.Write(LogLevel.INFORMATION, string.Format("GenericDevie - SyncDevice, host:{0}  audioEncoding Id{1}", device.connectionData.EndPoint, profile.AudioEncoderConfiguration.Id) +
                                      string.Format("audioEncoding in DB:{0} is diffrent from encoding in device:{1}",
                                      profile.AudioEncoderConfiguration.AudioEncoding, (VideoEncodingType)controlSessionInfo.audioMediaInfo.encoding));
                                 // The audio encoding is converted by its integer value, so both
                                 // enums must keep matching numbers.
-                                profile.AudioEncoderConfiguration.AudioEncoding = (AudioEncodingType)((int)controlSessionInfo.audioMediaInfo.encoding);
+                                profile.AudioEncoderConfiguration.AudioEncoding = (AudioEncodingType)controlSessionInfo.audioMediaInfo.encoding;
                                 audioencoderChanged = true;
                             }
 

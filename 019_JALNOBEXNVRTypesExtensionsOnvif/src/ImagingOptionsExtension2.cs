@@ -638,7 +638,6 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
 			{
 				foreach (var mask in Enum.GetValues(typeof(Common.Types.ExposureMode)))
 				{
-					// SDMM-329 [Exposure] Improve ExposureMode support in SP10
 					//The connection between Exposure Mode options in NVR SendAlarm
 					//and exposure mode options of the receiving camera in SP10 is
 					//interpreted wrongly, which then causes the operation to fail

@@ -85,8 +85,8 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                 {
                     // Splitting on single spaces leaves empty entries for repeated spaces. Each of
                     // them fails both parses and is logged and skipped.
-                    var th = options.DelayTimes.Split(new[] { ' ' });
-                    result.DelayTimes = ParseDelayTimes(th);
+                    var delayStrings = options.DelayTimes.Split(new[] { ' ' });
+                    result.DelayTimes = ParseDelayTimes(delayStrings);
                 }
             }
             catch (Exception ex)

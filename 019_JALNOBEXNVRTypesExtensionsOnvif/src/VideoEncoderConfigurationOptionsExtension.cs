@@ -123,7 +123,7 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
             foreach(EncodingOptions encOptions in options.Options)
             {
                 // Each common entry becomes exactly one media2 entry, so order and count are kept.
-                JALNOBEX.Onvif.Contract.Types.VideoEncoder2ConfigurationOptions o2ffset = new JALNOBEX.Onvif.Contract.Types.VideoEncoder2ConfigurationOptions
+                JALNOBEX.Onvif.Contract.Types.VideoEncoder2ConfigurationOptions encoder2Options = new JALNOBEX.Onvif.Contract.Types.VideoEncoder2ConfigurationOptions
                 {
                     QualityRange = encOptions.QualityRange == null ? null : new FloatRange() { Min = encOptions.QualityRange.Min,Max = encOptions.QualityRange.Max},
                     BitrateRange = encOptions.BitrateRange == null ? null : new IntRange() { Min = encOptions.BitrateRange.Min,Max = encOptions.BitrateRange.Max},
@@ -133,24 +133,24 @@ namespace JALNOBEX.NVR.Types.Extensions.Onvif
                 };
                 // The constant-bitrate flag is only marked as present when a bitrate range exists,
                 // so its value is ignored by serialization otherwise.
-                o2ffset.ConstantBitRateSupportedSpecified = o2ffset.BitrateRange != null;
-                o2ffset.ConstantBitRateSupported = encOptions.ConstantBitRateSupported;
+                encoder2Options.ConstantBitRateSupportedSpecified = encoder2Options.BitrateRange != null;
+                encoder2Options.ConstantBitRateSupported = encOptions.ConstantBitRateSupported;
 
                 //Profiles
-                List<string> s = new List<string>();
+                List<string> profileNames = new List<string>();
                 // Profiles are converted one by one through the media2 name mapping, and a null
                 // list yields an empty array.
                 if (encOptions.Profiles != null)
                 {
                     foreach (EncodingProfiles p in encOptions.Profiles)
                     {
-                        s.Add(JALNOBEX.Onvif.Contract.Media2.EncodingProfiles.ToOnvif2((int)p));
+                        profileNames.Add(JALNOBEX.Onvif.Contract.Media2.EncodingProfiles.ToOnvif2((int)p));
                     }
                 }
-                o2ffset.ProfilesSupported = s.ToArray();
+                encoder2Options.ProfilesSupported = profileNames.ToArray();
                 //Encoding
-                o2ffset.Encoding = StreamEncoding.ToOnvif2((int)encOptions.Encoding);
-                optionsList.Add(o2ffset);
+                encoder2Options.Encoding = StreamEncoding.ToOnvif2((int)encOptions.Encoding);
+                optionsList.Add(encoder2Options);
             }
 
             retVal.Options = optionsList.ToArray();

@@ -38,17 +38,17 @@ namespace JALNOBEX.NVR.Configurations.Devices
             {
                 return;
             }
-            var api = dbDeviec.GetDevice(this.deviceId);
+            var deviceInfo = dbDeviec.GetDevice(this.deviceId);
             // The device is written only when the flag differs from the reported value, which
             // avoids needless writes.
-            if (api.Properties.HasFlag(DeviceProperties.PixelSearchData) != capabilities.PixelSearchData)
+            if (deviceInfo.Properties.HasFlag(DeviceProperties.PixelSearchData) != capabilities.PixelSearchData)
             {
                 if (capabilities.PixelSearchData)
-                    api.Properties |= DeviceProperties.PixelSearchData;
+                    deviceInfo.Properties |= DeviceProperties.PixelSearchData;
                 else
-                    api.Properties &= ~DeviceProperties.PixelSearchData;
+                    deviceInfo.Properties &= ~DeviceProperties.PixelSearchData;
 
-                dbDeviec.SetDevice(api);
+                dbDeviec.SetDevice(deviceInfo);
             }
            
             // A change notice is published after every successful read, even when the flag did not

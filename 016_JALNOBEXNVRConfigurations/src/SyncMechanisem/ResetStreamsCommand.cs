@@ -33,10 +33,10 @@ namespace JALNOBEX.NVR.Configurations.SyncMechanisem
             {
                 BaseGateway baseGateway = TenantLocator.Resolve<BaseGateway>();
                
-                foreach (var variable in profilesId) 
+                foreach (var profileId in profilesId) 
                 {
                     // Restarts are requested one by one, and the device handler is not used.
-                    baseGateway.RestartStream(mediaType,variable.ToString());
+                    baseGateway.RestartStream(mediaType,profileId.ToString());
                 }
             }
 
