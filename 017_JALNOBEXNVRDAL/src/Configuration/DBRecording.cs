@@ -111,7 +111,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
                             // Tracks are copied with their source ids, so ids that already exist
                             // in this database make SaveChangesAsync fail and the whole import is
                             // rolled back.
-                            tracksCollection.AddRange(from track in (IEnumerable<Types.MoveDevice.Track>) cloud.Track select new Track()
+                            tracksCollection.AddRange(from track in cloud.Track select new Track()
                             {
                                 Id = track.Id,
                                 Description = track.Description,

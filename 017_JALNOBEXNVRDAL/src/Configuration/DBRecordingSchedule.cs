@@ -134,7 +134,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
             using (var context = NvrDatabaseContext.Get())
             {
                 // No tracking is needed because the rows are only read and mapped.
-                var recordings = ((DbQuery<Recording>)context.Entities.Recording).AsNoTracking();
+                var recordings = context.Entities.Recording.AsNoTracking();
                 return (from rec in await recordings.ToArrayAsync() select new SourceRecordingSettings
                 {
                     // Source ids and retention are parsed from text; a value that is not a Guid or
@@ -151,7 +151,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
 
         private static async Task<System.Collections.Generic.IEnumerable<RecordingSchedule>> GetAllRecordingSchedules(NVRConfigurationEntities db)
         {      
-            var recordings = ((DbQuery<Recording>)db.Recording).AsNoTracking();         
+            var recordings = db.Recording.AsNoTracking();         
             // The rows are already loaded, so the mapping runs in memory when the caller
             // enumerates the result.
             return (from rec in await recordings.ToArrayAsync() select BuildSchedule(rec) );
@@ -259,11 +259,11 @@ namespace JALNOBEX.NVR.DAL.Configuration
                 var sourceId = source.ToString();
                 // Audio sources are checked before video sources, so an id present in both tables
                 // is reported as audio.
-                var result = ((DbQuery<AudioSource>)(db.AudioSource)).AsNoTracking().FirstOrDefault(aud => aud.Id == sourceId);
+                var result = db.AudioSource.AsNoTracking().FirstOrDefault(aud => aud.Id == sourceId);
                 if (result != null) //audio
                     return SourceType.AudioSource;
 
-                var vidResult = ((DbQuery<VideoSource>)(db.VideoSource)).AsNoTracking().FirstOrDefault(vid => vid.Id == sourceId);
+                var vidResult = db.VideoSource.AsNoTracking().FirstOrDefault(vid => vid.Id == sourceId);
                
                 if (vidResult != null) //Video
                     return SourceType.VideoSource;

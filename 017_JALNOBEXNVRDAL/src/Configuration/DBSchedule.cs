@@ -78,7 +78,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
             using (var context = NvrDatabaseContext.Get())
             {
                 var db = context.Entities;
-                ((DbQuery<Configuration.Schedule>)db.Schedule).AsNoTracking().ForEach(s =>
+                db.Schedule.AsNoTracking().ForEach(s =>
                 {
                     result.Add(ToScheduleModel(s));
                 });
@@ -112,7 +112,7 @@ namespace JALNOBEX.NVR.DAL.Configuration
             {
                 var db = context.Entities;
                 // Every schedule except these two fixed ids is removed; the two are kept.
-                var defaultSchedules = ((DbQuery<Configuration.Schedule>)db.Schedule).AsNoTracking().Where((s) => s.Id != "00000000-0000-0000-0000-000000000001" && s.Id != "00000000-0000-0000-0000-000000000002").ToList();
+                var defaultSchedules = db.Schedule.AsNoTracking().Where((s) => s.Id != "00000000-0000-0000-0000-000000000001" && s.Id != "00000000-0000-0000-0000-000000000002").ToList();
 
                 // With nothing to remove, no save is done.
                 if (defaultSchedules.Any())

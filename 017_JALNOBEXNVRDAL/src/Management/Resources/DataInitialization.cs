@@ -45,7 +45,7 @@ FOR EACH ROW when
 NEW.Data <> OLD.Data and OLD.Id <> {0}
 BEGIN 
 UPDATE SystemInfo SET  LastUpdateTime = DATETIME('now'); 
-END;", 1001);
+END;", (int)JALNOBEX.Common.Types.GeneralData.GeneralDataType.LastKnownUpTime);
           await context.Entities.Database.ExecuteSqlCommandAsync(updateSystemInfoId);
         }
     }
