@@ -1,212 +1,242 @@
-namespace JALNOBEX.Onvif.Contract.Events {
-    using System;
-    using System.Runtime.CompilerServices;
-    using System.Runtime.Remoting.Messaging;
-    using System.Net.Security;
-    using System.ServiceModel;
-    using System.ServiceModel.Channels;
-    using System.ServiceModel.Configuration;
-    using System.ServiceModel.Diagnostics;
-    using System.ServiceModel.Dispatcher;
-    using System.ServiceModel.Security;
-    using System.ServiceModel.Activation;
-    using System.ServiceModel.Description;
-    using System.ComponentModel;
-    
-    
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceModel.MessageContractAttribute(WrapperName="CreatePullPointSubscription", WrapperNamespace="http://www.onvif.org/ver10/events/wsdl", IsWrapped=true)]
-    public class _CreatePullPointSubscriptionRequest {
-        
-        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.onvif.org/ver10/events/wsdl", Order=0)]
-        public FilterType Filter;
+namespace JALNOBEX.Onvif.Contract.Events
+{
+  using System;
+  using System.CodeDom.Compiler;
+  using System.ServiceModel;
+  using System.Threading.Tasks;
+  using System.Xml.Schema;
+  using System.Xml.Serialization;
+  using JALNOBEX.Onvif.Contract.Events.docs.oasisopen.org.wsrf.r2;
+  using JALNOBEX.Onvif.Contract.Events.docs.oasisopen.org.wsn.b2;
+  using JALNOBEX.Onvif.Contract.Types;
 
-        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.onvif.org/ver10/events/wsdl", Order=1)]
-        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-        public string InitialTerminationTime;
-        
-        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.onvif.org/ver10/events/wsdl", Order=2)]
-        public CreatePullPointSubscriptionSubscriptionPolicy SubscriptionPolicy;
-        
-        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=3)]
-        [System.Xml.Serialization.XmlAnyElementAttribute()]
-        public System.Xml.XmlElement[] Any;
-        
-        public _CreatePullPointSubscriptionRequest() {
-        }
-        
-        public _CreatePullPointSubscriptionRequest(FilterType Filter, string InitialTerminationTime, CreatePullPointSubscriptionSubscriptionPolicy SubscriptionPolicy, System.Xml.XmlElement[] Any) {
-            this.Filter = Filter;
-            this.InitialTerminationTime = InitialTerminationTime;
-            this.SubscriptionPolicy = SubscriptionPolicy;
-            this.Any = Any;
-        }
-    }
-    
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceModel.MessageContractAttribute(WrapperName="CreatePullPointSubscriptionResponse", WrapperNamespace="http://www.onvif.org/ver10/events/wsdl", IsWrapped=true)]
-    public class _CreatePullPointSubscriptionResponse {
-        
-        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.onvif.org/ver10/events/wsdl", Order=0)]
-        public EndpointReferenceType SubscriptionReference;
-        
-        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://docs.oasis-open.org/wsn/b-2", Order=1)]
-        [System.Xml.Serialization.XmlElementAttribute(Namespace="http://docs.oasis-open.org/wsn/b-2")]
-        public System.DateTime CurrentTime;
-        
-        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://docs.oasis-open.org/wsn/b-2", Order=2)]
-        [System.Xml.Serialization.XmlElementAttribute(Namespace="http://docs.oasis-open.org/wsn/b-2", IsNullable=true)]
-        public System.Nullable<System.DateTime> TerminationTime;
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
-        public System.Xml.XmlElement[] Any;
-        
-        public _CreatePullPointSubscriptionResponse() {
-        }
-        
-        public _CreatePullPointSubscriptionResponse(EndpointReferenceType SubscriptionReference, System.DateTime CurrentTime, System.Nullable<System.DateTime> TerminationTime, System.Xml.XmlElement[] Any) {
-            this.SubscriptionReference = SubscriptionReference;
-            this.CurrentTime = CurrentTime;
-            this.TerminationTime = TerminationTime;
-            this.Any = Any;
-        }
-    }
-    
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceModel.MessageContractAttribute(WrapperName="GetEventPropertiesResponse", WrapperNamespace="http://www.onvif.org/ver10/events/wsdl", IsWrapped=true)]
-    public class _GetEventPropertiesResponse {
-        
-        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.onvif.org/ver10/events/wsdl", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("TopicNamespaceLocation", DataType="anyURI")]
-        public string[] TopicNamespaceLocation;
-        
-        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://docs.oasis-open.org/wsn/b-2", Order=1)]
-        [System.Xml.Serialization.XmlElementAttribute(Namespace="http://docs.oasis-open.org/wsn/b-2")]
-        public bool FixedTopicSet;
-        
-        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://docs.oasis-open.org/wsn/t-1", Order=2)]
-        [System.Xml.Serialization.XmlElementAttribute(Namespace="http://docs.oasis-open.org/wsn/t-1")]
-        public TopicSetType TopicSet;
-        
-        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://docs.oasis-open.org/wsn/b-2", Order=3)]
-        [System.Xml.Serialization.XmlElementAttribute("TopicExpressionDialect", Namespace="http://docs.oasis-open.org/wsn/b-2", DataType="anyURI")]
-        public string[] TopicExpressionDialect;
-        
-        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.onvif.org/ver10/events/wsdl", Order=4)]
-        [System.Xml.Serialization.XmlElementAttribute("MessageContentFilterDialect", DataType="anyURI")]
-        public string[] MessageContentFilterDialect;
-        
-        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.onvif.org/ver10/events/wsdl", Order=5)]
-        [System.Xml.Serialization.XmlElementAttribute("ProducerPropertiesFilterDialect", DataType="anyURI")]
-        public string[] ProducerPropertiesFilterDialect;
-        
-        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.onvif.org/ver10/events/wsdl", Order=6)]
-        [System.Xml.Serialization.XmlElementAttribute("MessageContentSchemaLocation", DataType="anyURI")]
-        public string[] MessageContentSchemaLocation;
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=7)]
-        public System.Xml.XmlElement[] Any;
-        
-        public _GetEventPropertiesResponse() {
-        }
-        
-        public _GetEventPropertiesResponse(string[] TopicNamespaceLocation, bool FixedTopicSet, TopicSetType TopicSet, string[] TopicExpressionDialect, string[] MessageContentFilterDialect, string[] ProducerPropertiesFilterDialect, string[] MessageContentSchemaLocation, System.Xml.XmlElement[] Any) {
-            this.TopicNamespaceLocation = TopicNamespaceLocation;
-            this.FixedTopicSet = FixedTopicSet;
-            this.TopicSet = TopicSet;
-            this.TopicExpressionDialect = TopicExpressionDialect;
-            this.MessageContentFilterDialect = MessageContentFilterDialect;
-            this.ProducerPropertiesFilterDialect = ProducerPropertiesFilterDialect;
-            this.MessageContentSchemaLocation = MessageContentSchemaLocation;
-            this.Any = Any;
-        }
-    }
-    
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    public class EventServiceClient : System.ServiceModel.ClientBase<IEventService>, IEventService {
-        
-        public EventServiceClient() {
-        }
-        
-        public EventServiceClient(string endpointConfigurationName) : 
-                base(endpointConfigurationName) {
-        }
-        
-        public EventServiceClient(string endpointConfigurationName, string remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
-        }
-        
-        public EventServiceClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
-        }
-        
-        public EventServiceClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
-                base(binding, remoteAddress) {
-        }
-        
-        public System.Threading.Tasks.Task<Capabilities> GetServiceCapabilitiesAsync() {
-            return base.Channel.GetServiceCapabilitiesAsync();
-        }
-        
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.Threading.Tasks.Task<_CreatePullPointSubscriptionResponse> JALNOBEX.Onvif.Contract.Events.IEventService.CreatePullPointSubscriptionAsync(_CreatePullPointSubscriptionRequest request) {
-            return base.Channel.CreatePullPointSubscriptionAsync(request);
-        }
+  // http://www.onvif.org/ver10/events/wsdl/EventPortType
+  // http://docs.oasis-open.org/wsn/bw-2/NotificationProducer
+  // http://www.onvif.org/ver10/events/wsdl/PullPointSubscription
+  // http://docs.oasis-open.org/wsn/bw-2/PullPoint    
+  // http://docs.oasis-open.org/wsn/bw-2/Notification     
+  // http://docs.oasis-open.org/wsn/bw-2/PausableSubscriptionManager
+  // http://docs.oasis-open.org/wsn/bw-2/SubscriptionManager
 
-        public async System.Threading.Tasks.Task<EndpointReferenceType> CreatePullPointSubscriptionAsync(string InitialTerminationTime, bool supportSubscriptionPolicy) {
-            _CreatePullPointSubscriptionRequest inValue = new _CreatePullPointSubscriptionRequest();
-            inValue.Filter = null;
-            inValue.InitialTerminationTime = InitialTerminationTime;
+  /// <summary>
+  /// Control components of the device that implements Event ONVIF service. The events handled by the device are not assumed to be known beforehand. 
+  /// Event descriptions and thus topic expressions may be added at runtime and vendor specific may be supported. 
+  /// This specification specifies some common events which exact representation depends on their definition in the Topic namespace.
+  /// </summary>
+  [ServiceContract(Namespace = "http://www.onvif.org/ver10/events/wsdl", Name = "EventService", ConfigurationName = "IEventService")]
+  public interface IEventService
+  {
+    /// <summary>
+    /// This operation returns the capabilities for the event service of the device.
+    /// </summary>
+    /// <returns></returns>
+    [OperationContract(
+        Action = "http://www.onvif.org/ver10/events/wsdl/EventPortType/GetServiceCapabilities",
+        ReplyAction = "*")]
+    [XmlSerializerFormat()]
+    [ServiceKnownType(typeof(ExtensibleDocumented))]
+    [return: MessageParameter(Name = "Capabilities")]
+    Task<Capabilities> GetServiceCapabilitiesAsync();
 
-            if (supportSubscriptionPolicy)
-            {
-                inValue.SubscriptionPolicy = new CreatePullPointSubscriptionSubscriptionPolicy();
-            }
-            
-            inValue.Any = new System.Xml.XmlElement[0];
-            _CreatePullPointSubscriptionResponse retVal = await ((JALNOBEX.Onvif.Contract.Events.IEventService)(this)).CreatePullPointSubscriptionAsync(inValue);
-            System.DateTime CurrentTime1 = retVal.CurrentTime;
-            System.DateTime? TerminationTime1 = retVal.TerminationTime;
-            System.Xml.XmlElement[] Any1 = retVal.Any;
-            return retVal.SubscriptionReference;
-        }
-        
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.Threading.Tasks.Task<_GetEventPropertiesResponse> JALNOBEX.Onvif.Contract.Events.IEventService.GetEventPropertiesAsync(_GetEventPropertiesRequest request) {
-            return base.Channel.GetEventPropertiesAsync(request);
-        }
-        
-        public System.Threading.Tasks.Task<_GetEventPropertiesResponse> GetEventPropertiesAsync() {
-            _GetEventPropertiesRequest inValue = new _GetEventPropertiesRequest();
-            return ((JALNOBEX.Onvif.Contract.Events.IEventService)(this)).GetEventPropertiesAsync(inValue);
-        }
-        
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.Threading.Tasks.Task<SubscribeResponse1> JALNOBEX.Onvif.Contract.Events.IEventService.SubscribeAsync(_SubscribeRequest request) {
-            return base.Channel.SubscribeAsync(request);
-        }
-        
-        public async System.Threading.Tasks.Task<SubscribeResponse> Subscribe(Subscribe Subscribe1) {
-            _SubscribeRequest inValue = new _SubscribeRequest();
-            inValue.Subscribe = Subscribe1;
-            SubscribeResponse1 retVal = await ((JALNOBEX.Onvif.Contract.Events.IEventService)(this)).SubscribeAsync(inValue);
-            return retVal.SubscribeResponse;
-        }
-        
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.Threading.Tasks.Task<GetCurrentMessageResponse1> JALNOBEX.Onvif.Contract.Events.IEventService.GetCurrentMessageAsync(_GetCurrentMessageRequest request) {
-            return base.Channel.GetCurrentMessageAsync(request);
-        }
-        
-        public System.Threading.Tasks.Task<GetCurrentMessageResponse1> GetCurrentMessageAsync(GetCurrentMessage GetCurrentMessage1) {
-            _GetCurrentMessageRequest inValue = new _GetCurrentMessageRequest();
-            inValue.GetCurrentMessage = GetCurrentMessage1;
-            return ((JALNOBEX.Onvif.Contract.Events.IEventService)(this)).GetCurrentMessageAsync(inValue);
-        }
-    }
+    /// <summary>
+    /// This operation creates a pull-point on the device per the WS-BaseNotification specification. 
+    /// The pull-point resource property document structure and its message pattern are specified by WS-BaseNotification and the WS-I Basic Profile 2.0. 
+    /// </summary>
+    /// <param name="request"></param>
+    /// <returns></returns>
+    [OperationContract(
+        Action = "http://www.onvif.org/ver10/events/wsdl/EventPortType/CreatePullPointSubscriptionRequest",
+        ReplyAction = "http://www.onvif.org/ver10/events/wsdl/EventPortType/CreatePullPointSubscriptionResponse"
+    )]
+    [FaultContract(typeof(ResourceUnknownFaultType),
+                   Name = "ResourceUnknownFault",
+                   Namespace = "http://docs.oasis-open.org/wsrf/r-2",
+                   Action = "http://www.onvif.org/ver10/events/wsdl/EventPortType/CreatePullPointSubscriptionRequest")]
+    [FaultContract(typeof(InvalidFilterFaultType),
+                   Name = "InvalidFilterFault",
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://www.onvif.org/ver10/events/wsdl/EventPortType/CreatePullPointSubscriptionRequest")]
+    [FaultContract(typeof(TopicExpressionDialectUnknownFaultType),
+                   Name = "TopicExpressionDialectUnknownFault",
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://www.onvif.org/ver10/events/wsdl/EventPortType/CreatePullPointSubscriptionRequest")]
+    [FaultContract(typeof(InvalidTopicExpressionFaultType),
+                   Name = "InvalidTopicExpressionFault",
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://www.onvif.org/ver10/events/wsdl/EventPortType/CreatePullPointSubscriptionRequest")]
+    [FaultContract(typeof(TopicNotSupportedFaultType),
+                   Name = "TopicNotSupportedFault",
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://www.onvif.org/ver10/events/wsdl/EventPortType/CreatePullPointSubscriptionRequest")]
+    [FaultContract(typeof(InvalidProducerPropertiesExpressionFaultType),
+                   Name = "InvalidProducerPropertiesExpressionFault",
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://www.onvif.org/ver10/events/wsdl/EventPortType/CreatePullPointSubscriptionRequest")]
+    [FaultContract(typeof(InvalidMessageContentExpressionFaultType),
+                   Name = "InvalidMessageContentExpressionFault",
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://www.onvif.org/ver10/events/wsdl/EventPortType/CreatePullPointSubscriptionRequest")]
+    [FaultContract(typeof(UnacceptableInitialTerminationTimeFaultType),
+                   Name = "UnacceptableInitialTerminationTimeFault",
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://www.onvif.org/ver10/events/wsdl/EventPortType/CreatePullPointSubscriptionRequest")]
+    [FaultContract(typeof(UnrecognizedPolicyRequestFaultType),
+                   Name = "UnrecognizedPolicyRequestFault",
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://www.onvif.org/ver10/events/wsdl/EventPortType/CreatePullPointSubscriptionRequest")]
+    [FaultContract(typeof(UnsupportedPolicyRequestFaultType),
+                   Name = "UnsupportedPolicyRequestFault",
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://www.onvif.org/ver10/events/wsdl/EventPortType/CreatePullPointSubscriptionRequest")]
+    [FaultContract(typeof(NotifyMessageNotSupportedFaultType),
+                   Name = "NotifyMessageNotSupportedFault",
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://www.onvif.org/ver10/events/wsdl/EventPortType/CreatePullPointSubscriptionRequest")]
+    [FaultContract(typeof(SubscribeCreationFailedFaultType),
+                   Name = "SubscribeCreationFailedFault",
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://www.onvif.org/ver10/events/wsdl/EventPortType/CreatePullPointSubscriptionRequest")]
+    [XmlSerializerFormat()]
+    [ServiceKnownType(typeof(ExtensibleDocumented))]
+    [return: MessageParameter(Name = "SubscriptionReference")]
+    Task<_CreatePullPointSubscriptionResponse> CreatePullPointSubscriptionAsync(_CreatePullPointSubscriptionRequest request);
+
+    /// <summary>
+    /// Returns information about the event topics defined in this device.
+    /// </summary>
+    /// <param name="request"></param>
+    /// <returns></returns>
+    [OperationContract(
+        Action = "http://www.onvif.org/ver10/events/wsdl/EventPortType/GetEventPropertiesRequest",
+        ReplyAction = "http://www.onvif.org/ver10/events/wsdl/EventPortType/GetEventPropertiesResponse"
+    )]
+    [XmlSerializerFormat()]
+    [ServiceKnownType(typeof(ExtensibleDocumented))]
+    [return: MessageParameter(Name = "TopicNamespaceLocation")]
+    Task<_GetEventPropertiesResponse> GetEventPropertiesAsync(_GetEventPropertiesRequest request);
+
+    /// <summary>
+    /// This operation creates a subscription resource on the device. 
+    /// </summary>
+    /// <param name="request"></param>
+    /// <returns></returns>
+    [OperationContract(
+        // wsrfr.ResourceUnknownFault
+        // wsnt:InvalidFilterFault
+        // wsnt:TopicExpressionDialectUnknownFault        
+        // wsnt:InvalidTopicExpressionFault
+        // wsnt:TopicNotSupportedFault
+        // wsnt:InvalidProducerPropertiesExpressionFault      
+        // wsnt:InvalidMessageContentExpressionFault
+        // wsnt:UnacceptableInitialTerminationTimeFault
+        // wsnt:UnrecognizedPolicyRequestFault
+        // wsnt:UnsupportedPolicyRequestFault
+        // wsnt:NotifyMessageNotSupportedFault
+        // wsnt:SubscribeCreationFailedFault
+        Action = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/SubscribeRequest",
+        ReplyAction = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/SubscribeResponse")]
+    
+    #region faults
+
+    [FaultContract(typeof(ResourceUnknownFaultType),
+                   Name = "ResourceUnknownFault",
+                   Namespace = "http://docs.oasis-open.org/wsrf/r-2",
+                   Action = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/SubscribeRequest")]
+    [FaultContract(typeof(InvalidFilterFaultType), 
+                   Name = "InvalidFilterFault",                   
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/SubscribeRequest")]
+    [FaultContract(typeof(TopicExpressionDialectUnknownFaultType), 
+                   Name = "TopicExpressionDialectUnknownFault",                   
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/SubscribeRequest")]
+    [FaultContract(typeof(InvalidTopicExpressionFaultType), 
+                   Name = "InvalidTopicExpressionFault",                   
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/SubscribeRequest")]
+    [FaultContract(typeof(TopicNotSupportedFaultType), 
+                   Name = "TopicNotSupportedFault",                   
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/SubscribeRequest")]
+    [FaultContract(typeof(InvalidProducerPropertiesExpressionFaultType), 
+                   Name = "InvalidProducerPropertiesExpressionFault",                   
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/SubscribeRequest")]
+    [FaultContract(typeof(InvalidMessageContentExpressionFaultType), 
+                   Name = "InvalidMessageContentExpressionFault",                   
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/SubscribeRequest")]
+    [FaultContract(typeof(UnacceptableInitialTerminationTimeFaultType), 
+                   Name = "UnacceptableInitialTerminationTimeFault",                   
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/SubscribeRequest")]
+    [FaultContract(typeof(UnrecognizedPolicyRequestFaultType), 
+                   Name = "UnrecognizedPolicyRequestFault",                   
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/SubscribeRequest")]
+    [FaultContract(typeof(UnsupportedPolicyRequestFaultType), 
+                   Name = "UnsupportedPolicyRequestFault",                   
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/SubscribeRequest")]
+    [FaultContract(typeof(NotifyMessageNotSupportedFaultType), 
+                   Name = "NotifyMessageNotSupportedFault",                   
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/SubscribeRequest")]    
+    [FaultContract(typeof(SubscribeCreationFailedFaultType), 
+                   Name = "SubscribeCreationFailedFault",                   
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/SubscribeRequest")]
+    #endregion
+
+    [XmlSerializerFormat()]
+    [ServiceKnownType(typeof(ExtensibleDocumented))]
+    Task<SubscribeResponse1> SubscribeAsync(_SubscribeRequest request);
+
+    /// <summary>
+    /// This operation returns a snapshot of the requested message for the specific topic if it has been cached by the NotificationProducer. 
+    /// The semantics of this request is that the message is cached based on the retention of the message by the topic. 
+    /// A NotificationProducer may cache a message in anticipation of a client polling for the message based on a request message for a topic from the NotificationProducer. 
+    /// A specific Topic in the NotificationProducer may support caching of previously published event messages. The retention policy may be used to specify duration of caching of messages that is //*supported for a topic.*// 
+    /// The Topic could support caching of messages ranging from duration of none (no caching supported) to infinite (infinite caching).   
+    /// </summary>
+    #region faults
+    // wsrfr.ResourceUnknownFault
+    // wsnt:TopicExpressionDialectUnknownFault
+    // wsnt:InvalidTopicExpressionFault
+    // wsnt:TopicNotSupportedFault      
+    // wsnt:NoCurrentMessageOnTopicFault
+    // wsnt:MultipleTopicsSpecifiedFault
+
+    #endregion
+    [OperationContract(
+        Action = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/GetCurrentMessageRequest",
+        ReplyAction = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/GetCurrentMessageResponse")]
+    [FaultContract(typeof(ResourceUnknownFaultType),
+                   Name = "ResourceUnknownFault",
+                   Namespace = "http://docs.oasis-open.org/wsrf/r-2",
+                   Action = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/GetCurrentMessageRequest")]
+    [FaultContract(typeof(TopicExpressionDialectUnknownFaultType),
+                   Name = "TopicExpressionDialectUnknownFault",
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/GetCurrentMessageRequest")]
+    [FaultContract(typeof(InvalidTopicExpressionFaultType),
+                   Name = "InvalidTopicExpressionFault",
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/GetCurrentMessageRequest")]
+    [FaultContract(typeof(TopicNotSupportedFaultType),
+                   Name = "TopicNotSupportedFault",
+                   Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                   Action = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/GetCurrentMessageRequest")]
+    [FaultContract(typeof(NoCurrentMessageOnTopicFaultType),
+                Name = "NoCurrentMessageOnTopicFault",
+                Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                Action = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/GetCurrentMessageRequest")]
+    [FaultContract(typeof(MultipleTopicsSpecifiedFaultType),
+                Name = "MultipleTopicsSpecifiedFault",
+                Namespace = "http://docs.oasis-open.org/wsn/b-2",
+                Action = "http://docs.oasis-open.org/wsn/bw-2/NotificationProducer/GetCurrentMessageRequest")]
+    [XmlSerializerFormat()]
+    [ServiceKnownType(typeof(ExtensibleDocumented))]
+    Task<GetCurrentMessageResponse1> GetCurrentMessageAsync(_GetCurrentMessageRequest request);
+  }
 }
