@@ -81,8 +81,7 @@ namespace JALNOBEX.Onvif.WCF
             var textEncoding = new TextMessageEncodingBindingElement();
             var addressing = AddressingVersion.WSAddressing10;
             textEncoding.MessageVersion = MessageVersion.CreateVersion(EnvelopeVersion.Soap12, addressing);
-            var binding = new CustomBinding(textEncoding, httpTransport);
-            return binding;
+            return new CustomBinding(textEncoding, httpTransport);
         }
 
         internal static void RemoveDebugBehavior<TClient, TService>(TClient client)

@@ -106,8 +106,7 @@ namespace JALNOBEX.Onvif.WCF
             byte[] totalBytes = bufferManager.TakeBuffer(totalLength);
             Array.Copy(messageBytes, 0, totalBytes, messageOffset, messageLength);
 
-            ArraySegment<byte> byteArray = new ArraySegment<byte>(totalBytes, messageOffset, messageLength);
-            return byteArray;
+            return new ArraySegment<byte>(totalBytes, messageOffset, messageLength);
         }
 
         public override void WriteMessage(Message message, System.IO.Stream stream)

@@ -47,8 +47,7 @@ namespace JALNOBEX.PlayerServicesClient
 
             try
             {
-                var image = await client.PlayerService.GetImageFromFrameBuffer(buffer, actualSize, encoding, width, height);
-                return image;
+                return await client.PlayerService.GetImageFromFrameBuffer(buffer, actualSize, encoding, width, height);
             }
             catch (Exception e)
             {

@@ -34,7 +34,7 @@ namespace JALNOBEX.PlayerServicesClient
                 new InstanceContext(this),
                 new NetNamedPipeBinding()
                 {
-                    MaxReceivedMessageSize = 2147483647,
+                    MaxReceivedMessageSize = int.MaxValue,
                     MaxBufferSize = int.MaxValue
                 },
             new EndpointAddress($"net.pipe://localhost/{epAddress}"));
