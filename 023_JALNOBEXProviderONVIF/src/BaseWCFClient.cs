@@ -3,6 +3,7 @@ using System.Net;
 using System.ServiceModel;
 using System.ServiceModel.Security;
 using System.Threading.Tasks;
+using JALNOBEX.Common.Errors;
 using JALNOBEX.Common.Types;
 using JALNOBEX.Log;
 using JALNOBEX.Onvif.WCF;
@@ -43,9 +44,9 @@ namespace JALNOBEX.Provider.ONVIF
                         channel.Security.Kind == SecurityKind.MessageWithRequestTimestamp) return false;
 
                     var soapFault = SoapFault.Parse(webException);
-                    if (soapFault != null && (soapFault.ErrorCode == 13100 ||
-                                              soapFault.ErrorCode == 12020 ||
-                                              soapFault.ErrorCode == 12030))
+                    if (soapFault != null && (soapFault.ErrorCode == (int)ErrorCodes.NotAuthorized ||
+                                              soapFault.ErrorCode == (int)ErrorCodes.ServerUnauthorized ||
+                                              soapFault.ErrorCode == (int)ErrorCodes.DeviceUnauthorized))
                     {
                         // Order of escalation on 400 faults: Transport moves to
                         // MessageWithRequestTimestamp, and any other kind moves to Message.
@@ -261,7 +262,7 @@ namespace JALNOBEX.Provider.ONVIF
 
             public void Open()
             {
-                ((ClientBase<TService>)client)?.Open();
+                client?.Open();
             }
             /// <summary>
             /// The field is cleared before the abort so a failure in Abort still leaves the channel

@@ -28,7 +28,7 @@ namespace JALNOBEX.Provider.ONVIF
         {
             // Notifications carrying this extension item hold a serialized system event, which
             // takes priority over topic-based parsing.
-            var xpath = $"./tt:Extension/tt:SimpleItem[@Name='{"JALNOBEX-SystemEvent"}']/@Value";
+            var xpath = $"./tt:Extension/tt:SimpleItem[@Name='{SystemEvent.JALNOBEX_SYSTEM_EVENT}']/@Value";
             return notification.Message?.SelectSingleNode(xpath, EventMessage.XmlNamespaceManager) as XmlAttribute;
         }
 
@@ -243,7 +243,7 @@ namespace JALNOBEX.Provider.ONVIF
                     dumpLogger.LogVmdEvent(deviceId, "EvntParser", "ParseOnvifEvent", tmpSystemEvent.SourceId, eventSourceToken, tmpSystemEvent.EventState);
                 }
 
-                // special VMD handling. Exception for handling US-3747
+                // special VMD handling.
                 if (!string.IsNullOrEmpty(topicMapItem.sourceName) && topicMapItem.sourceName.ToLower() != "source" && tmpSystemEvent.EventType == EventType.VMD)
                 {
                     HandleVMDEvent(ref tmpSystemEvent, eventSourceToken, notification.Message, topicMapItem.includeData);

@@ -28,7 +28,7 @@ namespace JALNOBEX.Provider.ONVIF
         {
             // StartAdjustThreshold is in milliseconds, so this is 100 * 1000 = 100000 ticks, which
             // is 10 ms added or removed per smoothing step.
-            correctionAddition = new TimeSpan(StartAdjustThreshold * ((long) 1000));
+            correctionAddition = new TimeSpan(StartAdjustThreshold * 1000);
             smoothDirection = SmoothDirection.None;
             lastTime = DateTime.MinValue;
         }

@@ -17,7 +17,7 @@ namespace JALNOBEX.Provider.ONVIF
 
         public override bool AppendDataToFrame(Packet packet, ref Frame frame)
         {
-            if (BitwizeHelper.HasFlag((int)H264Rtp.NALPayloadType, 4))
+            if (BitwizeHelper.HasFlag((int)H264Rtp.NALPayloadType, (int)RTPH264Header.NalTypeFlag.NAL_UNIT_SEI))
             {
                 // Add SEI section to frame
                 if (H264Rtp.IsStartFU)

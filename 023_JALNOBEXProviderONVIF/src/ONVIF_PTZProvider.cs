@@ -233,7 +233,7 @@ namespace JALNOBEX.Provider.ONVIF
                 return null;
 
             // Move state falls back to UNKNOWN when the device reports none.
-            var onvifStatus = new PTZStatus
+            return new PTZStatus
             {
                 Position = status.Position.ToCommonType(),
                 Error = status.Error,
@@ -241,7 +241,6 @@ namespace JALNOBEX.Provider.ONVIF
                 PanTiltStatus = status.MoveStatus != null && status.MoveStatus.PanTiltSpecified ? ToCommon(status.MoveStatus.PanTilt) : MoveStatus.UNKNOWN,
                 ZoomStatus = status.MoveStatus != null && status.MoveStatus.PanTiltSpecified ? ToCommon(status.MoveStatus.Zoom) : MoveStatus.UNKNOWN
             };
-            return onvifStatus;
         }
 
         /// <summary>

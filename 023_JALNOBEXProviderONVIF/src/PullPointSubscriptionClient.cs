@@ -82,7 +82,7 @@ namespace JALNOBEX.Provider.ONVIF
             await wcfClient.EventDispatchAsync(async dispatcher =>
             {
                 _subscriptionClientEndpoint = await dispatcher.CreatePullPointSubscriptionAsync(subscriptionTimeOut, supportSubscriptionPolicy);
-                // NVR5-182 fix SELECTIVE_STREAMING invalid request exception
+                // fix SELECTIVE_STREAMING invalid request exception
                 _subscriptionClientEndpoint.Address.Value = _subscriptionClientEndpoint.Address.Value.RemoveUrlIpv6ScopeId();
             }, "PullPoint CreatePullPointSubscription");
             // Both the pull-point and subscription manager clients share the endpoint returned by

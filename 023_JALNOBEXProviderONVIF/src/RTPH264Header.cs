@@ -252,8 +252,7 @@ namespace JALNOBEX.Provider.ONVIF
 
             // removing headers size
             NalTypeFlag? FUType;
-            int ret = ExtructUnit(bw, packet, packetSize, offset, nalSize, nalPayloadType, ref mediaOffset, out FUType);
-            return ret;
+            return ExtructUnit(bw, packet, packetSize, offset, nalSize, nalPayloadType, ref mediaOffset, out FUType);
         }
 
         /// <summary>

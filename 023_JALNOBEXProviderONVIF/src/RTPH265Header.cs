@@ -114,7 +114,7 @@ namespace JALNOBEX.Provider.ONVIF
                 throw new Exception($"H265 packet unit size - Error {offset}+{nullUnitSize}>{packetSize}");
             }
             nalType = nalPayloadType;
-            if ((int)nalPayloadType >= 0 && (int)nalPayloadType <= 31)
+            if ((int)nalPayloadType >= (int)RtpNalType.VCL_L && (int)nalPayloadType <= (int)RtpNalType.VCL_H)
             {
                 if ((int)nalPayloadType >= (int)RtpNalType.IDR_L && (int)nalPayloadType <= (int)RtpNalType.IDR_H)
                 {

@@ -47,8 +47,7 @@ namespace JALNOBEX.Provider.ONVIF
 
         public static String ToBase64Encode(String page)
         {
-            string base64String = System.Convert.ToBase64String(Encoding.UTF8.GetBytes(page));
-            return base64String;
+            return System.Convert.ToBase64String(Encoding.UTF8.GetBytes(page));
         }
 
         protected override async Task<bool> SendRequest(string page)

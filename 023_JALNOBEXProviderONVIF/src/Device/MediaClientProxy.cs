@@ -325,8 +325,7 @@ using MediaCapabilities = JALNOBEX.NVR.Types.MediaCapabilities;
                         {
                             // A null device token sends the parameterless request rather than a
                             // request carrying a null token.
-                            GetAudioDecoderConfigurationsResponse tmp = await dispatcher.GetAudioDecoderConfigurations(devToken == null ? new GetAudioDecoderConfigurationsRequest() : new GetAudioDecoderConfigurationsRequest(devToken));
-                            configurations = tmp;
+                            configurations = await dispatcher.GetAudioDecoderConfigurations(devToken == null ? new GetAudioDecoderConfigurationsRequest() : new GetAudioDecoderConfigurationsRequest(devToken));
                         },
                     "GetAudioDecoderConfigurations");
 
@@ -411,8 +410,7 @@ using MediaCapabilities = JALNOBEX.NVR.Types.MediaCapabilities;
                 await this.DispatchMedia(
                     async dispatcher =>
                         {
-                            GetAudioEncoderConfigurationsResponse tmp = await dispatcher.GetAudioEncoderConfigurations(devToken == null ? new GetAudioEncoderConfigurationsRequest() : new GetAudioEncoderConfigurationsRequest(devToken));
-                            configurations = tmp;
+                            configurations = await dispatcher.GetAudioEncoderConfigurations(devToken == null ? new GetAudioEncoderConfigurationsRequest() : new GetAudioEncoderConfigurationsRequest(devToken));
                         },
                     "GetAudioEncoderConfigurations");
 
@@ -485,8 +483,7 @@ using MediaCapabilities = JALNOBEX.NVR.Types.MediaCapabilities;
                 await this.DispatchMedia(
                     async dispatcher =>
                         {
-                            GetAudioOutputConfigurationsResponse tmp = await dispatcher.GetAudioOutputConfigurations(devToken == null ? new GetAudioOutputConfigurationsRequest() : new GetAudioOutputConfigurationsRequest(devToken));
-                            configurations = tmp;
+                            configurations = await dispatcher.GetAudioOutputConfigurations(devToken == null ? new GetAudioOutputConfigurationsRequest() : new GetAudioOutputConfigurationsRequest(devToken));
                         },
                     "GetAudioOutputConfigurations");
 
@@ -564,8 +561,7 @@ using MediaCapabilities = JALNOBEX.NVR.Types.MediaCapabilities;
                 await this.DispatchMedia(
                     async dispatcher =>
                         {
-                            GetAudioSourceConfigurationsResponse tmp = await dispatcher.GetAudioSourceConfigurations(devToken == null ? new GetAudioSourceConfigurationsRequest() : new GetAudioSourceConfigurationsRequest(devToken));
-                            configurations = tmp;
+                            configurations = await dispatcher.GetAudioSourceConfigurations(devToken == null ? new GetAudioSourceConfigurationsRequest() : new GetAudioSourceConfigurationsRequest(devToken));
                         },
                     "GetAudioSourceConfigurations");
 
@@ -759,8 +755,7 @@ using MediaCapabilities = JALNOBEX.NVR.Types.MediaCapabilities;
             await this.DispatchMedia(
                 async dispatcher =>
                     {
-                        GetGuaranteedNumberOfVideoEncoderInstancesResponse tmp = await dispatcher.GetGuaranteedNumberOfVideoEncoderInstances(new GetGuaranteedNumberOfVideoEncoderInstancesRequest { ConfigurationToken = sourceConfigToken });
-                        res = tmp;
+                        res = await dispatcher.GetGuaranteedNumberOfVideoEncoderInstances(new GetGuaranteedNumberOfVideoEncoderInstancesRequest { ConfigurationToken = sourceConfigToken });
                     },
                 "GetGuaranteedNumberOfVideoEncoderInstances");
 
@@ -862,8 +857,7 @@ using MediaCapabilities = JALNOBEX.NVR.Types.MediaCapabilities;
             await this.DispatchMedia(
                 async dispatcher =>
                     {
-                        GetProfilesResponse tmp = await dispatcher.GetProfiles(new GetProfilesRequest(devToken));
-                        res = tmp;
+                        res = await dispatcher.GetProfiles(new GetProfilesRequest(devToken));
                     },
                 "GetProfiles");
 
@@ -1089,8 +1083,7 @@ using MediaCapabilities = JALNOBEX.NVR.Types.MediaCapabilities;
                 await this.DispatchMedia(
                     async dispatcher =>
                         {
-                            GetVideoEncoderConfigurationsResponse tmp = await dispatcher.GetVideoEncoderConfigurations(devToken == null ? new GetVideoEncoderConfigurationsRequest() : new GetVideoEncoderConfigurationsRequest(devToken));
-                            configurations = tmp;
+                            configurations = await dispatcher.GetVideoEncoderConfigurations(devToken == null ? new GetVideoEncoderConfigurationsRequest() : new GetVideoEncoderConfigurationsRequest(devToken));
                         },
                     "GetVideoEncoderConfigurations");
 
@@ -1172,8 +1165,7 @@ using MediaCapabilities = JALNOBEX.NVR.Types.MediaCapabilities;
                 await this.DispatchMedia(
                     async dispatcher =>
                         {
-                            GetVideoSourceConfigurationsResponse tmp = await dispatcher.GetVideoSourceConfigurations(devToken == null ? new GetVideoSourceConfigurationsRequest() : new GetVideoSourceConfigurationsRequest(devToken));
-                            configurations = tmp;
+                            configurations = await dispatcher.GetVideoSourceConfigurations(devToken == null ? new GetVideoSourceConfigurationsRequest() : new GetVideoSourceConfigurationsRequest(devToken));
                         },
                     "GetVideoSourceConfigurations");
 
