@@ -199,9 +199,7 @@ namespace JALNOBEX.Recording.Common
         public static string GetFilePath(string trackPath)
         {
             // Joined with a backslash, so paths follow the Windows layout.
-            var trackFullPath = string.Format("{0}\\{1}", trackPath, TRACK_INFO_FILE);
-           
-            return trackFullPath;
+            return string.Format("{0}\\{1}", trackPath, TRACK_INFO_FILE);
         }
         
       

@@ -154,9 +154,9 @@ namespace JALNOBEX.Recording.Manager
                 if (!reservedFile.HasValue)
                 {
                     log.Info("BaseFileAllolcator: AllocateNextFile - no no prefeatch found - call FindNextReuseFile");
-                    bool isOtherCompleteCleanExist;
-                    bool isOtherNeedCleanExist;
-                    if (!volumeManager.FindNextReuseFile(out isOtherCompleteCleanExist, out isOtherNeedCleanExist, out reservedFile))
+                    bool isNew;
+                    bool isExpired;
+                    if (!volumeManager.FindNextReuseFile(out isNew, out isExpired, out reservedFile))
                     {
                         throw new Exception("BaseFileAllolcator: AllocateNextFile no reserved file found");
                     }

@@ -125,8 +125,7 @@ namespace JALNOBEX.Recording.Manager
         protected IWritableFile ProvideAllocatedFile(bool asTempFile)
         {
             var seq = timeSequenceManager.Sequence;
-            var file = fileAllocator.AllocateNextFile(seq);
-            return file;
+            return fileAllocator.AllocateNextFile(seq);
         }
 
         ConcurrentQueue<IWritableFile> flushQ = new ConcurrentQueue<IWritableFile>();
@@ -566,7 +565,7 @@ namespace JALNOBEX.Recording.Manager
           
                 log.Write(LogLevel.Warn, $"{nameof(JALNOBEX.Recording.Manager.BaseRecordingStrategy)}-{nameof(JALNOBEX.Recording.Manager.BaseRecordingStrategy.TryAppendFrame)} TrackId:{trackId} - {file?.FileGuid} Time jump backward: {lastFrameTime:hh:mm:ss.fff} -> {frame.Time:hh:mm:ss.fff}");
                 // Large jump 
-                if (((PoolItemRefCount)frame).RefCount == 0)
+                if (frame.RefCount == 0)
                 {
                     log.Write(LogLevel.Warn, $"{nameof(JALNOBEX.Recording.Manager.BaseRecordingStrategy)}-{nameof(JALNOBEX.Recording.Manager.BaseRecordingStrategy.TryAppendFrame)} TrackId:{trackId} - {file?.FileGuid} Bad frame(no ref-count): Discarded");
                     framesQ.ReleaseFrame();

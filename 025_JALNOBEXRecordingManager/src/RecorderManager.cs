@@ -801,9 +801,9 @@ namespace JALNOBEX.Recording.Manager
                     settings.UpdateHistoryDump(new { Name = "NotifyEvent State", eventState = eventState });
 
                     settings.EventState = eventState;
-                    var rec = settings.RecTask;                    
-                    if (rec != null)
-                        rec.NotifyEvent(recordingId, eventState);
+                    var task = settings.RecTask;                    
+                    if (task != null)
+                        task.NotifyEvent(recordingId, eventState);
                 }
                 else
                 {

@@ -23,7 +23,7 @@ namespace JALNOBEX.Recording.Manager
             {
                 // Each new error restarts the ten-second countdown, so recordings resume ten
                 // seconds after the last error.
-                timer.Change((long)ts.TotalMilliseconds, -1);
+                timer.Change((long)ts.TotalMilliseconds, Timeout.Infinite);
             }
         }
 
@@ -33,7 +33,7 @@ namespace JALNOBEX.Recording.Manager
             {
                 // Must run after Initialize. Once this has run, a call to Suspend throws because
                 // the timer is null.
-                timer.Change(-1, -1);
+                timer.Change(Timeout.Infinite, Timeout.Infinite);
                 timer.Dispose();
                 timer = null;
             }
@@ -42,7 +42,7 @@ namespace JALNOBEX.Recording.Manager
         public override void Initialize()
         {
             // Created disarmed. It is only armed by Suspend.
-            timer = new Timer(onTimerCallback, null, -1, -1);
+            timer = new Timer(onTimerCallback, null, Timeout.Infinite, Timeout.Infinite);
         }
 
         public override void Suspend(Guid recordingId)

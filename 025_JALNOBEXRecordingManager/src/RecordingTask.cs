@@ -576,25 +576,25 @@ namespace JALNOBEX.Recording.Manager
                     return;
                 }
 
-                // Despite its name, true means the stored details must be written or replaced.
-                bool sameDescribe = false;
+                // True means the stored details must be written or replaced.
+                bool needsWriting = false;
 
                 // A track that was not read from a file is always written.
                 if (!trackData.trackInfo.fromFile)
                 {
-                    sameDescribe = true;
+                    needsWriting = true;
                 }
 
                 // check for video track info compare
                 if (trackData.mediaType == MediaType.InVideo)
                 {
-                    sameDescribe = sameDescribe || (trackData.trackInfo.RtspRTPMAP != hRtpMap ||
+                    needsWriting = needsWriting || (trackData.trackInfo.RtspRTPMAP != hRtpMap ||
                                                     !(trackData.trackInfo.MediaEncoding.Equals(recordType)) ||
                                                     !(trackData.trackInfo.SampleRate.Equals(sampleRate)));
                 }
                 else // check for audio track info compare
                 {
-                    sameDescribe = sameDescribe || (trackData.trackInfo.RtspRTPMAP != hRtpMap ||
+                    needsWriting = needsWriting || (trackData.trackInfo.RtspRTPMAP != hRtpMap ||
                                                     trackData.trackInfo.RtspBR != hBitRate ||
                                                     trackData.trackInfo.RtspFMTP != hFmtp ||
                                                     !trackData.trackInfo.MediaEncoding.Equals(recordType) ||
@@ -603,7 +603,7 @@ namespace JALNOBEX.Recording.Manager
                 }
 
                 // no new info from stream, noting to do
-                if (!sameDescribe)
+                if (!needsWriting)
                 {
                     return;
                 }

@@ -59,7 +59,7 @@ namespace JALNOBEX.Recording.Common.Files
             FileSizeInBytes = FileSizeInKB * 1024;
 
             var pc = new Microsoft.VisualBasic.Devices.ComputerInfo();
-            var totalRamInMB = pc.TotalPhysicalMemory / 1048576;
+            var totalRamInMB = pc.TotalPhysicalMemory / BytesInMega;
 
             bool isProcess64Bit = Environment.Is64BitProcess;
             // Under 2000 MB of RAM, or in a 32-bit process, the low setting is used; both default

@@ -73,8 +73,8 @@ namespace JALNOBEX.Recording.Common.Files
 				throw new Exception(string.Format("OpenForReading: FileSize={0} - NOT Multiple of {1}; {2}", FileSize, FilesUtils.BufferSize, MediaFileName));
 			}
 
-			int moveSize = 0;
-			if (!fileSysStrategy.Open(MediaFileName, ref moveSize, 0, false, false))
+			int actualFileSize = 0;
+			if (!fileSysStrategy.Open(MediaFileName, ref actualFileSize, 0, false, false))
 			{
 				log.Write(LogLevel.Error, "ReadableMediaFile: Open readableFile failed {0}", MediaFileName);
 				Interlocked.Exchange(ref isOpen, 0);
@@ -83,9 +83,9 @@ namespace JALNOBEX.Recording.Common.Files
 
 			// The size reported by the open call wins over the descriptor size, so a file of
 			// unusual length is still read with its index at the end.
-			if (moveSize != FileSize)
+			if (actualFileSize != FileSize)
 			{
-				FileSize = moveSize;
+				FileSize = actualFileSize;
 				log.Write(LogLevel.Warn, "ReadableMediaFile: Open readableFile {0} size is not normal size {1}", MediaFileName, FileSize);
 			}
 

@@ -92,7 +92,7 @@ namespace JALNOBEX.Recording.Common.Files
             }
 
             // The index occupies the last buffer of the file.
-            int offsetToLastKB = (int)(FileSize - FilesUtils.BufferSize);
+            int offsetToLastKB = FileSize - FilesUtils.BufferSize;
             lock (fileLocker)
             {
                 ////open for file header

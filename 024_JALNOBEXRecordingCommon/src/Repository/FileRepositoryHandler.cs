@@ -84,8 +84,8 @@ namespace JALNOBEX.Recording.Common.Repository
         public bool TryPeekDateChange()
         {
             RepositoryDateInfo datePathInfo = null;
-            var peekHour = TryPeekDate(out datePathInfo);
-            if(!peekHour)
+            var peekDate = TryPeekDate(out datePathInfo);
+            if(!peekDate)
             {
                 return false;
             }

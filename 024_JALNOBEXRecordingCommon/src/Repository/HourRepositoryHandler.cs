@@ -68,15 +68,15 @@ namespace JALNOBEX.Recording.Common.Repository
                 return false;
             }
 
-			List<RepositoryHourInfo> oldestHours = new List<RepositoryHourInfo>();
-			LoadHoursByDateRoot(newestDateInfo.Path, oldestHours, newestDateInfo);
-            if (!oldestHours.Any())
+			List<RepositoryHourInfo> newestHours = new List<RepositoryHourInfo>();
+			LoadHoursByDateRoot(newestDateInfo.Path, newestHours, newestDateInfo);
+            if (!newestHours.Any())
             {
                 return false;
             }
 
             // Hours are sorted ascending, so Last is the newest hour of the newest date.
-            hourInfo = oldestHours.Last();
+            hourInfo = newestHours.Last();
             return true;
         }
         public RepositoryDateInfo[] GetAllDates()

@@ -512,8 +512,6 @@ namespace JALNOBEX.Recording.Common.Repository
                 string rootPath = Path.GetPathRoot(filePath);
                 int fileSize = FilesUtils.FileSizeInKB;
 
-                string rootPathStr = filePath;
-
 
                 string sourceUuid = ParseElementSplit.Parse_String(fileElements, (int)TempFileElements.sourceUuid);
                 string recordingUuid = ParseElementSplit.Parse_String(fileElements, (int)TempFileElements.recordingUuid);
@@ -528,9 +526,9 @@ namespace JALNOBEX.Recording.Common.Repository
                 DateTime fileEndTime = DateTime.MinValue;
 
                 FileState filestate = FileState.ReadyForConvert;
-                string mediaFileName = RecordingFileTypeResolver.ResolveMediaTypeExtensionByFileName(filePath);
+                string mediaExtension = RecordingFileTypeResolver.ResolveMediaTypeExtensionByFileName(filePath);
 
-                string descriptionFilePath = BuildMediaFilePath(root, sourceUuid, recordingUuid, trackId, timeLineSequence, fileStartTime, mediaFileName);
+                string mediaFilePath = BuildMediaFilePath(root, sourceUuid, recordingUuid, trackId, timeLineSequence, fileStartTime, mediaExtension);
 
                 var result = new FileDescriptor(
                     volumeId,
@@ -539,8 +537,8 @@ namespace JALNOBEX.Recording.Common.Repository
                     recordingUuid,
                     trackId,
                     timeLineSequence,
-                    rootPathStr,
-                    descriptionFilePath,
+                    filePath,
+                    mediaFilePath,
                     fileSize,
                     false
                     );
@@ -688,11 +686,11 @@ namespace JALNOBEX.Recording.Common.Repository
 
         public static BaseFileInfo ParseRepositoryFile(string filePath)
         {
-            var executionInfo = new BaseFileInfo();
+            var fileInfo = new BaseFileInfo();
             // The out arguments write straight into the new object's fields. An exception leaves
             // nothing to return, because the throw passes to the caller.
-            ParseRepositoryFile(filePath, out executionInfo.RootPath, out executionInfo.SourceUuid, out executionInfo.RecordingUuid, out executionInfo.TrackId, out executionInfo.TimeLineSequence, out executionInfo.StartTime);
-            return executionInfo;
+            ParseRepositoryFile(filePath, out fileInfo.RootPath, out fileInfo.SourceUuid, out fileInfo.RecordingUuid, out fileInfo.TrackId, out fileInfo.TimeLineSequence, out fileInfo.StartTime);
+            return fileInfo;
         }
 
         public static FileDescriptor ParseDescriptionFile(Guid volumeId, string filePath)
@@ -744,7 +742,6 @@ namespace JALNOBEX.Recording.Common.Repository
             string root = mainPath;
 
 
-            string rootPathStr = filePath;
             int fileSize = FilesUtils.FileSizeInKB;
 
             long trackId = trackInfo.TrackId;
@@ -763,7 +760,7 @@ namespace JALNOBEX.Recording.Common.Repository
                 recordingUuid,
                 trackId,
                 timeLineSequence,
-                rootPathStr,
+                filePath,
                 string.Empty,
                 fileSize,
                 false
@@ -778,8 +775,8 @@ namespace JALNOBEX.Recording.Common.Repository
             DateTime endTime = ParseElementSplit.Parse_DateTime(elements, 3, FilesUtils.TimeFormat);
             DateTime fileEndTime = dateInfo.Date.Date.Add(endTime.TimeOfDay);
 
-            string mediaFileName = RecordingFileTypeResolver.ResolveMediaTypeExtensionByFileName(filePath);
-            string mediaFilePath = BuildMediaFilePath(root, sourceUuid, recordingUuid, trackId, timeLineSequence, fileStartTime, mediaFileName);
+            string mediaExtension = RecordingFileTypeResolver.ResolveMediaTypeExtensionByFileName(filePath);
+            string mediaFilePath = BuildMediaFilePath(root, sourceUuid, recordingUuid, trackId, timeLineSequence, fileStartTime, mediaExtension);
 
             // An end time earlier than the start means the file ran past midnight, because both
             // times are put on the date folder's day. For example, start 23:50 and end 00:10 give
@@ -886,8 +883,8 @@ namespace JALNOBEX.Recording.Common.Repository
             time = ParseElementSplit.Parse_DateTime(fileElements, (int)TempTSFileElements.startTime, FilesUtils.TimeFormat);
             DateTime startTime = date.Add(time.TimeOfDay);
 
-            string mediafileName = RecordingFileTypeResolver.ResolveMediaTypeExtensionByFileName(filePath);
-            string mediaFilePath = PathBuilder.BuildMediaFilePath(root, sourceUuid, recordingUuid, trackId, timeLineSequence, startTime, mediafileName);
+            string mediaExtension = RecordingFileTypeResolver.ResolveMediaTypeExtensionByFileName(filePath);
+            string mediaFilePath = PathBuilder.BuildMediaFilePath(root, sourceUuid, recordingUuid, trackId, timeLineSequence, startTime, mediaExtension);
 
             // The segment part is parsed against the start date's day. Any midnight crossing
             // inside the segment is handled by FromString.
@@ -908,11 +905,11 @@ namespace JALNOBEX.Recording.Common.Repository
                 throw new ArgumentException("PathBuilder.ParseSegmentFilePath: Analysis failed: " + filePath);
             }
 
-            string mediafileName = RecordingFileTypeResolver.ResolveMediaTypeExtensionByFileName(filePath);
+            string mediaExtension = RecordingFileTypeResolver.ResolveMediaTypeExtensionByFileName(filePath);
             // The media file path is everything before the segment separator plus "." and the
             // media extension. This relies on a segment file sitting in the same hour folder as
             // its media file and sharing its "<seq>.<time>" prefix.
-            string mediaFilePath = filePath.Substring(0, segmentSeparatorPos) + "." + mediafileName;
+            string mediaFilePath = filePath.Substring(0, segmentSeparatorPos) + "." + mediaExtension;
 
             var ts = FromString(filePath.Substring(segmentSeparatorPos + 1), info.StartTime.Date);
             return new RecordingSegment(ts, mediaFilePath);
@@ -968,7 +965,6 @@ namespace JALNOBEX.Recording.Common.Repository
             string root = mainPath;
 
 
-            string rootPathStr = filePath;
             int fileSize = FilesUtils.FileSizeInKB;
 
             long trackId = trackInfo.TrackId;
@@ -986,7 +982,7 @@ namespace JALNOBEX.Recording.Common.Repository
                 recordingUuid,
                 trackId,
                 timeLineSequence,
-                rootPathStr,
+                filePath,
                 string.Empty,
                 fileSize,
                 false
@@ -1019,12 +1015,12 @@ namespace JALNOBEX.Recording.Common.Repository
                 return null;
             }
 
-            string metadataFileName = RecordingFileTypeResolver.ResolveMediaTypeExtensionByFileName(filePath);
+            string mediaExtension = RecordingFileTypeResolver.ResolveMediaTypeExtensionByFileName(filePath);
 
             // Same derivation as ParseSegmentFilePath: the prefix before the last segment
             // separator plus the media extension. Returns null instead of throwing when the path
             // has no separator or no directory.
-            return filePath.Substring(0, segmentSeparatorPos) + "." + metadataFileName;
+            return filePath.Substring(0, segmentSeparatorPos) + "." + mediaExtension;
         }
 
 

@@ -90,7 +90,7 @@ namespace JALNOBEX.Recording.Common.Repository
 				return null;
 
             
-			var trackRecordingSummary = new TrackRecordingSummary
+			return new TrackRecordingSummary
 			{
 				SourceId = trackInfo.SourceUuid,
 				EndTime = newestFileInfo.EndTime,
@@ -99,8 +99,6 @@ namespace JALNOBEX.Recording.Common.Repository
 				TrackId = trackInfo.TrackId,
 				IsRemote = false
 			};
-            
-			return trackRecordingSummary;       
 		}
 
 

@@ -186,9 +186,9 @@ namespace JALNOBEX.Recording.Common.Volumes
                     // found.
                     while (toAdd-- > 0)
                     {
-                        bool valade, isNew;
+                        bool isNew, isExpired;
 						VolumeMediaFile? mediaFile;
-						if (volumeManager.FindNextReuseFile(out valade, out isNew, out mediaFile))
+						if (volumeManager.FindNextReuseFile(out isNew, out isExpired, out mediaFile))
 						{
 
                             Volume volume = mediaFile.Value.Volume;

@@ -78,7 +78,7 @@ namespace JALNOBEX.Recording.Common.Volumes
 			// The configured minimum is in whole gigabytes and one gigabyte is taken off it. For
 			// example, the default 50 becomes 49 GB in bytes, and a setting of 1 or less becomes
 			// 0, so no free-space check applies.
-			minFreeSize = Configurations.Configuration.Get("Configuration/NVR/Storage/MinFreeSize", 50)* Convert.ToInt64(FilesUtils.BytesInGiga);
+			minFreeSize = Configurations.Configuration.Get("Configuration/NVR/Storage/MinFreeSize", 50)* FilesUtils.BytesInGiga;
 			if (minFreeSize > FilesUtils.BytesInGiga)
             {
                 minFreeSize -= FilesUtils.BytesInGiga;
@@ -539,12 +539,12 @@ namespace JALNOBEX.Recording.Common.Volumes
 			// A single static lock covers every volume's XML reads and writes.
 			lock (xmlLocker)
 			{
-				XElement xRemove = new XElement("VolumeInfo",
+				XElement volumeXml = new XElement("VolumeInfo",
 					new XElement("Id", this.volumeInfo.Id),
 					new XElement("Limit", this.volumeInfo.sizelimit));
 
 				String fileName = BuildXmlFileName(this.volumeInfo.fullPath);
-				xRemove.Save(fileName);
+				volumeXml.Save(fileName);
 			}
 		}
 

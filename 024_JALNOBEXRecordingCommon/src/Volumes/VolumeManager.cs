@@ -777,9 +777,9 @@ namespace JALNOBEX.Recording.Common.Volumes
                     long clength = parsed.Count();
 
                     long trackId;
-                    var s = long.TryParse(parsed[clength - 1], out trackId);
+                    var isTrackId = long.TryParse(parsed[clength - 1], out trackId);
 
-                    if (s == true)
+                    if (isTrackId == true)
                         return trackId;
                 }
             }
@@ -792,8 +792,7 @@ namespace JALNOBEX.Recording.Common.Volumes
             var track = GetTrackByRecording(recordingUuid, out root);
             if (track != null)
             {
-                var results = TrackInfo.GetTrackInfo(root);
-                return results;
+                return TrackInfo.GetTrackInfo(root);
             }
 
             return null;
@@ -1041,8 +1040,7 @@ namespace JALNOBEX.Recording.Common.Volumes
                     {
                         if (isExpired)
                         {
-                            var file = volume.PopNextFifoFile(trackHandler);
-                            resultFileInfo = file;
+                            resultFileInfo = volume.PopNextFifoFile(trackHandler);
                             resultVolume = volume;
                             return true;
                         }
@@ -1207,13 +1205,12 @@ namespace JALNOBEX.Recording.Common.Volumes
         {
             var activeVolumes = volumeCollector.VolumesIf(v => v.Enabled && v.fileRepository != null);
 
-            List<IEnumerable<TimeSegment>> hashedSegments = new List<IEnumerable<TimeSegment>>();
+            List<IEnumerable<TimeSegment>> segmentsPerVolume = new List<IEnumerable<TimeSegment>>();
             foreach (var volume in activeVolumes)
             {
                 try
                 {
-                    var result = volume.fileRepository.GetTimeSegments(sourceId, minTime, maxTime);
-                    hashedSegments.Add(result);
+                    segmentsPerVolume.Add(volume.fileRepository.GetTimeSegments(sourceId, minTime, maxTime));
                 }
                 catch (Exception ex)
                 {
@@ -1221,7 +1218,7 @@ namespace JALNOBEX.Recording.Common.Volumes
                     Log.Verbose($"Source: {sourceId}  Storage: {volume.StoragePath}");
                 }
             }
-            return new TimeSegmentsEnumerablesEnumerable(hashedSegments);
+            return new TimeSegmentsEnumerablesEnumerable(segmentsPerVolume);
         }
         #endregion timeSegments
     }
