@@ -423,7 +423,7 @@ namespace JALNOBEX.Scheduling
                 var trigger = TriggerBuilder.Create()
                     .WithIdentity(Guid.NewGuid().ToString())
                     .UsingJobData(triggerMap)
-                    .WithPriority(2 + (int)schedule.Priority);
+                    .WithPriority(Constans.HIGH_PRIORITY + (int)schedule.Priority);
 
                 if (!string.IsNullOrEmpty(period.ScheduleCron))
                 {

@@ -216,9 +216,9 @@ namespace JALNOBEX.Setup.Package
 
         public static void RunVmsExe(string filePath, bool includeLogging, int timeout = 0)
         {
-            // ValidateProcessIsNotRunning returns true when a process with the setup's name is
-            // still running.
-            if (ValidateProcessIsNotRunning(filePath)) throw new Exception("Setup process is already running.");
+            // IsSetupProcessRunning returns true when a process with the setup's name is still
+            // running.
+            if (IsSetupProcessRunning(filePath)) throw new Exception("Setup process is already running.");
 
 
             string arguments = "/exenoui /qn";
@@ -239,7 +239,7 @@ namespace JALNOBEX.Setup.Package
             if (process != null && process.ExitCode != 0) throw new Exception($"Setup process exited with error code: {process.ExitCode}");
         }
 
-        static bool ValidateProcessIsNotRunning(string filePath)
+        static bool IsSetupProcessRunning(string filePath)
         {
 
             var setupFileName = Path.GetFileNameWithoutExtension(filePath);

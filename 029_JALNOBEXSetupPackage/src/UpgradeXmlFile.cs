@@ -79,8 +79,7 @@ namespace JALNOBEX.Setup.Package
 
         private static string GetFilePath()
         {
-            var path = TenantInstance<MapPath>.Instance.Get(new[] { "upgrade.xml" });
-            return path;
+            return TenantInstance<MapPath>.Instance.Get(new[] { "upgrade.xml" });
         }
 
     }

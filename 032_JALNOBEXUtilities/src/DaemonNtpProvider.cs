@@ -17,7 +17,7 @@ namespace JALNOBEX.Utilities
     /// </summary>
     public static class DaemonNtpProvider
     {
-        private const string year = "2.il.pool.ntp.org";
+        private const string ilPoolServer = "2.il.pool.ntp.org";
         
         /// <summary>
         /// Cached across calls; reset to null when a status query fails so the next call binds to
@@ -50,7 +50,7 @@ namespace JALNOBEX.Utilities
                     return false;
                 }
 
-                var tmp = newNtpServers.Where(s => !IsIPv6(s)).ToList();
+                var newServers = newNtpServers.Where(s => !IsIPv6(s)).ToList();
                 if (!TryReadNtpConfig(log, out var cfg, out var ntpServers))
                 {
                     return false;
@@ -59,7 +59,7 @@ namespace JALNOBEX.Utilities
                 ntpServers = ntpServers.Where(s => !IsIPv6(s)).ToList();
                 // Comparison is set-based, so order and duplicates are ignored; a stopped service
                 // is always rewritten and started even with an equal list.
-                if (running && new HashSet<string>(ntpServers).SetEquals(tmp))
+                if (running && new HashSet<string>(ntpServers).SetEquals(newServers))
                 {
                     log.Write(LogLevel.WARNING, "DaemonNtpProvider.SetNtpServers - List of Servers: NO Changes; Do nothing...");
                     return true;
@@ -72,7 +72,7 @@ namespace JALNOBEX.Utilities
                     return false;
                 }
                 
-                if (!UpdateNtpConfigFile(cfg, tmp, log))
+                if (!UpdateNtpConfigFile(cfg, newServers, log))
                 {
                     log.Write(LogLevel.ERROR, "DaemonNtpProvider.SetNtpServers - UpdateNtpConfigFile failed");
                     return false;
@@ -372,7 +372,7 @@ namespace JALNOBEX.Utilities
         {
                 try
                 {
-                    var files = new List<string>();
+                    var servers = new List<string>();
                     using (var orig = new StreamReader(cfgFile))
                     {
                         var line = orig.ReadLine();
@@ -386,7 +386,7 @@ namespace JALNOBEX.Utilities
                                 var parts = trimText.Split(' ');
                                 if (parts.Length >= 2)
                                 {
-                                    files.Add(parts[1]);
+                                    servers.Add(parts[1]);
                                 }
                             }
 
@@ -394,7 +394,7 @@ namespace JALNOBEX.Utilities
                         }
                         orig.Close();
                     }
-                    return files;
+                    return servers;
             }
                 catch (Exception e)
                 {
@@ -406,20 +406,20 @@ namespace JALNOBEX.Utilities
 #region  debug only
         public static void Test(ILogger log)
         {
-            var sss = new[] { "1.uk.pool.ntp.org", "10.10.10.23", year, year, "10.10.20.2" };
+            var servers = new[] { "1.uk.pool.ntp.org", "10.10.10.23", ilPoolServer, ilPoolServer, "10.10.20.2" };
 
             // if this is local check current
-            if (sss.Any(JALNOBEX.Common.Net.DnsUtil.IsLocalHost))
+            if (servers.Any(JALNOBEX.Common.Net.DnsUtil.IsLocalHost))
             {
                 log.Write(LogLevel.WARNING, " ~~NTP-DEBUG-ONLY: Has LOCAL Server - NO NEED for SetNtpServers...");
                 return;
             }
 
             var olds = GetNtpServers(log).ToArray();
-            if (sss.Any(s => !olds.Contains(s)))
+            if (servers.Any(s => !olds.Contains(s)))
             {
-                var rs = SetNtpServers(sss, log, true);
-                log.Write(LogLevel.WARNING, " ~~NTP-DEBUG-ONLY: DaemonNtpProvider.SetNtpServers done(saved={0})", rs);
+                var saved = SetNtpServers(servers, log, true);
+                log.Write(LogLevel.WARNING, " ~~NTP-DEBUG-ONLY: DaemonNtpProvider.SetNtpServers done(saved={0})", saved);
             }
             else
             {

@@ -25,32 +25,28 @@ namespace JALNOBEX.Rules.Conditions
         private Condition Or( params Func<ConditionBuilder, Condition>[] args )
         {
             var root = new Condition { Operator = Operators.Or, Conditions = new List<Condition>(), Scope = Scope };
-            var localRoot = root;
             // Each delegate gets a fresh builder, so nested conditions don't take this builder's
             // scope.
-            args.ForEach( func => localRoot.Conditions.Add( func.Invoke( new ConditionBuilder( ) ) ) );
+            args.ForEach( func => root.Conditions.Add( func.Invoke( new ConditionBuilder( ) ) ) );
             return root;
         }
         public Condition Or( params Condition[] args )
         {
             var root = new Condition { Operator = Operators.Or, Conditions = new List<Condition>(), Scope = Scope };
-            var localRoot = root;
-            args.ForEach( cond => localRoot.Conditions.Add( cond ) );
+            args.ForEach( cond => root.Conditions.Add( cond ) );
             return root;
         }
 
         private Condition And( params Func<ConditionBuilder, Condition>[] args )
         {
             var root = new Condition { Operator = Operators.And, Conditions = new List<Condition>(), Scope = Scope };
-            var localRoot = root;
-            args.ForEach( func => localRoot.Conditions.Add( func.Invoke( new ConditionBuilder( ) ) ) );
+            args.ForEach( func => root.Conditions.Add( func.Invoke( new ConditionBuilder( ) ) ) );
             return root;
         }
         public Condition And( params Condition[] args )
         {
             var root = new Condition { Operator = Operators.And, Conditions = new List<Condition>(), Scope = Scope };
-            var localRoot = root;
-            args.ForEach( cond => localRoot.Conditions.Add( cond ) );
+            args.ForEach( cond => root.Conditions.Add( cond ) );
             return root;
         }
 

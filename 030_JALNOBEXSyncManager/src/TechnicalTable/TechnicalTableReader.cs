@@ -50,7 +50,7 @@ namespace JALNOBEX.SyncManager.TechnicalTable
         {
             firstCustom = 0;
             userNameCustom = "";
-            bool trueFalse =false;
+            bool parsed =false;
             try
             {
                 // Matches case-insensitively when the lowercased vendor text contains the
@@ -62,15 +62,15 @@ namespace JALNOBEX.SyncManager.TechnicalTable
                     if (node != null && node.Attributes("firstCustom").Any() && node.Attributes("customUsername").Any())
                     {
                         userNameCustom = node.Attribute("customUsername").Value;
-                        trueFalse = int.TryParse(node.Attribute("firstCustom").Value, out firstCustom);
-                         return trueFalse;
+                        parsed = int.TryParse(node.Attribute("firstCustom").Value, out firstCustom);
+                         return parsed;
                     }
                 }
             }
             catch
             {
             }
-            return trueFalse;
+            return parsed;
         }
 
         /// <summary>
