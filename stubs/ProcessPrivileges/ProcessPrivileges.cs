@@ -1,5 +1,5 @@
 // Stand-in for the ProcessPrivileges library (PrivilegeEnabler), which no package registry serves.
-// It carries only what 024_JALNOBEXRecordingCommon's FileStreamEx calls: new PrivilegeEnabler(process)
+// It carries only what FileStreamEx (JALNOBEX.Recording.Common) calls: new PrivilegeEnabler(process)
 // and EnablePrivilege(Privilege.ManageVolume), done with Windows' own advapi32 calls; where advapi32
 // is missing (Linux, Mono) the call throws DllNotFoundException, as the Win32 file calls of
 // FileStreamEx do.

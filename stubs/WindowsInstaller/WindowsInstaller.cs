@@ -1,5 +1,5 @@
 // Stand-in for the Windows Installer library Microsoft.Deployment.WindowsInstaller (WiX DTF),
-// which no package registry serves. It carries only the members that 029_JALNOBEXSetupPackage
+// which no package registry serves. It carries only the members that JALNOBEX.Setup.Package
 // calls, each a thin call into Windows' own msi.dll; where msi.dll is missing (Linux, Mono) the
 // first call throws DllNotFoundException, which the callers turn into their own error.
 using System;
