@@ -51,6 +51,24 @@ namespace JALNOBEX.Common.Utilities
         }
 
         /// <summary>
+        /// Runs sc.exe and reports a non-zero exit code, or a wait that times out, as a failure.
+        /// </summary>
+        private static void RunScConfig(ProcessStartInfo startInfo)
+        {
+            using (Process process = Process.Start(startInfo))
+            {
+                if (!process.WaitForExit((int)DEFAULT_TIMEOUT.TotalMilliseconds))
+                {
+                    throw new System.TimeoutException($"sc.exe did not finish within '{DEFAULT_TIMEOUT}'.");
+                }
+                if (process.ExitCode != 0)
+                {
+                    throw new InvalidOperationException($"sc.exe exited with code {process.ExitCode}.");
+                }
+            }
+        }
+
+        /// <summary>
         /// Starts the specified service.
         /// If the service is not Stopped it will not be started again.
         /// This behaviour is for safety reasons.
@@ -187,19 +205,7 @@ namespace JALNOBEX.Common.Utilities
                         CreateNoWindow = true,
                         UseShellExecute = false
                     };
-                    // A non-zero exit code of sc.exe, or a wait that times out, is reported as a
-                    // failure.
-                    using (Process process = Process.Start(startInfo))
-                    {
-                        if (!process.WaitForExit((int)DEFAULT_TIMEOUT.TotalMilliseconds))
-                        {
-                            throw new System.TimeoutException($"sc.exe did not finish within '{DEFAULT_TIMEOUT}'.");
-                        }
-                        if (process.ExitCode != 0)
-                        {
-                            throw new InvalidOperationException($"sc.exe exited with code {process.ExitCode}.");
-                        }
-                    }
+                    RunScConfig(startInfo);
                     // Short pause after sc.exe exits before returning to the caller.
                     Thread.Sleep(500);
                 }
@@ -235,17 +241,7 @@ namespace JALNOBEX.Common.Utilities
                         CreateNoWindow = true,
                         UseShellExecute = false
                     };
-                    using (Process process = Process.Start(startInfo))
-                    {
-                        if (!process.WaitForExit((int)DEFAULT_TIMEOUT.TotalMilliseconds))
-                        {
-                            throw new System.TimeoutException($"sc.exe did not finish within '{DEFAULT_TIMEOUT}'.");
-                        }
-                        if (process.ExitCode != 0)
-                        {
-                            throw new InvalidOperationException($"sc.exe exited with code {process.ExitCode}.");
-                        }
-                    }
+                    RunScConfig(startInfo);
                     Thread.Sleep(500);
                 }
                 logger.Info($"Setting the service '{serviceName}' as manual. Done.");
@@ -280,17 +276,7 @@ namespace JALNOBEX.Common.Utilities
                         CreateNoWindow = true,
                         UseShellExecute = false
                     };
-                    using (Process process = Process.Start(startInfo))
-                    {
-                        if (!process.WaitForExit((int)DEFAULT_TIMEOUT.TotalMilliseconds))
-                        {
-                            throw new System.TimeoutException($"sc.exe did not finish within '{DEFAULT_TIMEOUT}'.");
-                        }
-                        if (process.ExitCode != 0)
-                        {
-                            throw new InvalidOperationException($"sc.exe exited with code {process.ExitCode}.");
-                        }
-                    }
+                    RunScConfig(startInfo);
                     Thread.Sleep(500);
                 }
                 logger.Info($"Setting the service '{serviceName}' as disabled. Done.");
