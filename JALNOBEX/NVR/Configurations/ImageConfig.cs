@@ -23,26 +23,21 @@ namespace JALNOBEX.NVR.Configurations
     public class ImageConfig : BaseConfig
     {
         /// <summary>
-        /// Keyed dispatchers, with the device handler as key, send from their callbacks; imaging
-        /// writes are not dispatched but sent directly by SetImagingSettings.
+        /// Focus moves go through a keyed dispatcher, with the device handler as key, and are sent
+        /// from its callback; imaging writes are sent directly by SetImagingSettings.
         /// </summary>
-        private AsyncKeyValueAsyncDispatcher<DeviceHandler, ImagingSettings> imagingSettingsDispatcher =
-            new AsyncKeyValueAsyncDispatcher<DeviceHandler, ImagingSettings>();
-
-        
         private AsyncKeyValueAsyncDispatcher<DeviceHandler, FocusMove> focusDispatcher =
             new AsyncKeyValueAsyncDispatcher<DeviceHandler, FocusMove>();
 
         private NotificationPublisher notificationPublisher = new NotificationPublisher();
 
         /// <summary>
-        /// Subscribes the dispatch handlers once here; each instance holds its own dispatchers.
+        /// Subscribes the focus dispatch handler once here; each instance holds its own dispatcher.
         /// </summary>
         internal ImageConfig(Guid deviceId, Func<Task<DeviceHandler>> getHandler, ConnectionData connectionData): base(deviceId, getHandler, connectionData)
         {
            
             this.log = TenantLocator.ResolveLog("NVR.Config.Image");
-            imagingSettingsDispatcher.onDispatch += ImagingSettingsDispatcher_onDispatch;
            
             focusDispatcher.onDispatch += FocusDispatcher_onDispatch;
             
@@ -68,15 +63,6 @@ namespace JALNOBEX.NVR.Configurations
              }
          }
 
-
-        /// <summary>
-        /// The target source comes from the token stored on the settings, so it must be set before
-        /// dispatch.
-        /// </summary>
-        private async Task ImagingSettingsDispatcher_onDispatch(DeviceHandler deviceHandler, ImagingSettings imgSettings)
-        {
-            await deviceHandler.DeviceProvider.SetImagingSettings(imgSettings.VideoSourceToken, imgSettings);
-        }
 
         /// <summary>
         /// Throws ArgumentException instead of returning null, so callers never get a missing
