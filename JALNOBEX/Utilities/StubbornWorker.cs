@@ -63,6 +63,8 @@ namespace JALNOBEX.Utilities
             if (Interlocked.Exchange(ref gate, 1) == 0)
             {
                 int loopGeneration = Interlocked.Increment(ref generation);
+                // A loop started before the last Start or Trigger no longer closes the gate or signals.
+                bool IsCurrentLoop() => loopGeneration == Volatile.Read(ref generation);
                 resetEvent.Reset();
                 SystemTask.FireAndForget(async () =>
                 {
@@ -70,7 +72,7 @@ namespace JALNOBEX.Utilities
                     // overwritten.
                     stop = false;
 
-                    while (gate == 1 && stop == false && loopGeneration == Volatile.Read(ref generation))
+                    while (gate == 1 && stop == false && IsCurrentLoop())
                     {
                         using (cancellationTokenSource = new CancellationTokenSource())
                         {
@@ -81,7 +83,7 @@ namespace JALNOBEX.Utilities
                                 await action(cancellationTokenSource.Token);
                                 // Success closes the gate, so the loop ends after one good run;
                                 // failures retry until success or Stop.
-                                if (loopGeneration == Volatile.Read(ref generation))
+                                if (IsCurrentLoop())
                                     Interlocked.Exchange(ref gate, 0);
 
                                 continue;
@@ -89,7 +91,7 @@ namespace JALNOBEX.Utilities
                             catch (TaskCanceledException)
                             {
                                 // A cancelled action also ends the loop, with no onFail call.
-                                if (loopGeneration == Volatile.Read(ref generation))
+                                if (IsCurrentLoop())
                                     Interlocked.Exchange(ref gate, 0);
                             }
                             catch (Exception exception)
@@ -113,7 +115,7 @@ namespace JALNOBEX.Utilities
                             {
                                 // A delay cancelled by Stop or Trigger closes the gate and ends
                                 // the loop.
-                                if (loopGeneration == Volatile.Read(ref generation))
+                                if (IsCurrentLoop())
                                     Interlocked.Exchange(ref gate, 0);
                                 continue;
                             }
@@ -123,7 +125,7 @@ namespace JALNOBEX.Utilities
                             }
                         }
                     }
-                    if (loopGeneration == Volatile.Read(ref generation))
+                    if (IsCurrentLoop())
                     {
                         this.IsWorking = false;
 
