@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using JALNOBEX.Common;
 using JALNOBEX.Log;
 using JALNOBEX.NVR.DAL.Configuration;
 using JALNOBEX.NVR.Types;
@@ -54,9 +55,17 @@ namespace JALNOBEX.Recording.Manager
 
         private void OnUpdateLastUpTime(object o)
         {
-            lastUpTime = DateTime.UtcNow;
-            var db = new DBGeneralData();
-            db.SetDateTime(GeneralDataType.LastKnownUpTime, lastUpTime).Wait();
+            try
+            {
+                lastUpTime = DateTime.UtcNow;
+                var db = new DBGeneralData();
+                db.SetDateTime(GeneralDataType.LastKnownUpTime, lastUpTime).Wait();
+            }
+            catch (Exception ex)
+            {
+                // A failed write is logged and tried again at the next tick.
+                TenantLocator.ResolveLog("NVR.Services.Recording").Write(ex, "UpTimeManager - OnUpdateLastUpTime, Error writing the last-up time");
+            }
             // Re-armed only after the write finishes, giving 30 seconds between the end of one
             // write and the next.
             activityTimer.Change(30000, Timeout.Infinite);
