@@ -8,11 +8,10 @@ namespace JALNOBEX.Onvif.Contract.Rule
     using System.Threading.Tasks;
 
     /// <summary>
-    /// This interface has no ServiceContract attribute, so WCF does not treat it as a contract on
-    /// its own. The operation attributes below only take effect when a type that is a service
-    /// contract inherits or uses them. The Actions use the ver20 analytics namespace. Each
-    /// operation returns a Task, so callers await the reply instead of blocking.
+    /// The Actions use the ver20 analytics namespace. Each operation returns a Task, so callers
+    /// await the reply instead of blocking.
     /// </summary>
+    [ServiceContractAttribute(Namespace="http://www.onvif.org/ver20/analytics/wsdl", ConfigurationName="RuleEnginePort")]
     public interface AsyncRuleEnginePortContract {
         
         /// <summary>
