@@ -403,8 +403,9 @@ namespace JALNOBEX.Recording.Common.Volumes
 			catch (Exception)
 			{
 				// The monitor is started even when the XML is unreadable, so the volume keeps
-				// being watched.
+				// being watched; the error goes on to Resolve, which retries.
 				volumeMonitor.InitiateMonitor();
+				throw;
 			}
 		}
 
@@ -489,11 +490,12 @@ namespace JALNOBEX.Recording.Common.Volumes
 				reserveValue = currentSize;
 			}
 			
-			// An adjusted size is rounded down to whole gigabytes and the reserve is recomputed
+			// An adjusted size is rounded to whole gigabytes, down for growth and up for a shrink
+			// so that it never releases more than the reserve holds, and the reserve is recomputed
 			// from that figure. In the shrink example this gives 20 + (80 − 100) = 0.
 			if (currentSize != newSize)
 			{
-				newGbSize = currentSize / FilesUtils.BytesInGiga;
+				newGbSize = (currentSize + (currentSize < oldFileSize ? FilesUtils.BytesInGiga - 1 : 0)) / FilesUtils.BytesInGiga;
 				currentSize = newGbSize * FilesUtils.BytesInGiga;
 				reserveValue = diffToRelease + (currentSize - oldFileSize);
 			}
