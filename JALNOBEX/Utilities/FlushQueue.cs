@@ -81,7 +81,7 @@ namespace JALNOBEX.Utilities
         private void Purge()
         {
             // At most one purge runs; a purge triggered meanwhile is skipped, and items left
-            // behind wait for the armed timer or the next overflow.
+            // behind wait for the timer that the running purge arms again when it ends.
             if (Interlocked.CompareExchange(ref purging, 1, 0) == 0)
             {
                 Task.Run(async () =>
@@ -99,7 +99,8 @@ namespace JALNOBEX.Utilities
                         try
                         {
                             // The timer is disarmed only if nothing arrived since draining;
-                            // otherwise it stays armed for those items.
+                            // otherwise timerOn stays set and the end of the purge arms the
+                            // timer for those items.
                             if (queue.IsEmpty && Interlocked.CompareExchange(ref timerOn, 0, 1) == 1)
                             {
                                 timer.Change(Timeout.Infinite, Timeout.Infinite);
@@ -125,6 +126,12 @@ namespace JALNOBEX.Utilities
                     finally
                     {
                         purging = 0;
+                        // Items that came after the drain may have no timer left: the one-shot
+                        // timer may have fired already, into this purge or a skipped one.
+                        if (!queue.IsEmpty)
+                        {
+                            timer.Change((int)timeout.TotalMilliseconds, Timeout.Infinite);
+                        }
                     }
                 });
             }

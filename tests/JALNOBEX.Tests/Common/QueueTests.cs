@@ -1,7 +1,9 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using JALNOBEX.Common.Collections;
 using JALNOBEX.Common.Utilities;
+using JALNOBEX.Utilities;
 using Xunit;
 
 namespace JALNOBEX.Tests.Common
@@ -114,6 +116,37 @@ namespace JALNOBEX.Tests.Common
             Assert.Equal(3, queue.tryPop());
             Assert.Equal(2, queue.tryPop());
             Assert.Equal(0, queue.tryPop());
+        }
+
+        [Fact]
+        public async Task FlushQueueFlushesItemsThatCameWhileTheLastFlushWasStillRunning()
+        {
+            var queue = new FlushQueue<int>(100, TimeSpan.FromMilliseconds(100));
+            var firstFlushRunning = new TaskCompletionSource<bool>();
+            var releaseFirstFlush = new TaskCompletionSource<bool>();
+            var secondFlush = new TaskCompletionSource<int[]>();
+            queue.OnFlush += async items =>
+            {
+                if (items.Contains(1))
+                {
+                    firstFlushRunning.SetResult(true);
+                    await releaseFirstFlush.Task;
+                }
+                else
+                {
+                    secondFlush.TrySetResult(items.ToArray());
+                }
+            };
+
+            queue.Enqueue(1);
+            await firstFlushRunning.Task;
+            // The timeout of the second item passes while the first flush still runs.
+            queue.Enqueue(2);
+            await Task.Delay(300);
+            releaseFirstFlush.SetResult(true);
+
+            Assert.Same(secondFlush.Task, await Task.WhenAny(secondFlush.Task, Task.Delay(2000)));
+            Assert.Equal(new[] { 2 }, secondFlush.Task.Result);
         }
     }
 }
