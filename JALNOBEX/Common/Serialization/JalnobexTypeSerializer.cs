@@ -137,7 +137,11 @@ namespace JALNOBEX.Common.Serialization
         /// <returns>Serialize object as string.</returns>
         public string DataContractSerialize<T>(T obj)
         {
-            // Serializes with no known types from this mapping.
+            // Passes the direct known types of T, as DataContractDeserialize does.
+            if (typesMapping.TryGetValue(typeof(T), out ConcurrentBag<Type> knowTypes))
+            {
+                return SerializationHelper.DataContractSerialize(obj, typeof(T), knowTypes);
+            }
             return SerializationHelper.DataContractSerialize<T>(obj);
         }
 
