@@ -75,13 +75,14 @@ namespace JALNOBEX.NVR.Configurations.Config
         private async Task SelectHighLowEncoders()
         {
             highVideoEncoder = GetVideoEncoderConfigByType(videoEncoderConfigurations, ASEncodingType.JALNOBEX_Video1);
-            // The filter drops the high encoder's token. If the high encoder is null the filter
-            // drops everything, and the call then throws on an empty set.
-            lowVideoEncoder = GetVideoEncoderConfigByType(videoEncoderConfigurations.Where(e => highVideoEncoder != null && e.Token != highVideoEncoder.Token), ASEncodingType.JALNOBEX_Video2);
+            // The filter drops the high encoder's token. With no other encoder left there is no
+            // low encoder.
+            var lowCandidates = videoEncoderConfigurations.Where(e => highVideoEncoder != null && e.Token != highVideoEncoder.Token);
+            lowVideoEncoder = lowCandidates.Any() ? GetVideoEncoderConfigByType(lowCandidates, ASEncodingType.JALNOBEX_Video2) : null;
 
             // Still guarded in case the device reports two configs with the same token. Low is
             // dropped rather than sharing the high encoder.
-            if (lowVideoEncoder.Token == highVideoEncoder.Token)
+            if (lowVideoEncoder == null || lowVideoEncoder.Token == highVideoEncoder.Token)
             {
                 log.Warn($"MultiHeadProfileAdder - SelectHighLowEncoders, Error low encoder and high encoder are the same, low encoder will be ignored, encoders count:{videoEncoderConfigurations.Length}");
                 lowVideoEncoder = null;
