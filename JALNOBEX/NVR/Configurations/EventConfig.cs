@@ -29,8 +29,8 @@ namespace JALNOBEX.NVR.Configurations
     public class EventConfig : BaseConfig
     {
         /// <summary>
-        /// Set only when this instance creates a new event handler; NewSource adds sources into it,
-        /// so NewSource needs a prior CreateEventHandler call on this instance.
+        /// Set when this instance creates a new event handler or reuses the device handler's one;
+        /// NewSource adds sources into it, so NewSource needs a prior RegisterDeviceForEvents call.
         /// </summary>
         private DeviceEventsTranslator sourceTranslator;
 
@@ -60,6 +60,7 @@ namespace JALNOBEX.NVR.Configurations
                 if (deviceHandler.IsEventInit)
                 {
                     eventHandler = deviceHandler.EventHandler;
+                    sourceTranslator = eventHandler.SourceTranslator as DeviceEventsTranslator;
                 }
                 else
                 {

@@ -18,6 +18,7 @@ namespace JALNOBEX.Gateway.NVR.Handlers
 		private Guid serverId;
 
 		public IEventProvider EventProvider { get; private set; }
+		public ISourceTranslator SourceTranslator { get; private set; }
 		public ILogger log { private get { return _log; } set { _log = value; } }
 		private ILogger _log = new NullLog();
 
@@ -30,6 +31,7 @@ namespace JALNOBEX.Gateway.NVR.Handlers
 			{
 				this.serverId = devId;
 				this.includedTypes = includeTypes;
+				this.SourceTranslator = sourceTranslator;
 
 				EventProvider = si.CreateProvider<IEventProvider>(providerId);
 				EventProvider.Initialize(connectionChannel, devId, sourceTranslator, connectionData, eventPublisher, eventMode, includedTypes);
