@@ -20,6 +20,7 @@ namespace JALNOBEX.DAL.Common
 		private DbContextTransaction transaction;
 		private object locker = new object();
 		private ILogger logger = new NullLog();
+		private DatabaseContext<TEntities> previous;
 
 		private DatabaseContext()
 		{
@@ -52,6 +53,7 @@ namespace JALNOBEX.DAL.Common
 				conn.DefaultTimeout = 30 * 60; // 30 minutes
 			}
 
+			dbContext.previous = CallContext.LogicalGetData("Database-ContextKey") as DatabaseContext<TEntities>;
 			CallContext.LogicalSetData("Database-ContextKey", dbContext);
 			return dbContext;
 		}
@@ -139,8 +141,9 @@ namespace JALNOBEX.DAL.Common
 				if (refCounter == 0 | disposing)
 				{
 					// Cleared first so a following Get on this flow creates a new context instead
-					// of reusing this one.
-					CallContext.LogicalSetData("Database-ContextKey", null);
+					// of reusing this one; the context this one replaced becomes current again.
+					if (CallContext.LogicalGetData("Database-ContextKey") == this)
+						CallContext.LogicalSetData("Database-ContextKey", previous);
 					try
 					{
 						if (transaction != null) transaction.Dispose();

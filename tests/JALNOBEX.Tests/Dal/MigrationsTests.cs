@@ -151,6 +151,34 @@ namespace JALNOBEX.Tests.Dal
             }
         }
 
+        [Fact]
+        public void AGetInsideATransactionJoinsItAfterAnEarlierInnerGetWasDisposed()
+        {
+            CreateDatabaseAt_1_0_0_75();
+
+            using (var outer = DatabaseContext<NVRConfigurationEntities>.Get<TestFolderContext>())
+            {
+                using (DatabaseContext<NVRConfigurationEntities>.Get<TestFolderContext>())
+                {
+                }
+                using (outer.BeginTransaction())
+                using (var nested = DatabaseContext<NVRConfigurationEntities>.Get<TestFolderContext>())
+                {
+                    Assert.Same(outer, nested);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Opens the entities on the test's own file, as NvrDatabaseContext does on the server's.
+        /// </summary>
+        public class TestFolderContext : IDatabaseContextInitializer<NVRConfigurationEntities>
+        {
+            public NVRConfigurationEntities Entities { get; } = new NVRConfigurationEntities();
+            public JALNOBEX.Log.ILogger Logger => new JALNOBEX.Log.NullLog();
+            public string ConnectionString => "test folder";
+        }
+
         private void CreateDatabaseAt_1_0_0_75()
         {
             SQLiteConnection.CreateFile(file);
