@@ -112,8 +112,8 @@ namespace JALNOBEX.Recording.Common.Repository
         public bool GetOldestDate(out RepositoryDateInfo dateInfo)
         {
             dateInfo = null;
-            // oldestDateInfo is set on the first pop and never cleared, so it keeps pointing at
-            // the first date handed out.
+            // oldestDateInfo is set on each pop, so it points at the date being consumed, which
+            // has left the list.
             if (oldestDateInfo != null)
             {
                 dateInfo = oldestDateInfo;
@@ -201,10 +201,7 @@ namespace JALNOBEX.Recording.Common.Repository
                 if (dateDirs.Count == 0) { return false; }
                 datePathInfoPair = dateDirs.First();
                 datePathInfo = datePathInfoPair.Value;
-                if(oldestDateInfo == null)
-                {
-                    oldestDateInfo = datePathInfoPair.Value;
-                }
+                oldestDateInfo = datePathInfoPair.Value;
                 dateDirs.Remove(datePathInfoPair.Key);
 
 				// When the last date leaves the list, it is still remembered as the newest one.
