@@ -357,11 +357,12 @@ namespace JALNOBEX.Recording.Common.Files
             return SeekCore(offset, origin);
         }
 
-        public int GetFileSize()
+        public long GetFileSize()
         {
             int hi;
-            // Only the low 32 bits of the size are returned. The high part in hi is dropped.
-            return Win32Wrap.GetFileSize(_handle, out hi);
+            // The low 32 bits come back as the result and the high 32 bits in hi.
+            uint lo = (uint)Win32Wrap.GetFileSize(_handle, out hi);
+            return ((long)hi << 32) | lo;
         }
 
 

@@ -97,7 +97,7 @@ namespace JALNOBEX.Recording.Common.Files
                     else
                     {
                         fileStream.Open(fileName, FileMode.Open, FileAccess.Read, useNoBuffering);
-                        Size = fileStream.GetFileSize();
+                        Size = (int)fileStream.GetFileSize();
                     }
                     // Leaves the stream at the base offset, where relative offset 0 begins.
                     fileStream.SetFilePos(fileBaseOffset);
