@@ -15,6 +15,9 @@ namespace NetFwTypeLib
     [Guid("9C4C6277-5027-441E-AFAE-CA1F542DA009")]
     public interface INetFwRules : IEnumerable
     {
+        // Keeps the vtable slots of Count, Add and Remove, which come before Item.
+        void _VtblGap1_3();
+
         /// <summary>
         /// Looks up a firewall rule by its name through the COM Item method.
         /// </summary>
@@ -29,6 +32,9 @@ namespace NetFwTypeLib
     [Guid("98325047-C671-4174-8D81-DEFCD3F03186")]
     public interface INetFwPolicy2
     {        
+        // Keeps the vtable slots of the eleven accessors that come before Rules.
+        void _VtblGap1_11();
+
         [DispId(7)]
         INetFwRules Rules { [DispId(7), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
@@ -40,6 +46,10 @@ namespace NetFwTypeLib
     [ComImport, TypeIdentifier, Guid("AF230D27-BABA-4E42-ACED-F524F22CFCE2")]
     public interface INetFwRule
     {
+        // Keeps the vtable slots of the Name, Description, ApplicationName, ServiceName and
+        // Protocol accessors, which come before LocalPorts.
+        void _VtblGap1_10();
+
         [DispId(6)]
         string LocalPorts { [DispId(6), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; [DispId(6), MethodImpl(MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
     }
