@@ -157,10 +157,9 @@ namespace CameraDiagnostics.Tests.Media
                     PA.VideoEncoderConfiguration?.Token == PB.VideoEncoderConfiguration?.Token);
                 var compOptions = FunctionalComparer<VidEncOptions>.Create((OA, OB) => OA.Token == OB.Token && CompareOptions(OA.Options, OB.Options));
                 // If one side is null, everything on the other side counts as unique to it.
-                var onlyInT = ProfilesInT == null ? ProfilesInS : ProfilesInS?.Except(ProfilesInT, comprofile);
-                var onlyInS = ProfilesInS == null ? ProfilesInT : ProfilesInT?.Except(ProfilesInS, comprofile);
-                // These names are swapped relative to the profile pair: OnlyInSOptions holds S
-                // entries that are missing from T.
+                var onlyInS = ProfilesInT == null ? ProfilesInS : ProfilesInS?.Except(ProfilesInT, comprofile);
+                var onlyInT = ProfilesInS == null ? ProfilesInT : ProfilesInT?.Except(ProfilesInS, comprofile);
+                // As for the profiles, OnlyInSOptions holds S entries that are missing from T.
                 var OnlyInSOptions = VidOptionsInT == null ? VidOptionsInS : VidOptionsInS?.Except(VidOptionsInT, compOptions);
                 var OnlyInTOptions = VidOptionsInS == null ? VidOptionsInT : VidOptionsInT?.Except(VidOptionsInS, compOptions);
 

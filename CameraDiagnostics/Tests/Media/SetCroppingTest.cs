@@ -103,10 +103,9 @@ namespace CameraDiagnostics.Tests.Media
                 await device.deviceHandler.DeviceProvider.SetVideoSourceConfiguration(config);
                 var getconfig = await device.deviceHandler.DeviceProvider.GetVideoSourceConfiguration(config.Token);
                 var newBounds = getconfig.Bounds;
-                // The check fails only when all four values differ, so a partial update still
-                // passes.
-                if (NewConfig.Height != newBounds.Height && NewConfig.Width != newBounds.Width &&
-                    NewConfig.X != newBounds.X && NewConfig.Y != newBounds.Y)
+                // The check fails when any of the four values differs, so a partial update fails.
+                if (NewConfig.Height != newBounds.Height || NewConfig.Width != newBounds.Width ||
+                    NewConfig.X != newBounds.X || NewConfig.Y != newBounds.Y)
                     throw new Exception("Device didn't update new bounds");
                 }
                 finally

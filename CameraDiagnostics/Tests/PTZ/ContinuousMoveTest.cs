@@ -53,9 +53,9 @@ namespace CameraDiagnostics.Tests.PTZ
 							X = options.Spaces?.ContinuousPanTiltSpace?.XRange?.Max ?? 0,
 							Y = options.Spaces?.ContinuousPanTiltSpace?.YRange?.Max ?? 0,
 						}:null,
-						Zoom = options.Spaces?.ContinuousPanTiltSpace?.YRange?.Max > 0 ? new Vector1D()
+						Zoom = options.Spaces?.ContinuousZoomSpace?.XRange?.Max > 0 ? new Vector1D()
 						{
-							X = options.Spaces.ContinuousPanTiltSpace.YRange.Max,
+							X = options.Spaces.ContinuousZoomSpace.XRange.Max,
 						}:null,
 					},
 					TimeOut = $"PT5S",
